@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+using DorsaTra.AlexMobile.Utils;
+
+
+namespace DorsaTra.AlexMobile
+{
+	/// <summary>
+	/// Label subclass with no members of its own, so it acts only as a distinct type.
+	/// </summary>
+	public class HyperlinkLabel : Label 
+	{
+
+
+
+
+	}
+}
