@@ -40,7 +40,7 @@ namespace Dalvotra.SalesforceConnect
         /// <summary>
         /// The adapter holds the authenticator used for its login flow.
         /// </summary>
-        Authenticator Authenticator { get; set; }
+        SalesForceConnectAuthenticate Authenticator { get; set; }
 
         /// <summary>
         /// Returns object so that each platform can hand back its own native UI type.

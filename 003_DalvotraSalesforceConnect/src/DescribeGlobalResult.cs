@@ -1,0 +1,10 @@
+namespace Dalvotra.SalesforceConnect
+{
+  /// <summary>
+  /// The describeGlobal result (partner API).
+  /// </summary>
+  [SalesforceAPIClass]
+  public class DescribeGlobalResult : SalesforceBaseObject
+  {
+  }
+}
