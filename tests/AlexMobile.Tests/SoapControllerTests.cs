@@ -7,6 +7,10 @@ using System.Threading;
 using Dalvotra.SalesforceConnect;
 using Xunit;
 
+// The app and its client are process-wide singletons (App.Session, SalesForceClient, the Forms platform):
+// the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlexMobile.Tests
 {
     // A local server that records each request and answers with an empty SOAP body.
@@ -46,7 +50,6 @@ namespace AlexMobile.Tests
         public void Dispose() => listener.Close();
     }
 
-    [Collection("SalesForceClient")]
     public class SoapControllerTests
     {
         private const string EnvelopeStart = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><se:Envelope xmlns:se=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:cstmws=\"http://soap.sforce.com/schemas/class/MobileAppGuestUserWebService\"><se:Header xmlns:sfns=\"urn:partner.soap.sforce.com\"><sfns:SessionHeader><sessionId>SESSION1</sessionId></sfns:SessionHeader></se:Header><se:Body>";
