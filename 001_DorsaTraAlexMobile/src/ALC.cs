@@ -28,6 +28,11 @@ namespace DorsaTra.AlexMobile
 
     }
 
+    public enum ALCContainerType
+    {
+        Simple
+    }
+
     public class ALCContainer
     {
          StackLayout _main;
@@ -61,6 +66,25 @@ namespace DorsaTra.AlexMobile
         public ALCContainer(StackLayout layout, Color cl, int val = 3, int width = 0, bool withBorders = true)
         {
             Setup(layout, cl, val, width, withBorders);
+        }
+        public ALCContainer(StackLayout layout)
+        {
+            Setup(layout, Color.Black, 3, 0);
+        }
+        public ALCContainer(StackLayout layout, int WidthBorderType, int radius, bool focusFlag)
+        {
+            Setup(layout, Color.Black, WidthBorderType, 0);
+        }
+        /// <summary>
+        /// borderTop draws a line of colour cl above the row.
+        /// </summary>
+        public ALCContainer(StackLayout layout, Color cl, ALCContainerType type, bool borderTop = false)
+        {
+            if (borderTop && layout != null)
+            {
+                layout.Children.Add(new BoxView { HeightRequest = 1, BackgroundColor = cl, HorizontalOptions = LayoutOptions.Fill });
+            }
+            Setup(layout, cl, 3, 0);
         }
 
         private void Setup(StackLayout layout, Color cl, int val, int width, bool withBorders = true)

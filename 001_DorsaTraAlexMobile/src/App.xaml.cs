@@ -19,6 +19,7 @@ namespace DorsaTra.AlexMobile {
         public static string videourl;
         public static bool videostart=false;
         public static bool AppIsRunning = true;
+        public static string DebugFile = "debug.txt";
         /// <summary>
         /// Clearing the source stops video playback while the app is in the background. OnResume
         /// restores it from videourl when videostart is set.
@@ -75,7 +76,7 @@ namespace DorsaTra.AlexMobile {
                     {
                         // Guest and invalid users cannot place orders. They get an alert and no
                         // navigation.
-                        if (Session.GetUserType() == ALCUserType.Guest_User || Session.GetUserType() == ALCUserType.Invalid)
+                        if (Session.GetUserType() == ALCUserType.Guest_User || Session.GetUserType() == ALCUserType.NotLoggedIn)
                         {
                             App.GetMainPage().DisplayAlert(Definitions.Translation("TR-00030"), Definitions.Translation("TR-00301"), "OK");
                         }
@@ -102,7 +103,7 @@ namespace DorsaTra.AlexMobile {
                 string[] arrayNotificationString = notificationString.Split(new string[] { "###,###" }, StringSplitOptions.None);
                 if (arrayNotificationString[0] == "OpenPrefilledCart")
                 {
-                    if (Session.GetUserType() == ALCUserType.Guest_User || Session.GetUserType() == ALCUserType.Invalid)
+                    if (Session.GetUserType() == ALCUserType.Guest_User || Session.GetUserType() == ALCUserType.NotLoggedIn)
                     {
                         App.GetMainPage().DisplayAlert(Definitions.Translation("TR-00030"), Definitions.Translation("TR-00301"), "OK");
                     }
@@ -271,6 +272,16 @@ namespace DorsaTra.AlexMobile {
         {
             RootPageInstance = RootPage.getInstance();
             return RootPageInstance;
+        }
+
+        /// <summary>
+        /// Appends a time-stamped line to the file of that name in the app's own folder.
+        /// </summary>
+        public static void AppDebugInFile(string file, string message)
+        {
+            var path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), file);
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            System.IO.File.AppendAllText(path, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " + message + Environment.NewLine);
         }
 
         public static void RefreshMenu()

@@ -19,4 +19,12 @@ namespace DorsaTra.AlexMobile
   public enum EnvironmentSelectAction           { Production, Sandbox, CustomLink, Cancel }
   public enum CylinderFlagAction                { Cancel, Damaged, AlmostEmptyAndReorder, Reorder }
   #endregion
+
+  public static class Constants
+  {
+    /// <summary>
+    /// Positions of the fields in the "[[!]]"-joined custom settings string; ALC_total_fields is their count.
+    /// </summary>
+    public enum ALCCustomDataSiteFields         { ALC_home_image_url, ALC_home_caption, ALC_home_text, ALC_home_image_link_sfdc, ALC_terms_of_service_url, ALC_privacy_policy_url, ALC_total_fields }
+  }
 }

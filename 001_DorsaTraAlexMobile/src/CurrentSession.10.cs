@@ -227,7 +227,7 @@ namespace DorsaTra.AlexMobile
 		/// Starts the platform scanner through DependencyService. Coordinates are always passed as
 		/// null. Because this is async void, callers cannot await it or catch its exceptions.
 		/// </summary>
-		public async void StartScan(bool isMultiple, Type pg, List<string> currentBarcodes, string siteId = null, object currentPage = null)
+		public async void StartScan(bool isMultiple, Type pg, List<string> currentBarcodes = null, string siteId = null, object currentPage = null)
 		{
 			string longitude = null;
 			string latitude = null;

@@ -4,7 +4,6 @@ using Xamarin.Forms;
 
 using Dalvotra.SalesforceConnect;
 using Plugin.Settings.Abstractions;
-using ZXing.Mobile;
 
 using Plugin.Settings;
 
@@ -540,8 +539,8 @@ namespace DorsaTra.AlexMobile
                             String state = ((record.fieldDictionary.ContainsKey("Province__c")) ? record["Province__c"] : "") as string;
                             String zipcode = ((record.fieldDictionary.ContainsKey("Zip_Code__c")) ? record["Zip_Code__c"] : "") as string;
 
-                            String latitude = ((record.fieldDictionary.ContainsKey("Latitude__c")) ? record["Latitude__c"] : "") as string;
-                            String longitude = ((record.fieldDictionary.ContainsKey("Longitude__c")) ? record["Longitude__c"] : "") as string;
+                            String warehouseLatitude = ((record.fieldDictionary.ContainsKey("Latitude__c")) ? record["Latitude__c"] : "") as string;
+                            String warehouseLongitude = ((record.fieldDictionary.ContainsKey("Longitude__c")) ? record["Longitude__c"] : "") as string;
                             String pickupLocation = ((record.fieldDictionary.ContainsKey("Pickup_Location__c")) ? record["Pickup_Location__c"] : "") as string;
 
 
@@ -557,12 +556,12 @@ namespace DorsaTra.AlexMobile
                                 // m. For example, two points one degree of latitude apart come out
                                 // at about 111,195 m. A missing or unparsable coordinate leaves
                                 // the distance at 0.
-                                if (!String.IsNullOrEmpty(latitude) & !String.IsNullOrEmpty(longitude))
+                                if (!String.IsNullOrEmpty(warehouseLatitude) & !String.IsNullOrEmpty(warehouseLongitude))
                                 {
                                     try
                                     {
-                                        double siteLatitude = double.Parse(latitude, System.Globalization.CultureInfo.InvariantCulture);
-                                        double siteLongitude = double.Parse(longitude, System.Globalization.CultureInfo.InvariantCulture);
+                                        double siteLatitude = double.Parse(warehouseLatitude, System.Globalization.CultureInfo.InvariantCulture);
+                                        double siteLongitude = double.Parse(warehouseLongitude, System.Globalization.CultureInfo.InvariantCulture);
 
                                         double rad2 = ConvertToRadians(siteLatitude);
                                         int r = 6371000;
@@ -583,8 +582,8 @@ namespace DorsaTra.AlexMobile
                                 // short name.
                                 var newWarehouseLocation = new ALCWarehouseLocation()
                                 {
-                                    Latitude = latitude,
-                                    Longitude = longitude,
+                                    Latitude = warehouseLatitude,
+                                    Longitude = warehouseLongitude,
                                     Distance = sitetoWarehouseMetres,
                                     ShortName = shortName,
                                     Address = address,
@@ -622,12 +621,12 @@ namespace DorsaTra.AlexMobile
 
                                     // Same haversine as above, with the site as the reference
                                     // point instead of the user.
-                                    if (!String.IsNullOrEmpty(latitude) & !String.IsNullOrEmpty(longitude))
+                                    if (!String.IsNullOrEmpty(warehouseLatitude) & !String.IsNullOrEmpty(warehouseLongitude))
                                     {
                                         try
                                         {
-                                            double siteLatitude = double.Parse(latitude, System.Globalization.CultureInfo.InvariantCulture);
-                                            double siteLongitude = double.Parse(longitude, System.Globalization.CultureInfo.InvariantCulture);
+                                            double siteLatitude = double.Parse(warehouseLatitude, System.Globalization.CultureInfo.InvariantCulture);
+                                            double siteLongitude = double.Parse(warehouseLongitude, System.Globalization.CultureInfo.InvariantCulture);
 
                                             double rad2 = ConvertToRadians(siteLatitude);
                                             int r = 6371000;
@@ -648,8 +647,8 @@ namespace DorsaTra.AlexMobile
                                     // the pickup flag. The address fields stay unset.
                                     var newWarehouseLocation = new ALCWarehouseLocation()
                                     {
-                                        Latitude = latitude,
-                                        Longitude = longitude,
+                                        Latitude = warehouseLatitude,
+                                        Longitude = warehouseLongitude,
                                         Distance = sitetoWarehouseMetres,
                                         ShortName = shortName,
                                         PickupLocation = (pickupLocation == "true" || pickupLocation == "True" || pickupLocation == "TRUE") ? true : false

@@ -9,7 +9,6 @@ using System.Net.Http;
 using Newtonsoft.Json;
 
 using ZXing.Client;
-using ZXing.Mobile;
 using ZXing.Client.Result;
 using ZXing.Rendering;
 using ZXing.Net.Mobile.Forms;
@@ -150,7 +149,7 @@ namespace DorsaTra.AlexMobile
 			}
 			ALCUserType userType = GetUserType ();
 			// Guest and undefined users never register a token.
-			if(userType != ALCUserType.Guest_User && userType != ALCUserType.Undefined_User)
+			if(userType != ALCUserType.Guest_User && userType != ALCUserType.NotLoggedIn)
 			{
 				
 				Salesforce.SoapAPI.CallCustomWebService("UpdateFirebaseToken", new Dictionary<string, string>() 
@@ -165,7 +164,7 @@ namespace DorsaTra.AlexMobile
 		public void RemoveUserGCMToken()
 		{
 			ALCUserType userType = GetUserType ();
-			if (userType != ALCUserType.Guest_User && userType != ALCUserType.Undefined_User) {
+			if (userType != ALCUserType.Guest_User && userType != ALCUserType.NotLoggedIn) {
 
 				// The token is cleared by sending an empty string. No platform is sent with this
 				// call.
@@ -184,6 +183,11 @@ namespace DorsaTra.AlexMobile
 				typeof(PG_StoreLocator),
 				new object[] { pocoWeb });
 			App.RootPageInstance.Detail.Navigation.PushAsync(pg);
+		}
+
+		public IApp GetApp()
+		{
+			return DependencyService.Get<IApp>();
 		}
 
 		public void DebugToConsole(string msg)

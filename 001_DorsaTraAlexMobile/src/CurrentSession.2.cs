@@ -9,10 +9,6 @@ using ZXing;
 using ZXing.Mobile;
 #elif __ANDROID__
 using ZXing.Mobile;
-#elif WINDOWS_PHONE_8_1
-using APslCommonWinPhone.AppUtils;
-using APslCommonWinPhone.WebServices;
-using APslCommonWinPhone.Reports;
 #elif WINDOWS_UAP
 #endif
 
@@ -357,7 +353,7 @@ namespace DorsaTra.AlexMobile
                     ScanBarcodeResponse customOuput = serviceRequest.ResponseObject as ScanBarcodeResponse;
                     if (customOuput != null)
                     {
-                        List<SalesforceRecord> recordsOuput = customOuput.records;
+                        SalesforceRecord[] recordsOuput = customOuput.records;
                         if (customOuput.size > 0)
                         {
                             foreach (SalesforceRecord item in recordsOuput)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Dalvotra.SalesforceConnect;
 using Xamarin.Forms;
-using DorsaTra.AlexMobile.CustomElements;
 using Plugin.Settings;
 using Plugin.Media;
 using ZXing.Net.Mobile.Forms;
@@ -12,7 +11,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Rg.Plugins.Popup.Pages;
 using XamForms.Controls;
-using DorsaTra.AlexMobile.CustomElements.Popup.Pages;
 
 namespace DorsaTra.AlexMobile
 {

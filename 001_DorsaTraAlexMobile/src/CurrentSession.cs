@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Newtonsoft.Json.Linq;
 using Dalvotra.SalesforceConnect;
-using ZXing.Mobile;
 using ZXing.Net.Mobile.Forms;
 using Rg.Plugins.Popup.Services;
 using System.Threading;
@@ -242,7 +241,7 @@ namespace DorsaTra.AlexMobile
             string clientSecret = "YOUR_CLIENT_SECRET";
             string redirectUrl = "sfdc://success";
 
-            SalesForceClientOptions options = new SalesForceClientOptions(clientId, clientSecret, redirectUrl, (appModeIsProduction == true) ? SalesforceEnvironment.ProductionCommunity : SalesforceEnvironment.SandboxCommunity, mainAppUrlProduction, mainAppUrlSandbox, "MobileAppGuestUserWebService", SalesforceEnvironment.Production);
+            SalesForceClientOptions options = new SalesForceClientOptions(clientId, clientSecret, redirectUrl, (appModeIsProduction == true) ? SalesforceEnvironment.CustomLinkProduction : SalesforceEnvironment.CustomLinkSandbox, mainAppUrlProduction, mainAppUrlSandbox, "MobileAppGuestUserWebService", SalesforceEnvironment.Production);
             //Set Authenticated Guest User, used on every running time.
             options.SetAuthenticatedGuestUserProduction(new SalesForceConnectAuthenticatedGuestUser("apiuser@vendor.example", "YOUR_GUEST_USER_PASSWORD", "YOUR_GUEST_USER_SECURITY_TOKEN", SalesforceEnvironment.Production)); //Production
             options.SetAuthenticatedGuestUserSandbox(new SalesForceConnectAuthenticatedGuestUser("apiuser@vendor.example", "YOUR_SANDBOX_GUEST_USER_PASSWORD", "YOUR_SANDBOX_GUEST_USER_SECURITY_TOKEN", SalesforceEnvironment.Sandbox)); //Sandbox

@@ -178,11 +178,11 @@ namespace DorsaTra.AlexMobile
             return cleanNumber;
         }
 
-        public static ALCLanguage GetLanguageToUse(string lg)
+        public static ALCLanguage GetLanguageToUse(string lg = "default")
         {
-            MainPage currentPage = App.RootPageInstance;
+            Page currentPage = App.RootPageInstance;
             ALCUserType userType = App.Session.GetUserType();
-            bool isGuest = userType == ALCUserType.Guest_User || userType == ALCUserType.NotDefined;
+            bool isGuest = userType == ALCUserType.Guest_User || userType == ALCUserType.NotLoggedIn;
             // For a logged-in user who is not a guest, the stored user language overrides lg. This
             // also applies when lg is not "default".
             if (App.Session.UserIsLoggedIn() && !isGuest)
@@ -358,4 +358,6 @@ namespace DorsaTra.AlexMobile
 
 
     }
+
+    public static class StringTranslationExtensions { public static string Translation(this string code) => Definitions.Translation(code); }
 }

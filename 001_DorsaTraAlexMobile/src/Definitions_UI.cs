@@ -390,7 +390,7 @@ namespace DorsaTra.AlexMobile
           return parent.Width/2 - 20;
       }), Constraint.RelativeToParent((parent) => {
           return parent.Height/2 - 20;
-      }),constraintHeight:null, constraintWidth:null);
+      }),heightConstraint:null, widthConstraint:null);
 
       retVal.Children.Add (bg);
 
@@ -418,7 +418,7 @@ namespace DorsaTra.AlexMobile
           return parent.Width/2 - 20;
       }), Constraint.RelativeToParent((parent) => {
           return parent.Height/2 - 20;
-      }),constraintHeight:null, constraintWidth:null);
+      }),heightConstraint:null, widthConstraint:null);
 
 
 

@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using DorsaTra.AlexMobile.Utils;
 
 
 namespace DorsaTra.AlexMobile

@@ -11,7 +11,7 @@ namespace DorsaTra.AlexMobile
 		public MenuListData(ALCUserType userType)
 		{
 			Add(new MenuItem() { Title = Definitions.Translation( "TR-00053", "default" ), IconSource = "iconHome.png", TargetType = typeof(PG_Home ), AutomationId = "home_menuItem" });
-			if(userType != ALCUserType.Unspecified)
+			if(userType != ALCUserType.NotLoggedIn)
 			{
 				Add(new MenuItem() { Title = Definitions.Translation( "TR-00055", "default" ), IconSource = "iconScan.png", TargetType = typeof(PG_Scan), AutomationId = "scan_menuItem" });
 			}
@@ -61,13 +61,13 @@ namespace DorsaTra.AlexMobile
 				Add(new MenuItem() { Title = Definitions.Translation( "TR-00106", "default" ), IconSource = "iconOrderHistory.png", TargetType = typeof(PG_OrderHistory), AutomationId = "order_history_menuItem" });
 			}
 
-			if(userType != ALCUserType.Unspecified && userType != ALCUserType.Guest_User)
+			if(userType != ALCUserType.NotLoggedIn && userType != ALCUserType.Guest_User)
 			{
 				Add(new MenuItem() { Title = Definitions.Translation( "TR-00065", "default" ), IconSource = "iconMyList.png", TargetType = typeof(PG_MyList), AutomationId = "my_list_menuItem" });
 			}
 
 			// Uses the session's user type again for the ESR check, not the userType argument.
-			if(userType != ALCUserType.Unspecified && userType != ALCUserType.Guest_User)
+			if(userType != ALCUserType.NotLoggedIn && userType != ALCUserType.Guest_User)
 			{
 				var paramObj = new Dictionary<string,object>();
 
@@ -116,7 +116,7 @@ namespace DorsaTra.AlexMobile
 
 		    // Signed-in non-guest users get Log Out; everyone else gets a login entry under the
 		    // same AutomationId.
-		    if ( App.Session.UserIsLoggedIn () && ( userType != ALCUserType.Guest_User && userType != ALCUserType.Unspecified ) )
+		    if ( App.Session.UserIsLoggedIn () && ( userType != ALCUserType.Guest_User && userType != ALCUserType.NotLoggedIn ) )
 			{
 				Add (new MenuItem {
 					Title = Definitions.Translation ("TR-00064", "default"),

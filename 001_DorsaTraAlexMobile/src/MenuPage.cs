@@ -193,7 +193,7 @@ namespace DorsaTra.AlexMobile
 			};
 			// The preferences tap and user icon appear only for a signed-in user who is neither
 			// guest nor unspecified; other users still get the row but it does nothing.
-			if(App.Session.UserIsLoggedIn () && (userType != ALCUserType.Guest_User && userType != ALCUserType.Unspecified))
+			if(App.Session.UserIsLoggedIn () && (userType != ALCUserType.Guest_User && userType != ALCUserType.NotLoggedIn))
 			{
 				footerMyPreferencesStackLayout.GestureRecognizers.Add(footerMyPreferencesStackLayoutGestureRecognizer);
 			}
@@ -206,7 +206,7 @@ namespace DorsaTra.AlexMobile
 			};
 			footerMyPreferencesImage.Source = ImageSource.FromResource("DorsaTra.AlexMobile.Images.menuUserIcon.png");
 
-			if(App.Session.UserIsLoggedIn () && (userType != ALCUserType.Guest_User && userType != ALCUserType.Unspecified))
+			if(App.Session.UserIsLoggedIn () && (userType != ALCUserType.Guest_User && userType != ALCUserType.NotLoggedIn))
 			{
 				footerMyPreferencesStackLayout.Children.Add(footerMyPreferencesImage);
 			}
@@ -234,7 +234,7 @@ namespace DorsaTra.AlexMobile
 
 
 			// Guests and unspecified users get an empty label whatever was built above.
-			if(userType == ALCUserType.Guest_User || userType == ALCUserType.Unspecified)
+			if(userType == ALCUserType.Guest_User || userType == ALCUserType.NotLoggedIn)
 			{
 				labelText = "";
 			}

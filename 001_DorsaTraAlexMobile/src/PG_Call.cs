@@ -4,7 +4,6 @@ using Xamarin.Forms;
 
 using ZXing;
 using ZXing.Common;
-using ZXing.Mobile;
 using ZXing.Net.Mobile.Forms;
 
 namespace DorsaTra.AlexMobile

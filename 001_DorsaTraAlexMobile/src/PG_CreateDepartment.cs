@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
-using DorsaTra.AlexMobile.Utils;
 
 namespace DorsaTra.AlexMobile
 {
@@ -257,9 +256,9 @@ namespace DorsaTra.AlexMobile
 			};
 			StackLayoutFreepik.Children.Add(errorLabel);
 
-            Definitions.AddHorizontalSeparatorLine(loginPage.Canvas);
+            Definitions.AddHorizontalSeparatorLine(loginPage.Canvas, Color.Black);
             loginPage.Canvas.Children.Add(StackLayoutFreepik);
-            Definitions.AddHorizontalSeparatorLine(loginPage.Canvas);
+            Definitions.AddHorizontalSeparatorLine(loginPage.Canvas, Color.Black);
 
 
             //Content   

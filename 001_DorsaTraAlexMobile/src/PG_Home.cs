@@ -84,7 +84,7 @@ namespace DorsaTra.AlexMobile
 			// This condition is always true, so only the user type decides what follows.
 			if(App.Session.UserIsLoggedIn() || !App.Session.UserIsLoggedIn()) { 
 				//if not anonymous
-				if(userType != ALCUserType.Anonymous_User) {
+				if(userType != ALCUserType.NotLoggedIn) {
 					layoutMain.VerticalOptions = LayoutOptions.StartAndExpand;
 					layoutMain.HorizontalOptions = LayoutOptions.StartAndExpand;
 					BackgroundColor = Color.White;
@@ -244,7 +244,7 @@ namespace DorsaTra.AlexMobile
 			});
 
 			//don't allow user to order unless they are logged in - and disable button if sfdc setting is turned off
-			if (App.Session.UserIsLoggedIn () && (userType != ALCUserType.Anonymous_User) && (userType != ALCUserType.Guest_User)) {
+			if (App.Session.UserIsLoggedIn () && (userType != ALCUserType.NotLoggedIn) && (userType != ALCUserType.Guest_User)) {
 				//ORDER / NEW ORDER
 				ALCButton btnOrder = new ALCButton {
 					Text = Definitions.Translation ("TR-00056"),

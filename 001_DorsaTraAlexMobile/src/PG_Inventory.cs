@@ -558,7 +558,7 @@ namespace DorsaTra.AlexMobile
                         // English and P/V otherwise. Other users see one total count.
                         if (App.Session.GetUserType() == ALCUserType.DepotClerk_User)
                         {
-                            if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == Language.English)
+                            if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == ALCLanguage.En)
                             {
                                 var fullStackLayout = SetQuantity("F:" + site.FullCount.ToString()); 
                                 lineLayout.Children.Add(fullStackLayout);
@@ -694,7 +694,7 @@ namespace DorsaTra.AlexMobile
 
                                         if (App.Session.GetUserType() == ALCUserType.DepotClerk_User)
                                         {
-                                            if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == Language.English)
+                                            if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == ALCLanguage.En)
                                             {
                                                 var fullStackLayout = SetQuantity("F:" + item.FullCount.ToString()); 
                                                 lineLayout.Children.Add(fullStackLayout);
@@ -801,7 +801,7 @@ namespace DorsaTra.AlexMobile
 
                                     if (App.Session.GetUserType() == ALCUserType.DepotClerk_User)
                                     {
-                                        if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == Language.English)
+                                        if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == ALCLanguage.En)
                                         {
                                             var fullStackLayout = SetQuantity("F:" + department.FullCount.ToString()); 
                                             lineLayout.Children.Add(fullStackLayout);
@@ -904,7 +904,7 @@ namespace DorsaTra.AlexMobile
 
                                     if (App.Session.GetUserType() == ALCUserType.DepotClerk_User)
                                     {
-                                        if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == Language.English)
+                                        if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == ALCLanguage.En)
                                         {
                                             var fullStackLayout = SetQuantity("F:" + department.FullCount.ToString()); 
                                             lineLayout.Children.Add(fullStackLayout);
@@ -1035,7 +1035,7 @@ namespace DorsaTra.AlexMobile
 
                                         if (App.Session.GetUserType() == ALCUserType.DepotClerk_User)
                                         {
-                                            if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == Language.English)
+                                            if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == ALCLanguage.En)
                                             {
                                                 var fullStackLayout = SetQuantity("F:" + item.FullCount.ToString()); 
                                                 lineLayout.Children.Add(fullStackLayout);
@@ -1136,12 +1136,12 @@ namespace DorsaTra.AlexMobile
                                         {
                                             if (barcode.Full)
                                             {
-                                                if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == Language.English)
+                                                if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == ALCLanguage.En)
                                                     lineLayout.Children.Add(SetQuantity("F"));
                                                 else
                                                     lineLayout.Children.Add(SetQuantity("P"));
                                             }
-                                            else if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == Language.English)
+                                            else if (Definitions.GetLanguage (App.Session.CurrentUser.UserInfo.userLanguage) == ALCLanguage.En)
                                                 lineLayout.Children.Add(SetQuantity("E"));
                                             else
                                                 lineLayout.Children.Add(SetQuantity("V"));

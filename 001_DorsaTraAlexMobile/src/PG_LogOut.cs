@@ -13,7 +13,7 @@ namespace DorsaTra.AlexMobile
 			IsBusyLoading(true);
 			ALCUserType userType = App.Session.GetUserType();
 
-			if (App.Session.UserIsLoggedIn() && userType != ALCUserType.Guest_User && userType != ALCUserType.None_User)
+			if (App.Session.UserIsLoggedIn() && userType != ALCUserType.Guest_User && userType != ALCUserType.NotLoggedIn)
 			{
 				// Only a signed-in user who is neither a guest nor a none user is logged out, off
 				// the UI thread; the page stays busy.

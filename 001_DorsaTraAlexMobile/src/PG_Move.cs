@@ -387,7 +387,7 @@ namespace DorsaTra.AlexMobile
                 Definitions.AddHorizontalSeparator(mainStackLayout, 2);
 
                 // The top menu wraps the form, and its layoutBase becomes the page content.
-                ALCTopMenu topMenuComponent = new ALCTopMenu(this, mainStackLayout, title: this.Title, showBack: false);
+                ALCTopMenu topMenuComponent = new ALCTopMenu(this, mainStackLayout, pageTitle: this.Title, showNav: false);
                 this.Content = topMenuComponent.layoutBase;
             });
         }

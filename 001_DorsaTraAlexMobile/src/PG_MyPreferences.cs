@@ -108,7 +108,7 @@ namespace DorsaTra.AlexMobile
 
                 var currentUser = App.Session.RetrieveCurrentUserDictionary();
                 // Only display user information (Section is called "Account") if user is connected (Not guest User)
-                if (_userType != ALCUserType.Unknown && _userType != ALCUserType.Guest_User && _userType != ALCUserType.ALC_ESR_User)
+                if (_userType != ALCUserType.NotLoggedIn && _userType != ALCUserType.Guest_User && _userType != ALCUserType.ALC_ESR_User)
                 {
                     Label labelAccountSection = new Label { TextColor = Color.Blue, Text = Definitions.Translation("TR-00253") };
                     layoutBase.Children.Add(labelAccountSection);

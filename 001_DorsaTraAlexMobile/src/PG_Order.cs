@@ -6,24 +6,23 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 
 using Newtonsoft.Json;
-using SalesforceSDK;
 using System.Globalization;
 
 namespace DorsaTra.AlexMobile
 {
-    public class PG_Order : RALLAREXBasePage
+    public class PG_Order : ALCBasePage
     {
         /// <summary>
         /// Keyed by item id, while newOrderLineItems and the global savedLineItems are keyed by
         /// item Name. The same line item object is stored under both keys.
         /// </summary>
-        Dictionary<string, RALLAREXOrderLineItem> _itemDictionary;
-        public Dictionary<string, RALLAREXOrderLineItem> itemDictionary
+        Dictionary<string, ALCOrderLineItem> _itemDictionary;
+        public Dictionary<string, ALCOrderLineItem> itemDictionary
         {
             get
             {
                 if (_itemDictionary == null)
-                    _itemDictionary = new Dictionary<string, RALLAREXOrderLineItem>();
+                    _itemDictionary = new Dictionary<string, ALCOrderLineItem>();
                 return _itemDictionary;
             }
             set
@@ -33,13 +32,13 @@ namespace DorsaTra.AlexMobile
         }
 
         //---------- LISTA DE PRODUTOS DO TIPO GAS ---------//
-        List<RALLAREXItem> _gasesList;
-        public List<RALLAREXItem> gasesList
+        List<ALCItem> _gasesList;
+        public List<ALCItem> gasesList
         {
             get
             {
                 if (_gasesList == null)
-                    _gasesList = new List<RALLAREXItem>();
+                    _gasesList = new List<ALCItem>();
                 return _gasesList;
             }
             set
@@ -49,13 +48,13 @@ namespace DorsaTra.AlexMobile
         }
 
         //---------- LISTA DE PRODUTOS DO TIPO HARD GOODS ---------//
-        public List<RALLAREXItem> _hardgoodsList;
-        public List<RALLAREXItem> hardgoodsList
+        public List<ALCItem> _hardgoodsList;
+        public List<ALCItem> hardgoodsList
         {
             get
             {
                 if (_hardgoodsList == null)
-                    _hardgoodsList = new List<RALLAREXItem>();
+                    _hardgoodsList = new List<ALCItem>();
                 return _hardgoodsList;
             }
             set
@@ -64,40 +63,40 @@ namespace DorsaTra.AlexMobile
             }
         }
 
-        RALLAREXOrder _newOrder;
+        ALCOrder _newOrder;
         /// <summary>
         /// Created on first use. Its LineItems dictionary is filled through newOrderLineItems.
         /// </summary>
-        RALLAREXOrder newOrder
+        ALCOrder newOrder
         {
             get
             {
                 if (_newOrder == null)
-                    _newOrder = new RALLAREXOrder();
+                    _newOrder = new ALCOrder();
                 return _newOrder;
             }
         }
-        Dictionary<string, RALLAREXOrderLineItem> newOrderLineItems
+        Dictionary<string, ALCOrderLineItem> newOrderLineItems
         {
             get
             {
                 if(newOrder.LineItems == null)
-                    newOrder.LineItems = new Dictionary<string, RALLAREXOrderLineItem>();
+                    newOrder.LineItems = new Dictionary<string, ALCOrderLineItem>();
                 return newOrder.LineItems;
             }
         }
 
-        RALLAREXSite _siteObj;
-        RALLAREXUserType _userType;
+        ALCSite _siteObj;
+        ALCUserType _userType;
 
         /* Agendamento */
-        RALLAREXOrderDetailData _odd;
+        ALCOrderDetailData _odd;
         // *** ALTERACAO PARA SITE-DEPARTMENT *** /
         string _selectedDepartment;
         // *** ALTERACAO PARA SITE-DEPARTMENT *** /
 
         //Notifications
-        Dictionary<string, List<RALLAREXItem>> _predefinedItems;
+        Dictionary<string, List<ALCItem>> _predefinedItems;
         /// <summary>
         /// Set by every AddItem call. While it is true, InitializeOrder does not reload the session
         /// favourites.
@@ -107,7 +106,7 @@ namespace DorsaTra.AlexMobile
         bool _checkoutTapped;
         bool fetchingUserPosition;
         Dictionary<string, object> orderDetailsParams;
-        Enums.RALLAREXMobileOS platformOS;
+        ALCMobileOS platformOS;
         StackLayout layout;
 
         public PG_Order(object parameters = null)
@@ -120,12 +119,12 @@ namespace DorsaTra.AlexMobile
                 // The global order is reset first, so the transfer list replaces any order already
                 // in progress.
                 GlobalOrder.resetInstance();
-                List<RALLAREXFavoriteProduct> favoritesFromSite = App.Session.SFGetFavoritesSiteList(App.Session.CurrentUser["ContactSiteDepotTransferSite"] as string);
+                List<ALCFavoriteProduct> favoritesFromSite = App.Session.SFGetFavoritesSiteList(App.Session.CurrentUser["ContactSiteDepotTransferSite"] as string);
                 InventoryRenderData ird = new InventoryRenderData();
                 ird.siteId = App.Session.CurrentUser["ContactSiteDepotTransferSite"] as string;
                 // The department id is the site id with an "NA_" prefix.
                 ird.departmentId = "NA_" + ird.siteId;
-                List<RALLAREX_InventorySite> inventoryItems = App.Session.SFGetInventoryList(ird);
+                List<ALC_InventorySite> inventoryItems = App.Session.SFGetInventoryList(ird);
                 Dictionary<string, int> quantitiesInDestination = new Dictionary<string, int>();
                 // Full counts are summed per item id across every inventory site and department.
                 // For example, 3 in one department and 5 in another gives 8.
@@ -147,10 +146,10 @@ namespace DorsaTra.AlexMobile
                         }
                     }
                 }
-                List<RALLAREXItem> itemsTransferList = new List<RALLAREXItem>();
-                foreach (RALLAREXFavoriteProduct fp in favoritesFromSite)
+                List<ALCItem> itemsTransferList = new List<ALCItem>();
+                foreach (ALCFavoriteProduct fp in favoritesFromSite)
                 {
-                    RALLAREXItem item = new RALLAREXItem();
+                    ALCItem item = new ALCItem();
                     item.id = fp.Item;
                     item.Description = fp.ItemDescription;
                     item.DescriptionFR = fp.ItemDescriptionFR;
@@ -198,7 +197,7 @@ namespace DorsaTra.AlexMobile
             Xamarin.Forms.DependencyService.Get<IApp>().SetSettings("OrderSelectedSite", "Site_");
             Title = Definitions.Translation("TR-00057"); //"Order Entry";
             Icon = "iconOrder.png";
-            BackgroundColor = Definitions.RALLAREXPageBackground250;
+            BackgroundColor = Definitions.ALCPageBackground250;
 
             platformOS = DependencyService.Get<IApp>().GetPlatformType();
             /*Captura de Dados Estruturados */
@@ -214,11 +213,11 @@ namespace DorsaTra.AlexMobile
                 var dicParam = parameters as Dictionary<string, object>;
                 if (dicParam.ContainsKey("siteObj"))
                 {
-                    _siteObj = dicParam["siteObj"] as RALLAREXSite;
+                    _siteObj = dicParam["siteObj"] as ALCSite;
                 }
                 if (dicParam.ContainsKey("orderDetailData"))
                 {
-                    _odd = dicParam["orderDetailData"] as RALLAREXOrderDetailData;
+                    _odd = dicParam["orderDetailData"] as ALCOrderDetailData;
                 }
                 /* *** Inicio alteração para Site-Departamento *** */
                 if (dicParam.ContainsKey("selectedDepartment"))
@@ -228,7 +227,7 @@ namespace DorsaTra.AlexMobile
                 /* *** fim alteração para Site-Departamento *** */
                 if (dicParam.ContainsKey("predefinedOrderItems"))
                 {
-                    _predefinedItems = dicParam["predefinedOrderItems"] as Dictionary<string, List<RALLAREXItem>>;
+                    _predefinedItems = dicParam["predefinedOrderItems"] as Dictionary<string, List<ALCItem>>;
                 }
             }
 
@@ -246,7 +245,7 @@ namespace DorsaTra.AlexMobile
                     {
                         App.Session.defaultSiteSetFromNotification = dictParameters["siteId"] as string;
                         string sideId = dictParameters["siteId"] as string;
-                        List<RALLAREXFavoriteProduct> favoriteRecordsSiteList = App.Session.SFGetFavoritesSiteList(sideId);
+                        List<ALCFavoriteProduct> favoriteRecordsSiteList = App.Session.SFGetFavoritesSiteList(sideId);
                         Xamarin.Forms.DependencyService.Get<IApp>().DebugToConsole("[AP] [PG_Order] sideId = " + sideId);
                         Xamarin.Forms.DependencyService.Get<IApp>().DebugToConsole("[AP] [PG_Order] favoriteRecordsSiteList.Count = " + favoriteRecordsSiteList.Count);
 
@@ -255,15 +254,15 @@ namespace DorsaTra.AlexMobile
                         if (favoriteRecordsSiteList.Count > 0)
                         {
                             if (_predefinedItems == null)
-                                _predefinedItems = new Dictionary<string, List<RALLAREXItem>>();
+                                _predefinedItems = new Dictionary<string, List<ALCItem>>();
                             if (!_predefinedItems.ContainsKey("Gas"))
-                                _predefinedItems.Add("Gas", new List<RALLAREXItem>());
+                                _predefinedItems.Add("Gas", new List<ALCItem>());
                             if (!_predefinedItems.ContainsKey("HardGoods"))
-                                _predefinedItems.Add("HardGoods", new List<RALLAREXItem>());
+                                _predefinedItems.Add("HardGoods", new List<ALCItem>());
 
-                            foreach(RALLAREXFavoriteProduct favoriteProduct in favoriteRecordsSiteList)
+                            foreach(ALCFavoriteProduct favoriteProduct in favoriteRecordsSiteList)
                             {
-                                RALLAREXItem newItem = new RALLAREXItem();
+                                ALCItem newItem = new ALCItem();
                                 newItem.id = favoriteProduct.Item;
                                 newItem.Name = favoriteProduct.ItemName;
                                 newItem.ItemBoth = favoriteProduct.ItemBoth;
@@ -349,7 +348,7 @@ namespace DorsaTra.AlexMobile
         /// An empty list shows a "nothing found" alert but still goes through AddItem, so the page
         /// is rebuilt either way.
         /// </summary>
-        public void AddItemFromManual(List<RALLAREXItem> newItems, bool fromMyList = false)
+        public void AddItemFromManual(List<ALCItem> newItems, bool fromMyList = false)
         {
             if(newItems.Count == 0)
             {
@@ -363,7 +362,7 @@ namespace DorsaTra.AlexMobile
         /// is already in itemDictionary are not added again. Their names are joined with commas,
         /// for example "A,B", and shown in one alert.
         /// </summary>
-        public void AddItem(List<RALLAREXItem> newItems, bool fromMyList = false)
+        public void AddItem(List<ALCItem> newItems, bool fromMyList = false)
         {
             // This flag persists until the next AddItem. While it is true, every later rebuild
             // skips the favourites reload.
@@ -374,7 +373,7 @@ namespace DorsaTra.AlexMobile
             List<string> gasIds = new List<string>();
             List<string> hgIds = new List<string>();
 
-            foreach (RALLAREXItem it in newItems)
+            foreach (ALCItem it in newItems)
             {
                 if(itemDictionary.ContainsKey(it.id))
                 {
@@ -415,7 +414,7 @@ namespace DorsaTra.AlexMobile
         /// Removes the item from its list by Name and from itemDictionary by id. The item must be
         /// in the list: FindIndex returns -1 otherwise, and RemoveAt(-1) throws.
         /// </summary>
-        public void DeleteItem(RALLAREXItem itemToDelete)
+        public void DeleteItem(ALCItem itemToDelete)
         {
             if (itemToDelete.ItemType == "CG")
             {
@@ -440,16 +439,16 @@ namespace DorsaTra.AlexMobile
         /// threads, so all work is posted to the UI thread. paramDictionary may be null. Its keys
         /// "Gas" and "HardGoods" are merged in only when present.
         /// </summary>
-        public void InitializeOrder(Dictionary<string, List<RALLAREXItem>> paramDictionary)
+        public void InitializeOrder(Dictionary<string, List<ALCItem>> paramDictionary)
         {
             Device.BeginInvokeOnMainThread(() =>
                 {
                     // The session favourites (personal list and site list) are refreshed unless
                     // items came from a list or the user is a depot clerk or end user. This path
                     // needs _siteObj to be set.
-                    if (!_fromMyList && _userType != RALLAREXUserType.DepotClerk_User && _userType != RALLAREXUserType.End_User)
+                    if (!_fromMyList && _userType != ALCUserType.DepotClerk_User && _userType != ALCUserType.End_User)
                     {
-                        App.Session.favoriteProductsGlobal = new Dictionary<string, List<RALLAREXFavoriteProduct>>() {
+                        App.Session.favoriteProductsGlobal = new Dictionary<string, List<ALCFavoriteProduct>>() {
                             { "mylist", App.Session.SFGetFavorites () },
                             { "sitelist", App.Session.SFGetFavoritesSiteList (_siteObj.id) }                        
                     };
@@ -459,7 +458,7 @@ namespace DorsaTra.AlexMobile
                     {
                         if (paramDictionary.ContainsKey("Gas"))
                         {
-                            foreach (RALLAREXItem it in paramDictionary["Gas"])
+                            foreach (ALCItem it in paramDictionary["Gas"])
                             {
                                 if (!gasesList.Contains(it))
                                     gasesList.Add(it);
@@ -468,7 +467,7 @@ namespace DorsaTra.AlexMobile
 
                         if (paramDictionary.ContainsKey("HardGoods"))
                         {
-                            foreach (RALLAREXItem it in paramDictionary["HardGoods"])
+                            foreach (ALCItem it in paramDictionary["HardGoods"])
                             {
                                 if (!hardgoodsList.Contains(it))
                                     hardgoodsList.Add(it);
@@ -487,7 +486,7 @@ namespace DorsaTra.AlexMobile
                             {
                                 newOrderLineItems.Add(item.Name, item);
 
-                                if (item.ItemType == RALLAREXOrderLineItemType.Gas)
+                                if (item.ItemType == ALCOrderLineItemType.Gas)
                                 {
                                     // The saved ordered quantity is copied into
                                     // FavouriteTargetQuantity. A line item rebuilt below then
@@ -520,17 +519,17 @@ namespace DorsaTra.AlexMobile
                     }
 
                     String strLista = "";
-                    foreach (RALLAREXItem it in gasesList)
+                    foreach (ALCItem it in gasesList)
                     {
                         strLista = strLista + " ," + it.Name + "[" + it.id + "]";
                     }
-                    AppDebugInFile(App.DebugFile, "InitializeOrder :: gasesList :: " + strLista);
+                    App.AppDebugInFile(App.DebugFile, "InitializeOrder :: gasesList :: " + strLista);
                     strLista = "";
-                    foreach (RALLAREXItem it in hardgoodsList)
+                    foreach (ALCItem it in hardgoodsList)
                     {
                         strLista = strLista + " ," + it.Name + "[" + it.id + "]";
                     }
-                    AppDebugInFile(App.DebugFile, "InitializeOrder :: hardgoodsList :: " + strLista);
+                    App.AppDebugInFile(App.DebugFile, "InitializeOrder :: hardgoodsList :: " + strLista);
 
                     var popUpLayout = new PopupLayout();
                     layout = new StackLayout
@@ -576,7 +575,7 @@ namespace DorsaTra.AlexMobile
                     App.AppDebugInFile(App.DebugFile, "[PG_Order_OnAppearing] Point 000");
 
                     /* Criar Container (Lista de Itens Gas) */
-                    RALLAREXContainer gasCanvas = new RALLAREXContainer(layout: layout, WidthBorderType: 3, radius: 0, focusFlag: true);
+                    ALCContainer gasCanvas = new ALCContainer(layout: layout, WidthBorderType: 3, radius: 0, focusFlag: true);
 
                     StackLayout gasHeader = new StackLayout
                     {
@@ -620,12 +619,12 @@ namespace DorsaTra.AlexMobile
 
                     // Rows are drawn in Name order, independent of the order in which items were
                     // added.
-                    foreach (RALLAREXItem item in gasesList.OrderBy(x => x.Name))
+                    foreach (ALCItem item in gasesList.OrderBy(x => x.Name))
                     {
 
                         //******* Criar o item na lista de gases ********//
 
-                        RALLAREXOrderLineItem newLineItem = null;
+                        ALCOrderLineItem newLineItem = null;
 
                         // A line item that already exists is reused, so quantities edited earlier
                         // survive a rebuild.
@@ -635,14 +634,14 @@ namespace DorsaTra.AlexMobile
                         }
                         else
                         {
-                            newLineItem = new RALLAREXOrderLineItem();
+                            newLineItem = new ALCOrderLineItem();
                             // An empty target starts the line at 1. Otherwise the target must
                             // parse as an invariant-culture number, for example "2.5". A value
                             // such as "2,5" would throw here.
                             newLineItem.OrderedQuantity = string.IsNullOrEmpty(item.FavouriteTargetQuantity) ? 1 : double.Parse(item.FavouriteTargetQuantity, CultureInfo.InvariantCulture);
                             newLineItem.Name = item.Name;
                             newLineItem.ItemObject = item;
-                            newLineItem.ItemType = RALLAREXOrderLineItemType.Gas;
+                            newLineItem.ItemType = ALCOrderLineItemType.Gas;
                             if (!itemDictionary.ContainsKey(item.id))
                             {
                                 itemDictionary.Add(item.id, newLineItem);
@@ -875,7 +874,7 @@ namespace DorsaTra.AlexMobile
                                 }
                             };
 
-                            RALLAREXButton dec = new RALLAREXButton { Text = "-", HorizontalOptions = LayoutOptions.Start, WidthRequest = 40, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
+                            ALCButton dec = new ALCButton { Text = "-", HorizontalOptions = LayoutOptions.Start, WidthRequest = 40, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
                             dec.Clicked += (sender, args) =>
                             {
                                 // Below 1, a depot clerk's quantity stops decreasing. For example,
@@ -883,7 +882,7 @@ namespace DorsaTra.AlexMobile
                                 // decreasing past zero.
                                 if (newLineItem.OrderedQuantity < 1)
                                 {
-                                    if (_userType != RALLAREXUserType.DepotClerk_User)
+                                    if (_userType != ALCUserType.DepotClerk_User)
                                         newLineItem.OrderedQuantity = newLineItem.OrderedQuantity - 1;
                                 }
                                 else
@@ -902,7 +901,7 @@ namespace DorsaTra.AlexMobile
                             controls.Children.Add(dec);
                             controls.Children.Add(inputItemQty);
 
-                            RALLAREXButton inc = new RALLAREXButton { Text = "+", HorizontalOptions = LayoutOptions.End, WidthRequest = 40, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
+                            ALCButton inc = new ALCButton { Text = "+", HorizontalOptions = LayoutOptions.End, WidthRequest = 40, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
                             inc.Clicked += (sender, args) =>
                             {
                                 newLineItem.OrderedQuantity = newLineItem.OrderedQuantity + 1;
@@ -913,7 +912,7 @@ namespace DorsaTra.AlexMobile
                             };
 
                             controls.Children.Add(inc);
-                            RALLAREXButton okBtn = new RALLAREXButton { Text = Definitions.Translation("TR-00032"), HorizontalOptions = LayoutOptions.End, WidthRequest = 60, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
+                            ALCButton okBtn = new ALCButton { Text = Definitions.Translation("TR-00032"), HorizontalOptions = LayoutOptions.End, WidthRequest = 60, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
                             okBtn.Clicked += (sender, args) =>
                             {
 
@@ -978,7 +977,7 @@ namespace DorsaTra.AlexMobile
                         HorizontalOptions = LayoutOptions.Fill,
                         VerticalOptions = LayoutOptions.Center,
                         BackgroundColor = Color.FromHex("d1d1d1"),
-                        HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 50 : 75
+                        HeightRequest = this.platformOS == ALCMobileOS.iOS ? 50 : 75
                     };
                     Definitions.AddHorizontalSeparatorLine(layout, Color.White, 1);
 
@@ -986,7 +985,7 @@ namespace DorsaTra.AlexMobile
                     Entry inputNewItemGas = new Entry { Placeholder = Definitions.Translation("TR-00069"), Text = "" };
 
                     inputNewItemGas.WidthRequest = 150;
-                    inputNewItemGas.HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 45;
+                    inputNewItemGas.HeightRequest = this.platformOS == ALCMobileOS.iOS ? 30 : 45;
                     inputNewItemGas.VerticalOptions = LayoutOptions.Center;
                     inputNewItemGas.HorizontalOptions = LayoutOptions.Fill;
 
@@ -999,10 +998,10 @@ namespace DorsaTra.AlexMobile
                     };
 
                     //***BUTTON SMALL ***//Manual Gas Entry
-                    RALLAREXButton smallButton = new RALLAREXButton { Text = Definitions.Translation("TR-00071"), HorizontalOptions = LayoutOptions.End, VerticalOptions = LayoutOptions.Center, BackgroundColor = Definitions.ColorBrandBlue };
+                    ALCButton smallButton = new ALCButton { Text = Definitions.Translation("TR-00071"), HorizontalOptions = LayoutOptions.End, VerticalOptions = LayoutOptions.Center, BackgroundColor = Definitions.ColorBrandBlue };
                     smallButton.BorderRadius = 10;
                     smallButton.BorderWidth = 0;
-                    smallButton.HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 45;
+                    smallButton.HeightRequest = this.platformOS == ALCMobileOS.iOS ? 30 : 45;
                     smallButton.MinimumWidthRequest = 60;
                     smallButton.Clicked += (sender, args) =>
                     {
@@ -1057,10 +1056,10 @@ namespace DorsaTra.AlexMobile
                     {
                         HorizontalOptions = LayoutOptions.Fill,
                         Orientation = StackOrientation.Horizontal,
-                        HeightRequest =this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 45
+                        HeightRequest =this.platformOS == ALCMobileOS.iOS ? 30 : 45
                     };
 
-                    RALLAREXButtonCustom gasScanButton = new RALLAREXButtonCustom
+                    ALCButtonCustom gasScanButton = new ALCButtonCustom
                     {
                         Text = "+ " + Definitions.Translation("TR-00055") + " ", //"Scan",
                         HorizontalOptions = LayoutOptions.Fill,
@@ -1069,7 +1068,7 @@ namespace DorsaTra.AlexMobile
                     };
                     gasScanButton.BorderRadius = 0;
                     gasScanButton.BorderWidth = 0;
-                    gasScanButton.HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 40;
+                    gasScanButton.HeightRequest = this.platformOS == ALCMobileOS.iOS ? 30 : 40;
 
                     gasScanButton.Clicked += (sender, args) =>
                     {
@@ -1085,7 +1084,7 @@ namespace DorsaTra.AlexMobile
                     layoutBtnsGas.Children.Add(gasScanButton);
 
 
-                    RALLAREXButtonCustom gasListButton = new RALLAREXButtonCustom
+                    ALCButtonCustom gasListButton = new ALCButtonCustom
                     {
                         Text = "+ " + Definitions.Translation("TR-00086") + " ", ////List
                         HorizontalOptions = LayoutOptions.Fill,
@@ -1094,7 +1093,7 @@ namespace DorsaTra.AlexMobile
                     };
                     gasListButton.BorderRadius = 0;
                     gasListButton.BorderWidth = 0;
-                    gasListButton.HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 40;
+                    gasListButton.HeightRequest = this.platformOS == ALCMobileOS.iOS ? 30 : 40;
                     gasListButton.Clicked += async (sender, args) =>
                     {
                         GASConnect.Track_App_Event("Navigation", "Click", "Gaz_Liste", 26);
@@ -1102,14 +1101,14 @@ namespace DorsaTra.AlexMobile
                         var ordProperties = new Dictionary<string, object>();
 
                         ordProperties.Add("page", this);
-                        if (_userType == RALLAREXUserType.RALLAREX_ESR_User)
+                        if (_userType == ALCUserType.ALC_ESR_User)
                         {
                             ordProperties.Add("siteObj", _siteObj);
                         }
                         // _changedSite is static and shared by every instance of this page. Its id
                         // is empty until a site has been changed, so the list then opens without a
                         // site.
-                        if(_userType == RALLAREXUserType.End_User && !string.IsNullOrEmpty(_changedSite.id))
+                        if(_userType == ALCUserType.End_User && !string.IsNullOrEmpty(_changedSite.id))
                         {
                             ordProperties.Add("siteObj", _changedSite);
                         }
@@ -1122,7 +1121,7 @@ namespace DorsaTra.AlexMobile
                     };
                     layoutBtnsGas.Children.Add(gasListButton);
 
-                    RALLAREXButtonCustom gasAddButton = new RALLAREXButtonCustom
+                    ALCButtonCustom gasAddButton = new ALCButtonCustom
                     {
                         Text = "+ " + Definitions.Translation("TR-00087") + " ", //Manual
                         HorizontalOptions = LayoutOptions.Fill,
@@ -1131,7 +1130,7 @@ namespace DorsaTra.AlexMobile
                     };
                     gasAddButton.BorderRadius = 0;
                     gasAddButton.BorderWidth = 0;
-                    gasAddButton.HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 40;
+                    gasAddButton.HeightRequest = this.platformOS == ALCMobileOS.iOS ? 30 : 40;
                     gasAddButton.Clicked += (sender, args) =>
                     {
                         GASConnect.Track_App_Event("Navigation", "Click", "Gaz_Manuel", 27);
@@ -1146,7 +1145,7 @@ namespace DorsaTra.AlexMobile
                     Definitions.AddHorizontalSeparator(layout, 15);
 
                     /* Criar Container (Lista de Itens Hard Goods) */
-                    RALLAREXContainer hgCanvas = new RALLAREXContainer(layout: layout, WidthBorderType: 3, radius: 0, focusFlag: true);
+                    ALCContainer hgCanvas = new ALCContainer(layout: layout, WidthBorderType: 3, radius: 0, focusFlag: true);
 
                     App.AppDebugInFile(App.DebugFile, "[PG_Order_OnAppearing] Point 017");
 
@@ -1197,12 +1196,12 @@ namespace DorsaTra.AlexMobile
                     //////// Item Loop ///////////
 
 
-                    foreach (RALLAREXItem item in hardgoodsList.OrderBy(x => x.Name))
+                    foreach (ALCItem item in hardgoodsList.OrderBy(x => x.Name))
                     {
 
                         //******* Criar o item na lista de hard goods ********//
 
-                        RALLAREXOrderLineItem newLineItem = null;
+                        ALCOrderLineItem newLineItem = null;
 
                         // This is the same reuse rule as the gas rows: an existing line item keeps
                         // its edited quantity.
@@ -1212,13 +1211,13 @@ namespace DorsaTra.AlexMobile
                         }
                         else
                         {
-                            newLineItem = new RALLAREXOrderLineItem();
+                            newLineItem = new ALCOrderLineItem();
                             // Empty means 1. Otherwise the target must be an invariant-culture
                             // number, as in the gas loop.
                             newLineItem.OrderedQuantity = string.IsNullOrEmpty(item.FavouriteTargetQuantity) ? 1 : double.Parse(item.FavouriteTargetQuantity, CultureInfo.InvariantCulture);
                             newLineItem.Name = item.Name;
                             newLineItem.ItemObject = item;
-                            newLineItem.ItemType = RALLAREXOrderLineItemType.HardGoods;
+                            newLineItem.ItemType = ALCOrderLineItemType.HardGoods;
                             if (!itemDictionary.ContainsKey(item.id))
                             {
                                 itemDictionary.Add(item.id, newLineItem);
@@ -1435,14 +1434,14 @@ namespace DorsaTra.AlexMobile
                                 }
                             };
 
-                            RALLAREXButton dec = new RALLAREXButton { Text = "-", HorizontalOptions = LayoutOptions.Start, WidthRequest = 40, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
+                            ALCButton dec = new ALCButton { Text = "-", HorizontalOptions = LayoutOptions.Start, WidthRequest = 40, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
                             dec.Clicked += (sender, args) =>
                             {
                                 // This follows the gas rule: a depot clerk stops once the quantity
                                 // is below 1, and other user types can go past zero.
                                 if (newLineItem.OrderedQuantity < 1)
                                 {
-                                    if (_userType != RALLAREXUserType.DepotClerk_User)
+                                    if (_userType != ALCUserType.DepotClerk_User)
                                         newLineItem.OrderedQuantity = newLineItem.OrderedQuantity - 1;
                                 }
                                 else
@@ -1459,7 +1458,7 @@ namespace DorsaTra.AlexMobile
                             controls.Children.Add(dec);
                             controls.Children.Add(inputItemQty);
 
-                            RALLAREXButton inc = new RALLAREXButton { Text = "+", HorizontalOptions = LayoutOptions.End, WidthRequest = 40, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
+                            ALCButton inc = new ALCButton { Text = "+", HorizontalOptions = LayoutOptions.End, WidthRequest = 40, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
                             inc.Clicked += (sender, args) =>
                             {
                                 newLineItem.OrderedQuantity = newLineItem.OrderedQuantity + 1;
@@ -1470,7 +1469,7 @@ namespace DorsaTra.AlexMobile
                             };
 
                             controls.Children.Add(inc);
-                            RALLAREXButton okBtn = new RALLAREXButton { Text = Definitions.Translation("TR-00032"), HorizontalOptions = LayoutOptions.End, WidthRequest = 60, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
+                            ALCButton okBtn = new ALCButton { Text = Definitions.Translation("TR-00032"), HorizontalOptions = LayoutOptions.End, WidthRequest = 60, HeightRequest = 40, VerticalOptions = LayoutOptions.Center };
                             okBtn.Clicked += (sender, args) =>
                             {
 
@@ -1533,14 +1532,14 @@ namespace DorsaTra.AlexMobile
                         HorizontalOptions = LayoutOptions.Fill,
                         VerticalOptions = LayoutOptions.Center,
                         BackgroundColor = Color.FromHex("d1d1d1"),
-                        HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 50 : 75
+                        HeightRequest = this.platformOS == ALCMobileOS.iOS ? 50 : 75
                     };
                     Label labelManualEntry2 = new Label { TextColor = Color.FromHex("333333"), Text = Definitions.Translation("TR-00069"), VerticalOptions = LayoutOptions.Center };
 
 
                     Entry inputNewItemHG = new Entry { Placeholder = Definitions.Translation("TR-00069"), Text = "" };
                     inputNewItemHG.WidthRequest = 150;
-                    inputNewItemHG.HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 45;
+                    inputNewItemHG.HeightRequest = this.platformOS == ALCMobileOS.iOS ? 30 : 45;
                     inputNewItemHG.VerticalOptions = LayoutOptions.Center;
                     inputNewItemHG.HorizontalOptions = LayoutOptions.Fill;
 
@@ -1551,10 +1550,10 @@ namespace DorsaTra.AlexMobile
                     };
 
                     //***BUTTON SMALL ***//Manual HG Entry
-                    RALLAREXButton smallButton2 = new RALLAREXButton { Text = Definitions.Translation("TR-00071"), HorizontalOptions = LayoutOptions.End, VerticalOptions = LayoutOptions.Center, BackgroundColor = Definitions.ColorBrandBlue };
+                    ALCButton smallButton2 = new ALCButton { Text = Definitions.Translation("TR-00071"), HorizontalOptions = LayoutOptions.End, VerticalOptions = LayoutOptions.Center, BackgroundColor = Definitions.ColorBrandBlue };
                     smallButton2.BorderRadius = 10;
                     smallButton2.BorderWidth = 0;
-                    smallButton2.HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 45;
+                    smallButton2.HeightRequest = this.platformOS == ALCMobileOS.iOS ? 30 : 45;
                     smallButton2.MinimumWidthRequest = 60;
 
                     smallButton2.Clicked += (sender, args) =>
@@ -1603,10 +1602,10 @@ namespace DorsaTra.AlexMobile
                     {
                         HorizontalOptions = LayoutOptions.Fill,
                         Orientation = StackOrientation.Horizontal,
-                        HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 45
+                        HeightRequest = this.platformOS == ALCMobileOS.iOS ? 30 : 45
                     };
 
-                    Button HGScanButton = new RALLAREXButtonCustom
+                    Button HGScanButton = new ALCButtonCustom
                     {
                         Text = "+ " + Definitions.Translation("TR-00055") + " ", //"Scan",
                         HorizontalOptions = LayoutOptions.Fill,
@@ -1615,7 +1614,7 @@ namespace DorsaTra.AlexMobile
                     };
                     HGScanButton.BorderRadius = 0;
                     HGScanButton.BorderWidth = 0;
-                    HGScanButton.HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 40;
+                    HGScanButton.HeightRequest = this.platformOS == ALCMobileOS.iOS ? 30 : 40;
 
                     HGScanButton.Clicked += (sender, args) =>
                     {
@@ -1629,7 +1628,7 @@ namespace DorsaTra.AlexMobile
                     layoutBtnsHG.Children.Add(new BoxView { WidthRequest = 10, BackgroundColor = Color.Transparent });
                     layoutBtnsHG.Children.Add(HGScanButton);
 
-                    Button HGListButton = new RALLAREXButtonCustom
+                    Button HGListButton = new ALCButtonCustom
                     {
                         Text = "+ " + Definitions.Translation("TR-00086") + " ", //"List",
                         HorizontalOptions = LayoutOptions.Fill,
@@ -1638,7 +1637,7 @@ namespace DorsaTra.AlexMobile
                     };
                     HGListButton.BorderRadius = 0;
                     HGListButton.BorderWidth = 0;
-                    HGListButton.HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 40;
+                    HGListButton.HeightRequest = this.platformOS == ALCMobileOS.iOS ? 30 : 40;
 
                     HGListButton.Clicked += async (sender, args) =>
                     {
@@ -1649,12 +1648,12 @@ namespace DorsaTra.AlexMobile
                         ordProperties.Add("page", this);
 
 
-                        if (_userType == RALLAREXUserType.RALLAREX_ESR_User)
+                        if (_userType == ALCUserType.ALC_ESR_User)
                         {
                             ordProperties.Add("siteObj", _siteObj);
                         }
                         // The shared static site is used only when its id is set.
-                        if (_userType == RALLAREXUserType.End_User && !string.IsNullOrEmpty(_changedSite.id))
+                        if (_userType == ALCUserType.End_User && !string.IsNullOrEmpty(_changedSite.id))
                         {
                             ordProperties.Add("siteObj", _changedSite);
                         }
@@ -1666,7 +1665,7 @@ namespace DorsaTra.AlexMobile
 
                     layoutBtnsHG.Children.Add(HGListButton);
 
-                    Button HGAddButton = new RALLAREXButtonCustom
+                    Button HGAddButton = new ALCButtonCustom
                     {
                         Text = "+ " + Definitions.Translation("TR-00087") + " ", //"Manual",
                         HorizontalOptions = LayoutOptions.Fill,
@@ -1675,7 +1674,7 @@ namespace DorsaTra.AlexMobile
                     };
                     HGAddButton.BorderRadius = 0;
                     HGAddButton.BorderWidth = 0;
-                    HGAddButton.HeightRequest = this.platformOS == Enums.RALLAREXMobileOS.iOS ? 30 : 40;
+                    HGAddButton.HeightRequest = this.platformOS == ALCMobileOS.iOS ? 30 : 40;
 
                     HGAddButton.Clicked += (sender, args) =>
                     {
@@ -1702,7 +1701,7 @@ namespace DorsaTra.AlexMobile
                     };
 
 
-                    RALLAREXButton ordButton = new RALLAREXButton
+                    ALCButton ordButton = new ALCButton
                     {
                         Text = " " + Definitions.Translation("TR-00090") + " ", //Proceed to Checkout
                         HorizontalOptions = LayoutOptions.Center,
@@ -1735,7 +1734,7 @@ namespace DorsaTra.AlexMobile
 
 
 
-                        if (_userType == RALLAREXUserType.RALLAREX_ESR_User)
+                        if (_userType == ALCUserType.ALC_ESR_User)
                         {
                             ordProperties.Add("orderDetailData", _odd);
                             // Only ESR users pass schedule data and site, plus the department when
@@ -1750,7 +1749,7 @@ namespace DorsaTra.AlexMobile
                         }
                         // Users other than End_User go straight to order details without waiting
                         // for a position.
-                        if (_userType != RALLAREXUserType.End_User)
+                        if (_userType != ALCUserType.End_User)
                         {
                             Page page = (Page)Activator.CreateInstance(typeof(PG_OrderDetails), new Object[] { ordProperties });
                             await Navigation.PushAsync(page, true);
@@ -1773,7 +1772,7 @@ namespace DorsaTra.AlexMobile
 
                     // The top menu wraps the layout. Its popLayout is used when popups are
                     // enabled, so the quantity dialog has a host.
-                    RALLAREXTopMenu topMenu = new RALLAREXTopMenu(this, layout, Title, true, popUpLayout);
+                    ALCTopMenu topMenu = new ALCTopMenu(this, layout, Title, true, popUpLayout);
                     if (topMenu.usePopLayout)
                     {
                         Content = topMenu.popLayout;
@@ -1796,7 +1795,7 @@ namespace DorsaTra.AlexMobile
             Xamarin.Forms.DependencyService.Get<IApp>().WriteToConsole("[WarehousePosition] called.");
             if (nextPage)
             {
-                if (_checkoutTapped && !fetchingUserPosition && _userType == RALLAREXUserType.End_User)
+                if (_checkoutTapped && !fetchingUserPosition && _userType == ALCUserType.End_User)
                 {
                     // Navigation and the busy indicator must run on the UI thread, because this
                     // path can be reached from the Task.Run worker.
@@ -1812,7 +1811,7 @@ namespace DorsaTra.AlexMobile
                         fetchingUserPosition = false;
                     });
                 }
-                else if (_checkoutTapped && _userType == RALLAREXUserType.End_User)
+                else if (_checkoutTapped && _userType == ALCUserType.End_User)
                 {
                     IsBusyLoading(true);
                     Xamarin.Forms.DependencyService.Get<IApp>().WriteToConsole("Position not yet aquired. Waiting.");
@@ -1861,6 +1860,6 @@ namespace DorsaTra.AlexMobile
         /// It starts as an empty site rather than null, so the id checks on the list buttons never
         /// dereference null.
         /// </summary>
-        public static RALLAREXSite _changedSite = new RALLAREXSite();
+        public static ALCSite _changedSite = new ALCSite();
     }
 }

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
-using DorsaTra.Connect;
 using XamForms.Controls;
 using System.Linq;
-using System.Globalization;
 using System.Threading.Tasks;
 
 namespace DorsaTra.AlexMobile

@@ -146,7 +146,7 @@ namespace DorsaTra.AlexMobile
 							// lines.
 							foreach (var item in order.LineItems)
 							{
-								item.Value.ItemType = (item.Value.ItemObject.ItemType == "CG") ? ALCOrderLineItemType.Gas : ALCOrderLineItemType.Device;
+								item.Value.ItemType = (item.Value.ItemObject.ItemType == "CG") ? ALCOrderLineItemType.Gas : ALCOrderLineItemType.HardGoods;
 							}
 							GlobalOrder.getInstance().site = new ALCSite() { id = order.Site, Name = order.SiteName, Number = order.SiteNumber };
 							GlobalOrder.getInstance().comments = order.Comment;

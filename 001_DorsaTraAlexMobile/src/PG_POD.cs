@@ -1,4 +1,3 @@
-using ALC_Logic;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using System;
@@ -27,7 +26,7 @@ namespace DorsaTra.AlexMobile
 
         public PG_POD(object parameters = null)
         {
-            Title = ALC_Logic.Definitions.Translation("TR-00259"); ;
+            Title = Definitions.Translation("TR-00259"); ;
             Icon = ((FileImageSource)"iconOrder.png");
 
             BackgroundColor = Definitions.ALCPageBackground250;
@@ -175,7 +174,7 @@ namespace DorsaTra.AlexMobile
 
             var tempSubmitButton = new ALCButton()
             {
-                Text = ALC_Logic.Definitions.Translation("TR-00259")
+                Text = Definitions.Translation("TR-00259")
             };
 
             tempSubmitButton.Clicked += async (sender, e) =>
@@ -191,7 +190,7 @@ namespace DorsaTra.AlexMobile
 
                         if (!CrossMedia.Current.IsCameraAvailable || !CrossMedia.Current.IsTakePhotoSupported)
                         {
-                            await this.DisplayAlert(ALC_Logic.Definitions.Translation("TR-00036"), ALC_Logic.Definitions.Translation("TR-00023"), ALC_Logic.Definitions.Translation("TR-00032"));
+                            await this.DisplayAlert(Definitions.Translation("TR-00036"), Definitions.Translation("TR-00023"), Definitions.Translation("TR-00032"));
                             IsBusyLoading(false, false, this.layout, null);
                             return;
                         }
@@ -225,7 +224,7 @@ namespace DorsaTra.AlexMobile
                         return;
 
                     }
-                    await this.DisplayAlert(ALC_Logic.Definitions.Translation("TR-00036"), ALC_Logic.Definitions.Translation("TR-00260"), ALC_Logic.Definitions.Translation("TR-00032"));
+                    await this.DisplayAlert(Definitions.Translation("TR-00036"), Definitions.Translation("TR-00260"), Definitions.Translation("TR-00032"));
                 }
                 catch (Exception)
                 {
@@ -248,12 +247,12 @@ namespace DorsaTra.AlexMobile
                 IsBusyLoading(false, false, (StackLayout)Content, null);
                 if (state)
                 {
-                    await this.DisplayAlert(ALC_Logic.Definitions.Translation("TR-00030"), ALC_Logic.Definitions.Translation("TR-00261"), ALC_Logic.Definitions.Translation("TR-00032"));
-                    App.RootPageInstance.NavigateTo(new MenuItem { Title = ALC_Logic.Definitions.Translation("TR-00053"), IconSource = "iconHome.png", TargetType = typeof(PG_Home) });
+                    await this.DisplayAlert(Definitions.Translation("TR-00030"), Definitions.Translation("TR-00261"), Definitions.Translation("TR-00032"));
+                    App.RootPageInstance.NavigateTo(new MenuItem { Title = Definitions.Translation("TR-00053"), IconSource = "iconHome.png", TargetType = typeof(PG_Home) });
                 }
                 else
                 {
-                    await this.DisplayAlert(ALC_Logic.Definitions.Translation("TR-00036"), ALC_Logic.Definitions.Translation("TR-00023"), ALC_Logic.Definitions.Translation("TR-00032"));
+                    await this.DisplayAlert(Definitions.Translation("TR-00036"), Definitions.Translation("TR-00023"), Definitions.Translation("TR-00032"));
                 }
             });
         }

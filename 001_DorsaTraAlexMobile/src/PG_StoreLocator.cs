@@ -222,7 +222,7 @@ namespace DorsaTra.AlexMobile
 			// Download links are handed to the platform for PDF handling; the web view's own
 			// navigation is not cancelled.
 			if (args.Url.Contains("document/download/")) {
-				DependencyService.Get<IApp>().createPDF(args.Url);
+				DependencyService.Get<IApp>().createPDF(args.Url, this);
 			}
 		}
 	}

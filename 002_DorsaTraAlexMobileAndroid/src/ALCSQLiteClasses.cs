@@ -51,6 +51,9 @@ namespace DorsaTra.AlexMobile.Android
 
             public bool AddComment { get; set; }
 
+            public bool ReceiveAdvancedNotification { get; set; }
+
+            public int AdvancedNotificationDays { get; set; }
 
         }
     }

@@ -9,7 +9,6 @@ using Java.Interop;
 using Android.Graphics;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
-using DorsaTra.Alexia.Base.Model;
 
 namespace DorsaTra.AlexMobile.Android
 {

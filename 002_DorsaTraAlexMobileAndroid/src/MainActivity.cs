@@ -16,7 +16,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using System.Globalization;
 using Android.Webkit;
-using DorsaTra.AlexMobile.Shared.Helpers;
 
 namespace DorsaTra.AlexMobile.Android
 {

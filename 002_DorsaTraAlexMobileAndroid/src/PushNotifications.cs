@@ -52,7 +52,7 @@ namespace DorsaTra.AlexMobile.Android
         void Subscribe(string token)
         {
             // Guests get a token but are never subscribed to the global topic.
-            if (App.Session.GetUserType() != DorsaTra.AlexMobile.ALCUserType.Guest)
+            if (App.Session.GetUserType() != DorsaTra.AlexMobile.ALCUserType.Guest_User)
             {
                 GcmPubSub pubSub = GcmPubSub.GetInstance(this);
                 pubSub.Subscribe(token, "/topics/global", null);

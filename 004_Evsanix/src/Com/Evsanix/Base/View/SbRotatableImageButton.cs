@@ -1,0 +1,12 @@
+using System;
+using Android.Runtime;
+
+namespace Com.Evsanix.Base.View {
+
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.evsanix.base.view']/class[@name='SbRotatableImageButton']"
+	[global::Android.Runtime.Register ("com/evsanix/base/view/SbRotatableImageButton", DoNotGenerateAcw=true)]
+	public partial class SbRotatableImageButton : global::Android.Widget.ImageView {
+
+		protected SbRotatableImageButton (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+	}
+}

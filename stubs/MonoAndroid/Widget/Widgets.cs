@@ -1,0 +1,87 @@
+// Stand-in for the Android runtime (Mono.Android): Android.Widget (TextView, Button, EditText, ImageView, RelativeLayout, LinearLayout, FrameLayout).
+using System;
+using Android.Content;
+using Android.Graphics;
+using Android.Runtime;
+using Android.Views;
+
+namespace Android.Widget
+{
+	public class TextView : View
+	{
+		public TextView (Context context) : base (context) { }
+		protected TextView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
+
+		public virtual string Text { get; set; } = "";
+		public string Hint { get; set; }
+		public float TextSize { get; set; } = 14;
+		public Color TextColor { get; private set; } = Color.Black;
+		public Typeface Typeface { get; private set; }
+		public GravityFlags Gravity { get; set; }
+		public TextAlignment TextAlignment { get; set; }
+		public Android.Text.Util.MatchOptions AutoLinkMask { get; set; }
+
+		public void SetTextColor (Color color) => TextColor = color;
+		public void SetTextSize (Android.Util.ComplexUnitType unit, float size) => TextSize = size;
+		public void SetTypeface (Typeface tf, TypefaceStyle style) => Typeface = tf;
+		public void SetWidth (int pixels) => Width = pixels;
+	}
+
+	public class Button : TextView
+	{
+		public Button (Context context) : base (context) { }
+	}
+
+	public class EditText : TextView
+	{
+		public EditText (Context context) : base (context) { }
+	}
+
+	public class ImageView : View
+	{
+		public ImageView (Context context) : base (context) { }
+		protected ImageView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
+
+		public Bitmap Bitmap { get; private set; }
+
+		public void SetImageBitmap (Bitmap bm) => Bitmap = bm;
+	}
+
+	public enum LayoutRules
+	{
+		AlignParentBottom = 12,
+		CenterInParent = 13,
+		CenterHorizontal = 14,
+	}
+
+	public class RelativeLayout : ViewGroup
+	{
+		public RelativeLayout (Context context) : base (context) { }
+		protected RelativeLayout (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
+
+		public new class LayoutParams : MarginLayoutParams
+		{
+			public LayoutParams (int w, int h) : base (w, h) { }
+
+			public void AddRule (LayoutRules verb) { }
+		}
+	}
+
+	public enum Orientation
+	{
+		Horizontal = 0,
+		Vertical = 1,
+	}
+
+	public class LinearLayout : ViewGroup
+	{
+		public LinearLayout (Context context) : base (context) { }
+
+		public Orientation Orientation { get; set; }
+	}
+
+	public class FrameLayout : ViewGroup
+	{
+		public FrameLayout (Context context) : base (context) { }
+	}
+}

@@ -1,0 +1,42 @@
+// Stands in for Xamarin.Forms.Platform.Android's Forms class: Init installs the headless Forms platform (no Android UI).
+using System;
+using Android.Content;
+using Android.OS;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android;
+
+namespace Xamarin.Forms
+{
+    public static class Forms
+    {
+        public static Context Context { get; private set; }
+
+        public static bool IsInitialized { get; private set; }
+
+        public static event EventHandler<ViewInitializedEventArgs> ViewInitialized;
+
+        public static void Init(Context activity, Bundle bundle)
+        {
+            Context = activity;
+            if (IsInitialized)
+                return;
+            Device.PlatformServices = new HeadlessPlatformServices();
+            Device.Info = new HeadlessDeviceInfo();
+            Device.SetIdiom(TargetIdiom.Phone);
+            DependencyService.Register<ISystemResourcesProvider, HeadlessResourcesProvider>();
+            IsInitialized = true;
+        }
+
+        internal static void SendViewInitialized(VisualElement view, global::Android.Views.View nativeView)
+        {
+            ViewInitialized?.Invoke(view, new ViewInitializedEventArgs { View = view, NativeView = nativeView });
+        }
+    }
+
+    public class ViewInitializedEventArgs : EventArgs
+    {
+        public VisualElement View { get; internal set; }
+
+        public global::Android.Views.View NativeView { get; internal set; }
+    }
+}
