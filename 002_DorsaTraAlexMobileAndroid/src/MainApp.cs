@@ -368,14 +368,11 @@ namespace DorsaTra.AlexMobile.Android
         }
 
         /// <summary>
-        /// The debug console is the device log (console.log in the files folder), not the screen.
+        /// The debug console is the device log (standard error), not the screen.
         /// </summary>
         public void WriteToConsole(string msg)
         {
-            lock (storeLock)
-            {
-                File.AppendAllText(System.IO.Path.Combine(FilesDir, "console.log"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + msg + Environment.NewLine);
-            }
+            Console.Error.WriteLine(msg);
         }
 
         public void DebugToConsole(string msg)

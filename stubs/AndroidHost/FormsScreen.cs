@@ -126,6 +126,26 @@ namespace AndroidHost
             return Current(modal ?? main);
         }
 
+        /// <summary>Whether the main page's side menu (master or flyout) is open.</summary>
+        public static bool IsMenuOpen(Application app) =>
+            app?.MainPage is MasterDetailPage md ? md.IsPresented : app?.MainPage is FlyoutPage fp && fp.IsPresented;
+
+        /// <summary>Opens or closes the main page's side menu; false when it has none.</summary>
+        public static bool ShowMenu(Application app, bool open)
+        {
+            switch (app?.MainPage)
+            {
+                case MasterDetailPage md:
+                    md.IsPresented = open;
+                    return true;
+                case FlyoutPage fp:
+                    fp.IsPresented = open;
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
         static Page Current(Page page)
         {
             switch (page)

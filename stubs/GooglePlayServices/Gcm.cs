@@ -1,13 +1,12 @@
 // Stands in for Google Play services GCM (Xamarin.GooglePlayServices.Gcm): the host hands push messages to the listener service; topic subscriptions are kept.
 using System.Collections.Generic;
-using Android.App;
 using Android.Content;
 using Android.OS;
 
 namespace Android.Gms.Gcm
 {
     /// <summary>The service GCM delivers a push message to; the host calls OnMessageReceived.</summary>
-    public abstract class GcmListenerService : Service
+    public abstract class GcmListenerService : global::Android.App.Service
     {
         public virtual void OnMessageReceived(string from, Bundle data)
         {

@@ -7,7 +7,7 @@ using Android.OS;
 
 namespace Android.Gms.Gcm.Iid
 {
-    public abstract class InstanceIDListenerService : Service
+    public abstract class InstanceIDListenerService : global::Android.App.Service
     {
         public virtual void OnTokenRefresh()
         {

@@ -17,20 +17,17 @@ namespace SalesforceOrg
         public string this[string name] => Parameters.TryGetValue(name, out var value) ? value : null;
     }
 
-    public static class ApexService
+    public static partial class ApexService
     {
         /// <summary>
-        /// Method name -> handler. A handler returns the body's content: its &lt;MethodResponse&gt; element, "" for an empty
-        /// body, or a fault. To add a method, write a static handler below and add its line here.
+        /// Method name -> handler: every static method of this partial class that takes an ApexCall and returns a string
+        /// is the Apex method of its name (ApexService.&lt;Area&gt;.cs files add the methods of their jobs). A handler returns
+        /// the body's content: its &lt;MethodResponse&gt; element, "" for an empty body, or a fault.
         /// </summary>
-        public static readonly Dictionary<string, Func<ApexCall, string>> Methods = new Dictionary<string, Func<ApexCall, string>>
-        {
-            { "GetCustomSettings", GetCustomSettings },
-            { "QueryUserFields", QueryUserFields },
-            { "UpdateFirebaseToken", UpdateFirebaseToken },
-            { "AddTrackingDetail", AddTrackingDetail },
-            { "ALCCreate", ALCCreate },
-        };
+        public static readonly Dictionary<string, Func<ApexCall, string>> Methods = typeof(ApexService)
+            .GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
+            .Where(m => m.ReturnType == typeof(string) && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(ApexCall))
+            .ToDictionary(m => m.Name, m => (Func<ApexCall, string>)m.CreateDelegate(typeof(Func<ApexCall, string>)));
 
         public static string Handle(ApexCall call, string method)
         {

@@ -1,5 +1,7 @@
 // Stands in for Xamarin.Forms.Platform.Android's Forms class: Init installs the headless Forms platform (no Android UI).
 using System;
+using System.Threading;
+using Android.App;
 using Android.Content;
 using Android.OS;
 using Xamarin.Forms.Internals;
@@ -18,6 +20,9 @@ namespace Xamarin.Forms
         public static void Init(Context activity, Bundle bundle)
         {
             Context = activity;
+            // Android's UI thread has a synchronization context; the host's loop thread gets one here.
+            if (HostRuntime.UiThreadId == Environment.CurrentManagedThreadId && SynchronizationContext.Current == null)
+                SynchronizationContext.SetSynchronizationContext(new UiThreadSynchronizationContext());
             if (IsInitialized)
                 return;
             Device.PlatformServices = new HeadlessPlatformServices();

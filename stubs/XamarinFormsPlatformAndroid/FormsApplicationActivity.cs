@@ -44,23 +44,14 @@ namespace Xamarin.Forms.Platform.Android
             CurrentApplication?.SendSleep();
         }
 
-        // The top modal page, or else the main page, handles Back first (a navigation page pops);
-        // a modal page that doesn't handle it is closed; otherwise the activity's Back runs.
+        // The top modal page, or else the main page, handles Back first (a navigation page pops,
+        // a modal page closes); otherwise the activity's Back runs.
         public override void OnBackPressed()
         {
             Page main = CurrentApplication?.MainPage;
-            if (main != null)
-            {
-                Page modal = main.Navigation.ModalStack.LastOrDefault();
-                if (modal != null)
-                {
-                    if (!modal.SendBackButtonPressed())
-                        main.Navigation.PopModalAsync();
-                    return;
-                }
-                if (main.SendBackButtonPressed())
-                    return;
-            }
+            Page top = main?.Navigation.ModalStack.LastOrDefault() ?? main;
+            if (top != null && top.SendBackButtonPressed())
+                return;
             base.OnBackPressed();
         }
     }

@@ -130,13 +130,16 @@ namespace Xamarin.Forms.Platform.Android
         }
     }
 
+    /// <summary>The screen of the Android stand-in's display.</summary>
     internal class HeadlessDeviceInfo : DeviceInfo
     {
-        public override Size PixelScreenSize => new Size(1080, 1920);
+        readonly global::Android.Util.DisplayMetrics metrics = global::Android.Content.Res.Resources.System.DisplayMetrics;
 
-        public override Size ScaledScreenSize => new Size(360, 640);
+        public override Size PixelScreenSize => new Size(metrics.WidthPixels, metrics.HeightPixels);
 
-        public override double ScalingFactor => 3;
+        public override Size ScaledScreenSize => new Size(metrics.WidthPixels / metrics.Density, metrics.HeightPixels / metrics.Density);
+
+        public override double ScalingFactor => metrics.Density;
     }
 
     internal class HeadlessResourcesProvider : ISystemResourcesProvider

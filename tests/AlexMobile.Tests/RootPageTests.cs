@@ -3,10 +3,11 @@ using System.Threading;
 using DorsaTra.AlexMobile;
 using Xamarin.Forms;
 using Xunit;
+using MenuItem = DorsaTra.AlexMobile.MenuItem;
 
 namespace AlexMobile.Tests
 {
-    // A device-less IApp for the shared app's pages: strings are empty, everything else default.
+    // Device-less IApp and IGAService for the shared app's pages: strings are empty, everything else default.
     public class BlankApp : DispatchProxy
     {
         protected override object Invoke(MethodInfo method, object[] args)
@@ -23,6 +24,7 @@ namespace AlexMobile.Tests
             Android.App.HostRuntime.UiThreadId = Thread.CurrentThread.ManagedThreadId;
             Forms.Init(new Android.App.Activity(), null);
             DependencyService.RegisterSingleton(DispatchProxy.Create<IApp, BlankApp>());
+            DependencyService.RegisterSingleton(DispatchProxy.Create<DorsaTra.AlexMobile.Services.IGAService, BlankApp>());
             App.Session = CurrentSession.Instance();
         }
 

@@ -37,13 +37,6 @@ namespace Android.App
 			}
 		}
 
-		public bool IsShowing {
-			get {
-				lock (showing)
-					return showing.Contains (this);
-			}
-		}
-
 		public void SetCancelable (bool flag) => Cancelable = flag;
 
 		public virtual void Show ()

@@ -85,6 +85,10 @@ namespace Android.Content
 
 	public class Intent : Java.Lang.Object
 	{
+		public const string ActionView = "android.intent.action.VIEW";
+		public const string ActionSendto = "android.intent.action.SENDTO";
+		public const string ActionDial = "android.intent.action.DIAL";
+
 		Bundle extras;
 
 		public Intent () { }
@@ -116,7 +120,6 @@ namespace Android.Content
 		public Bundle Extras => extras == null ? null : new Bundle (extras);
 
 		public Intent SetAction (string action) { Action = action; return this; }
-		public Intent SetData (Android.Net.Uri data) { Data = data; return this; }
 		public Intent SetFlags (ActivityFlags flags) { Flags = flags; return this; }
 		public Intent AddFlags (ActivityFlags flags) { Flags |= flags; return this; }
 
@@ -129,15 +132,9 @@ namespace Android.Content
 
 		public Intent PutExtra (string name, string value) => Put (name, value);
 		public Intent PutExtra (string name, string[] value) => Put (name, value);
-		public Intent PutExtra (string name, int value) => Put (name, value);
-		public Intent PutExtra (string name, bool value) => Put (name, value);
-		public Intent PutExtras (Bundle bundle) { foreach (var k in bundle.KeySet ()) Put (k, bundle.Get (k)); return this; }
 
-		public bool HasExtra (string name) => extras != null && extras.ContainsKey (name);
 		public string GetStringExtra (string name) => extras?.GetString (name);
 		public string[] GetStringArrayExtra (string name) => extras?.GetStringArray (name);
-		public int GetIntExtra (string name, int defaultValue) => extras == null ? defaultValue : extras.GetInt (name, defaultValue);
-		public bool GetBooleanExtra (string name, bool defaultValue) => extras == null ? defaultValue : extras.GetBoolean (name, defaultValue);
 
 		public override string ToString ()
 		{

@@ -67,8 +67,6 @@ namespace Android.Graphics
 
 		public static Bitmap CreateBitmap (int width, int height, Config config) => new Bitmap (width, height);
 
-		public int GetPixel (int x, int y) => pixels [y * Width + x];
-
 		public void SetPixel (int x, int y, int color)
 		{
 			if (x >= 0 && y >= 0 && x < Width && y < Height)

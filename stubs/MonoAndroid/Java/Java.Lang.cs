@@ -131,10 +131,15 @@ namespace Java.Interop
 					for (int i = 0; i < packages.Length && t == null; i++)
 						if (packages [i] == package)
 							t = lookups [i] (javaClass);
-				t = t ?? AppDomain.CurrentDomain.GetAssemblies ().Where (a => !a.IsDynamic).SelectMany (Types)
+				t = t ?? AppDomain.CurrentDomain.GetAssemblies ().Where (Binds).SelectMany (Types)
 					.FirstOrDefault (c => c.IsClass && c.GetCustomAttribute<RegisterAttribute> (false)?.Name == javaClass);
 				return bound [javaClass] = t;
 			}
+		}
+
+		static bool Binds (Assembly a)
+		{
+			return !a.IsDynamic && a.GetReferencedAssemblies ().Any (n => n.Name == typeof (TypeManager).Assembly.GetName ().Name);
 		}
 
 		static IEnumerable<Type> Types (Assembly a)

@@ -16,20 +16,12 @@ namespace Android.OS
 		public object Get (string key) => map.TryGetValue (key, out var v) ? v : null;
 		public bool ContainsKey (string key) => map.ContainsKey (key);
 		public ICollection<string> KeySet () => map.Keys.ToList ();
-		public int Size () => map.Count;
-		public bool IsEmpty => map.Count == 0;
-		public void Remove (string key) => map.Remove (key);
 
 		public void PutString (string key, string value) => Put (key, value);
 		public void PutStringArray (string key, string[] value) => Put (key, value);
-		public void PutInt (string key, int value) => Put (key, value);
-		public void PutBoolean (string key, bool value) => Put (key, value);
 
 		public string GetString (string key) => Get (key) as string;
-		public string GetString (string key, string defaultValue) => Get (key) as string ?? defaultValue;
 		public string[] GetStringArray (string key) => Get (key) as string[];
-		public int GetInt (string key, int defaultValue = 0) => Get (key) is int i ? i : defaultValue;
-		public bool GetBoolean (string key, bool defaultValue = false) => Get (key) is bool b ? b : defaultValue;
 
 		public override string ToString ()
 		{
@@ -113,9 +105,17 @@ namespace Android.Media
 
 namespace Android.Webkit
 {
+	public interface IValueCallback : Android.Runtime.IJavaObject
+	{
+		void OnReceiveValue (Java.Lang.Object value);
+	}
+
+	/// <summary>The web views' cookies; the web view itself is the host's, so there are none here to remove.</summary>
 	public class CookieManager : Java.Lang.Object
 	{
 		public static CookieManager Instance { get; } = new CookieManager ();
+
+		public void RemoveAllCookies (IValueCallback callback) { }
 	}
 }
 

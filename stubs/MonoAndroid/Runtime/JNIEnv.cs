@@ -15,7 +15,7 @@ namespace Android.Runtime
 		{
 			public string Class;
 			public object Value;
-			public IJavaObject Peer;
+			public WeakReference<IJavaObject> Peer;
 			public readonly Dictionary<string, object> Fields = new Dictionary<string, object> ();
 		}
 
@@ -31,7 +31,6 @@ namespace Android.Runtime
 		static readonly Dictionary<string, IntPtr> memberIds = new Dictionary<string, IntPtr> ();
 		static readonly Dictionary<string, JavaMethodHandler> handlers = new Dictionary<string, JavaMethodHandler> ();
 		static readonly Dictionary<string, string[]> supertypes = new Dictionary<string, string[]> ();
-		static readonly Dictionary<string, Dictionary<string, object>> statics = new Dictionary<string, Dictionary<string, object>> ();
 		static long next = 0x10000;
 
 		/// <summary>Makes a stand-in's Java class answer the calls made on its objects (and its static calls).</summary>
@@ -62,7 +61,9 @@ namespace Android.Runtime
 		/// <summary>The managed peer of a Java object, if one has been made.</summary>
 		public static IJavaObject GetPeer (IntPtr handle)
 		{
-			return Find (handle)?.Peer;
+			IJavaObject peer = null;
+			Find (handle)?.Peer?.TryGetTarget (out peer);
+			return peer;
 		}
 
 		/// <summary>The Java class name (with '/') of an object.</summary>
@@ -80,8 +81,8 @@ namespace Android.Runtime
 		internal static void SetPeer (IntPtr handle, IJavaObject peer)
 		{
 			var r = Find (handle);
-			if (r != null && r.Peer == null)
-				r.Peer = peer;
+			if (r != null && GetPeer (handle) == null)
+				r.Peer = new WeakReference<IJavaObject> (peer);
 		}
 
 		internal static string JavaName (Type type)
@@ -271,28 +272,13 @@ namespace Android.Runtime
 					r.Fields [MemberOf (id).Name] = value;
 		}
 
-		static object GetStatic (IntPtr jclass, IntPtr id)
-		{
-			lock (gate)
-				return statics.TryGetValue (ClassOf (jclass) ?? "", out var f) && f.TryGetValue (MemberOf (id).Name, out var v) ? v : null;
-		}
-
-		/// <summary>Sets a static field of a Java class (for stand-ins of Java libraries).</summary>
-		public static void SetStaticField (string className, string fieldName, object value)
-		{
-			lock (gate) {
-				if (!statics.TryGetValue (className, out var f))
-					statics [className] = f = new Dictionary<string, object> ();
-				f [fieldName] = value;
-			}
-		}
-
 		public static int GetIntField (IntPtr jobject, IntPtr jfieldID) => To<int> (GetField (jobject, jfieldID));
 		public static IntPtr GetObjectField (IntPtr jobject, IntPtr jfieldID) => ToHandle (GetField (jobject, jfieldID));
 		public static void SetField (IntPtr jobject, IntPtr jfieldID, int val) => SetFieldValue (jobject, jfieldID, val);
 		public static void SetField (IntPtr jobject, IntPtr jfieldID, IntPtr val) => SetFieldValue (jobject, jfieldID, val);
-		public static int GetStaticIntField (IntPtr jclass, IntPtr jfieldID) => To<int> (GetStatic (jclass, jfieldID));
-		public static IntPtr GetStaticObjectField (IntPtr jclass, IntPtr jfieldID) => ToHandle (GetStatic (jclass, jfieldID));
+		// No stand-in sets a static field, so each reads as its default.
+		public static int GetStaticIntField (IntPtr jclass, IntPtr jfieldID) => 0;
+		public static IntPtr GetStaticObjectField (IntPtr jclass, IntPtr jfieldID) => IntPtr.Zero;
 
 		// ---- references, strings, arrays
 
@@ -314,8 +300,9 @@ namespace Android.Runtime
 			var want = ClassOf (jclass);
 			if (r == null || want == null)
 				return false;
-			if (r.Peer != null) {
-				var type = r.Peer.GetType ();
+			var peer = GetPeer (jobject);
+			if (peer != null) {
+				var type = peer.GetType ();
 				return type.GetInterfaces ().Concat (Ancestors (type))
 					.Any (t => t.GetCustomAttribute<RegisterAttribute> (false)?.Name == want) || JavaName (type) == want;
 			}

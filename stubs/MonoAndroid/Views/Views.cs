@@ -252,18 +252,11 @@ namespace Android.Views.InputMethods
 		NotAlways = 2,
 	}
 
-	/// <summary>The soft keyboard: only whether it is shown.</summary>
+	/// <summary>The soft keyboard: the host's typing stands in for it.</summary>
 	public class InputMethodManager : Java.Lang.Object
 	{
-		public bool IsKeyboardShown { get; private set; }
+		public void ToggleSoftInput (ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
 
-		public void ToggleSoftInput (ShowFlags showFlags, HideSoftInputFlags hideFlags) => IsKeyboardShown = !IsKeyboardShown;
-
-		public bool HideSoftInputFromWindow (Android.OS.IBinder windowToken, HideSoftInputFlags flags)
-		{
-			var was = IsKeyboardShown;
-			IsKeyboardShown = false;
-			return was;
-		}
+		public bool HideSoftInputFromWindow (Android.OS.IBinder windowToken, HideSoftInputFlags flags) => true;
 	}
 }
