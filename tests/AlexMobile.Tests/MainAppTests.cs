@@ -55,6 +55,18 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
+        public void LoginJsonKeepsTheTokensAndTheErrorDescription()
+        {
+            var app = new MainApp();
+            var ok = (LoginObject)app.ParseLoginJson("{\"access_token\":\"00D!tok\",\"instance_url\":\"http://127.0.0.1:8750\",\"refresh_token\":\"r1\"}");
+            Assert.Equal("00D!tok", ok.access_token);
+            Assert.Equal("r1", ok.refresh_token);
+            var failed = (LoginObject)app.ParseLoginJson("{\"error\":\"invalid_grant\",\"error_description\":\"authentication failure\"}");
+            Assert.Equal("invalid_grant", failed.error);
+            Assert.Equal("authentication failure", failed.errorDescription);
+        }
+
+        [Fact]
         public void IntentExtrasReadFalseWhenNoNotificationIsPending()
         {
             var app = new MainApp();
