@@ -1,0 +1,74 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+
+namespace AlexMobile.Tests
+{
+    /// <summary>
+    /// The program as a user runs it: stubs/AndroidHost in its own process (the app's statics stay out of the test's),
+    /// pointed at an org stand-in, driven through its standard input.
+    /// </summary>
+    public sealed class RunningProgram : IDisposable
+    {
+        readonly Process process;
+        readonly StringBuilder output = new StringBuilder();
+        int read;
+
+        public RunningProgram(string orgUrl, string filesDir)
+        {
+            // The host is built beside this project's build (ProjectReference), in the same configuration.
+            string bin = AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
+            string framework = Path.GetFileName(bin), configuration = Path.GetFileName(Path.GetDirectoryName(bin));
+            string root = bin;
+            while (!File.Exists(Path.Combine(root, "AlexMobile.sln")))
+                root = Path.GetDirectoryName(root);
+            var start = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false,
+            };
+            start.ArgumentList.Add(Path.Combine(root, "stubs", "AndroidHost", "bin", configuration, framework, "AndroidHost.dll"));
+            start.ArgumentList.Add("--files");
+            start.ArgumentList.Add(filesDir);
+            start.Environment["ALEX_ORG_URL"] = orgUrl;
+            process = Process.Start(start);
+            process.OutputDataReceived += (s, e) => { lock (output) output.Append(e.Data).Append('\n'); };
+            process.ErrorDataReceived += (s, e) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+        }
+
+        /// <summary>The output since the last wait, once it holds every one of the texts (or the time is up).</summary>
+        public string WaitFor(params string[] texts)
+        {
+            var clock = Stopwatch.StartNew();
+            while (true)
+            {
+                string seen;
+                lock (output)
+                    seen = output.ToString(read, output.Length - read);
+                if (Array.TrueForAll(texts, t => seen.Contains(t)) || clock.Elapsed > TimeSpan.FromSeconds(60))
+                {
+                    read += seen.Length;
+                    return seen;
+                }
+                Thread.Sleep(100);
+            }
+        }
+
+        public void Send(string command) => process.StandardInput.WriteLine(command);
+
+        public bool Ended(int ms) => process.WaitForExit(ms);
+
+        public void Dispose()
+        {
+            if (!process.HasExited)
+                process.Kill(true);
+            process.Dispose();
+        }
+    }
+}
