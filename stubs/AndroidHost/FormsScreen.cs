@@ -247,6 +247,12 @@ namespace AndroidHost
                 case WebView web:
                     string url = (web.Source as UrlWebViewSource)?.Url;
                     Number(new Item { Target = web, Text = url }, pad + "web: " + (url == null ? "(html)" : WebUrl(url)));
+                    WebForm page = WebForm.For(web, WebUrl);
+                    foreach (string p in page?.Texts ?? new List<string>())
+                        Line(null, pad + "  " + p);
+                    foreach (WebForm.Field f in page?.Fields.Where(f => f.Type != "hidden") ?? Enumerable.Empty<WebForm.Field>())
+                        Number(new Item { Target = f, Text = f.Label }, pad + "  " + (f.Type == "submit" ? "[" + f.Label + "]"
+                            : f.Label + ": \"" + (f.Type == "password" && f.Value != "" ? "***" : f.Value) + "\""));
                     return;
                 case XamForms.Controls.Calendar cal:
                     Number(new Item { Target = cal }, pad + "calendar: " + (cal.SelectedDate?.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) ?? "-")
@@ -449,6 +455,11 @@ namespace AndroidHost
                 case Dialog d:
                     Answer(item.Text);
                     return null;
+                case WebForm.Field f:
+                    if (f.Type != "submit")
+                        return "type into a text field";
+                    f.Form.Submit(f);
+                    return null;
                 case ToolbarItem t:
                     ((IMenuItemController)t).Activate();
                     return null;
@@ -504,6 +515,9 @@ namespace AndroidHost
                     return null;
                 case EntryCell ec:
                     ec.Text = value;
+                    return null;
+                case WebForm.Field f when f.Type != "submit":
+                    f.Value = value;
                     return null;
                 case Slider slider when double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double d):
                     slider.Value = d;

@@ -62,6 +62,23 @@ namespace AlexMobile.Tests
 
         public void Send(string command) => process.StandardInput.WriteLine(command);
 
+        /// <summary>
+        /// Signs in once Home is shown: menu → Login → the org's form in the web view → Log In; returns the menu then
+        /// shown, once it holds loggedInAs (the footer in the user's language: "Connecté comme" for a French user).
+        /// </summary>
+        public string SignIn(string username, string password, string loggedInAs = "Logged in as")
+        {
+            Send("menu");
+            WaitFor("Login  (tap)");
+            Send("tap Login");
+            WaitFor("[Log In]");
+            Send("type Username " + username);
+            Send("type Password " + password);
+            Send("tap Log In");
+            Send("menu");
+            return WaitFor("MenuPage) ===", loggedInAs);
+        }
+
         public bool Ended(int ms) => process.WaitForExit(ms);
 
         public void Dispose()
