@@ -308,11 +308,13 @@ namespace DorsaTra.AlexMobile.Android
         }
 
         /// <summary>
-        /// There is no store to ask, so no newer version is ever found.
+        /// Whether the store lists a newer version than this one. There is no store to ask here: the setting
+        /// ALEX_STORE_VERSION stands for the version it lists (unset: none newer).
         /// </summary>
         public bool StoreVersionCheck()
         {
-            return false;
+            Version store;
+            return Version.TryParse(Environment.GetEnvironmentVariable("ALEX_STORE_VERSION") ?? "", out store) && store > typeof(MainApp).Assembly.GetName().Version;
         }
 
         /// <summary>

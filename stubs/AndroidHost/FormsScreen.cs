@@ -258,6 +258,9 @@ namespace AndroidHost
                     Number(new Item { Target = cal }, pad + "calendar: " + (cal.SelectedDate?.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) ?? "-")
                         + (cal.MinDate.HasValue ? " (from " + cal.MinDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + ")" : ""));
                     return;
+                case ZXing.Net.Mobile.Forms.ZXingBarcodeImageView code:
+                    Line(null, pad + "barcode image (" + code.BarcodeFormat + "): " + code.BarcodeValue);
+                    return;
                 case Image image:
                     if (OwnTap(image) != null)
                         Number(new Item { Target = image, Text = SourceName(image.Source) }, pad + "[image: " + SourceName(image.Source) + "]");

@@ -58,14 +58,14 @@ namespace SalesforceOrg
             return Response("GetCustomSettings", Soap.Field("result", string.Join("[[!]]", fields.Select(f => call.Org.Get(row, f)))));
         }
 
-        /// <summary>The asked fields of the user userId (paths through Contact, Account, Site__r...), and MobileServitraxData__c.</summary>
+        /// <summary>The asked fields of the user userId (paths through Contact, Account, Site__r...), MobileServitraxData__c, and Contact.Site__c (SOQL fills the lookup of the Site__r it traverses).</summary>
         static string QueryUserFields(ApexCall call)
         {
             string type;
             var user = call.Org.Find(call["userId"], out type);
             if (type != "User") return ApexFault("System.QueryException: List has no rows for assignment to SObject");
             var sb = new StringBuilder();
-            Soap.Record(sb, call.Org, "result", "User", user, (call["fields"] ?? "").Split(',').Append("MobileServitraxData__c"), false);
+            Soap.Record(sb, call.Org, "result", "User", user, (call["fields"] ?? "").Split(',').Append("MobileServitraxData__c").Append("Contact.Site__c"), false);
             return Response("QueryUserFields", sb.ToString());
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using SalesforceOrg;
 using Xunit;
 
@@ -11,11 +12,11 @@ namespace AlexMobile.Tests
     {
         const string Home = "Order cylinders, track them and see their history.";
 
-        static void Run(Action<OrgServer, RunningProgram> job, string language = "en")
+        static void Run(Action<OrgServer, RunningProgram> job, params string[] environment)
         {
             string files = Path.Combine(Path.GetTempPath(), "alex-account-" + Guid.NewGuid().ToString("N"));
             using (var org = new OrgServer(0).Start())
-            using (var program = new RunningProgram(org.Url, files))
+            using (var program = new RunningProgram(org.Url, files, environment))
             {
                 job(org, program);
                 program.Send("quit");
@@ -58,6 +59,185 @@ namespace AlexMobile.Tests
                 program.WaitFor(Home);
                 Assert.Contains(entry, program.SignIn(username, password, loggedInAs));
             });
+        }
+
+        [Fact]
+        public void SignUpAsksForTheRequiredFieldsThenCreatesTheContactOrUpdatesTheRequest()
+        {
+            Run((org, program) =>
+            {
+                program.WaitFor(Home);
+                program.Send("menu");
+                program.Send("tap Login");
+                program.Send("tap SignUp");
+                program.WaitFor("Account#");
+                // First name, last name and email are required, reported in that order.
+                foreach (var (entry, text, missing) in new[] { ("6", "Bo", "'First Name'"), ("8", "Li", "'Last Name'"), ("10", "bo.li@example.com", "'Email'") })
+                {
+                    program.Send("tap Submit");
+                    Assert.Contains(missing + " Is a required field", program.WaitFor("Is a required field"));
+                    program.Send("answer OK");
+                    program.Send("type " + entry + " " + text);
+                }
+                program.Send("type 18 100245");
+                program.Send("tap Submit");
+                Assert.Contains("Thank you for signing up.", program.WaitFor("Thank you for signing up."));
+                Assert.Contains(org.Org.Table("Contact"), c => org.Org.Get(c, "Email") == "bo.li@example.com" && org.Org.Get(c, "AccountId") == "001000000000001AAA");
+
+                // An email the org knows: the request is updated once the user agrees.
+                program.Send("answer OK");
+                program.Send("tap SignUp");
+                program.WaitFor("Account#");
+                program.Send("type 6 Jane");
+                program.Send("type 8 Miller");
+                program.Send("type 10 jane.miller@northwind.example");
+                program.Send("tap Submit");
+                Assert.Contains("Do you want to update the request?", program.WaitFor("Do you want to update the request?"));
+                program.Send("answer Yes");
+                Assert.Contains("Thank you for updating your sign up request.", program.WaitFor("Thank you for updating"));
+                Assert.Contains(org.Org.Table("Case"), c => org.Org.Get(c, "ContactId") == "003000000000001AAA");
+            });
+        }
+
+        [Fact]
+        public void LogOutOfAFrenchUserGoesBackToTheGuestMenuInTheDeviceLanguage()
+        {
+            Run((org, program) =>
+            {
+                program.WaitFor(Home);
+                // The user's Salesforce language (fr) wins over the device's (en) once signed in.
+                string menu = program.SignIn("luc.gagnon@depot-laval.example", "Clerk1", "Connecté comme");
+                Assert.Contains("Vendre", menu);
+                program.Send("tap Se déconnecter");
+                program.Send("menu");
+                menu = program.WaitFor("Login  (tap)", "My Preferences");
+                Assert.DoesNotContain("Connecté comme", menu);
+                Assert.DoesNotContain("Log Out", menu);
+            });
+        }
+
+        [Theory]
+        [InlineData("fr-CA", "Se connecter", "Localisateur")]
+        [InlineData("de", "Login", "Store Locator")]
+        public void TheGuestSeesTheDeviceLanguageOrEnglish(string language, string login, string storeLocator)
+        {
+            Run((org, program) =>
+            {
+                program.Send("menu");
+                string menu = program.WaitFor(login + "  (tap)");
+                Assert.Contains(storeLocator, menu);
+            }, "ALEX_DEVICE_LANGUAGE=" + language);
+        }
+
+        [Fact]
+        public void HomeShowsTheCustomSettingsAndTheButtonsOfTheRole()
+        {
+            Run((org, program) =>
+            {
+                string home = program.WaitFor(Home, "[ Store Locator ]");
+                Assert.Contains("Your gases, on time", home);
+                Assert.Contains("[ Scan a barcode ]", home);
+                Assert.DoesNotContain("New Order", home);
+
+                program.SignIn("jane.miller@northwind.example", "EndUser1");
+                program.Send("tap Home");
+                home = program.WaitFor("[ New Order ]");
+                Assert.Contains("[ Scan a barcode ]", home);
+                Assert.DoesNotContain("[ Store Locator ]", home);
+            });
+        }
+
+        [Fact]
+        public void GuestPreferencesAreKeptAndTheVersionLabelOpensTheDebugSection()
+        {
+            Run((org, program) =>
+            {
+                program.WaitFor(Home);
+                program.Send("menu");
+                program.Send("tap My Preferences");
+                program.WaitFor("Privacy Policy");
+                program.Send("type 5 Ann");
+                program.Send("type 7 Lee");
+                program.Send("type 9 ann.lee@example.com");
+                program.Send("toggle 14");
+                program.Send("tap Update");
+                program.Send("menu");
+                program.Send("tap Home");
+                program.Send("menu");
+                program.Send("tap My Preferences");
+                string page = program.WaitFor("entry: \"ann.lee@example.com\"", "Privacy Policy");
+                Assert.Contains("entry: \"Ann\"", page);
+                Assert.Contains("Terms of Service", page);
+
+                for (int i = 0; i < 5; i++)
+                    program.Send("tap Version");
+                Assert.DoesNotContain("Set Mock GPS", program.WaitFor("> tap Version"));
+                program.Send("tap Version");
+                Assert.Contains("Activate Debug Mode", program.WaitFor("[ Set Mock GPS ]"));
+                // The guest's contact is made in the background.
+                Assert.True(SpinWait.SpinUntil(() =>
+                {
+                    lock (org.Org)
+                        return org.Org.Table("Contact").Exists(c => org.Org.Get(c, "Email") == "ann.lee@example.com" && org.Org.Get(c, "Receives_advanced_expiry_notice__c") == "true");
+                }, 10000));
+            });
+        }
+
+        [Fact]
+        public void CallShowsTheCustomerCardAndDialsEachNumberOnceConfirmed()
+        {
+            Run((org, program) =>
+            {
+                program.WaitFor(Home);
+                program.SignIn("jane.miller@northwind.example", "EndUser1");
+                program.Send("tap Home");
+                program.WaitFor("[ New Order ]");
+                program.Send("tap Call");
+                string card = program.WaitFor("Cancel  (tap)");
+                Assert.Contains("Account#: 100245", card);
+                Assert.Contains("barcode image (CODE_128): a01000000000001AAA", card);
+                Assert.Contains("(Nadia Roy)", card);
+
+                program.Send("tap Emergency");
+                program.Send("answer No");
+                program.Send("tap Customer Service");
+                program.Send("answer Yes");
+                string dialed = program.WaitFor("[intent]");
+                Assert.Contains("tel:5550142", dialed);
+                Assert.DoesNotContain("tel:15555550123", dialed);
+            });
+        }
+
+        [Fact]
+        public void StoreLocatorAndQuestionsShowTheirWebPages()
+        {
+            Run((org, program) =>
+            {
+                program.WaitFor(Home);
+                program.Send("tap Store Locator");
+                Assert.Contains("web: http://m.storelocator.example/website/?lang=en-CA", program.WaitFor("web: "));
+                program.Send("menu");
+                program.Send("tap Questions");
+                Assert.Contains("web: " + org.Url + "/s?browsingInApp=true", program.WaitFor("/s?browsingInApp"));
+            });
+        }
+
+        [Fact]
+        public void ANewerStoreVersionIsOfferedAtStartAndOnResumeAtMostOnceADay()
+        {
+            Run((org, program) =>
+            {
+                program.WaitFor("New App version available.");
+                program.Send("answer Not now");
+                program.Send("sleep");
+                program.Send("resume");
+                program.WaitFor("> resume", "New App version available.");
+                program.Send("answer Not now");
+                program.Send("sleep");
+                program.Send("resume");
+                program.Send("screen");
+                Assert.DoesNotContain("New App version available.", program.WaitFor("> screen", "Scan a barcode"));
+            }, "ALEX_STORE_VERSION=99.0");
         }
     }
 }

@@ -16,7 +16,8 @@ namespace AlexMobile.Tests
         readonly StringBuilder output = new StringBuilder();
         int read;
 
-        public RunningProgram(string orgUrl, string filesDir)
+        /// <summary>environment: more settings of the program, as NAME=VALUE (e.g. ALEX_DEVICE_LANGUAGE=fr).</summary>
+        public RunningProgram(string orgUrl, string filesDir, params string[] environment)
         {
             // The host is built beside this project's build (ProjectReference), in the same configuration.
             string bin = AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
@@ -35,6 +36,8 @@ namespace AlexMobile.Tests
             start.ArgumentList.Add("--files");
             start.ArgumentList.Add(filesDir);
             start.Environment["ALEX_ORG_URL"] = orgUrl;
+            foreach (string setting in environment)
+                start.Environment[setting.Substring(0, setting.IndexOf('='))] = setting.Substring(setting.IndexOf('=') + 1);
             process = Process.Start(start);
             process.OutputDataReceived += (s, e) => { lock (output) output.Append(e.Data).Append('\n'); };
             process.ErrorDataReceived += (s, e) => { };
