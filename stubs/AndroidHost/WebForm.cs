@@ -25,7 +25,7 @@ namespace AndroidHost
         }
 
         static readonly HttpClient Http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(15) };
-        static readonly Dictionary<WebView, WebForm> Loaded = new Dictionary<WebView, WebForm>();
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<WebView, WebForm> Loaded = new System.Runtime.CompilerServices.ConditionalWeakTable<WebView, WebForm>();
 
         readonly WebView view;
         string source, url, action, method = "get";
@@ -41,7 +41,7 @@ namespace AndroidHost
             if (Loaded.TryGetValue(view, out WebForm form) && form.source == source)
                 return form.url == null ? null : form;
             form = new WebForm(view) { source = source };
-            Loaded[view] = form;
+            Loaded.AddOrUpdate(view, form);
             if (source != null && Uri.TryCreate(webUrl(source), UriKind.Absolute, out Uri u) && (u.Scheme == "http" || u.Scheme == "https"))
                 form.Open(new HttpRequestMessage(HttpMethod.Get, u));
             return form.url == null ? null : form;

@@ -84,7 +84,7 @@ namespace SalesforceOrg
             foreach (var record in new[] { call.User, contact }.Where(r => r != null))
                 foreach (var field in fields)
                     record[field.Key] = field.Value;
-            return Response("UpdateProfileSettings", "<result>" + Soap.Field("Id", call.Org.Get(call.User, "Id")) + Soap.Field("success", "true") + "</result>");
+            return Response("UpdateProfileSettings", Soap.Field("result", "true"));
         }
 
         /// <summary>The expiry notices of the session user's contact: receiveNotification (True/False) and expiryDays.</summary>
@@ -103,7 +103,7 @@ namespace SalesforceOrg
             var contact = UserContact(call);
             if (contact == null || call["field"] == null || !call["field"].EndsWith("__c")) return ApexFault("System.SObjectException: Invalid field " + call["field"] + " for Contact");
             contact[call["field"]] = Checkbox(call["state"]);
-            return Response("UpdateContactFields", "<result>" + Soap.Field("Id", contact["Id"]) + Soap.Field("success", "true") + "</result>");
+            return Response("UpdateContactFields", Soap.Field("result", "true"));
         }
 
         /// <summary>A guest's contact (found by email, else created, on no account) with their expiry-notice choice.</summary>
