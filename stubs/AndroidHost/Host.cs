@@ -38,7 +38,7 @@ namespace AndroidHost
         public static readonly string[] OrgHosts = { "login.salesforce.com", "test.salesforce.com", "portal.example", "dev-portal.example" };
 
         public const string Help = "commands: tap N|TEXT, type N TEXT, pick N ITEM, toggle N, row N, date N YYYY-MM-DD, back, menu, answer TEXT, "
-            + "scan CODE..., sign, push key=value... | push FIELD..., link URI, photo PATH, sleep, resume, screen, quit";
+            + "scan CODE..., sign, push key=value... | push FIELD..., link URI, photo PATH, network on|off, sleep, resume, screen, quit";
 
         /// <summary>An implicit intent that no activity of the app takes (dialer, mail, browser, PDF viewer): shown as a line until Back.</summary>
         class ShownIntent
@@ -537,6 +537,11 @@ namespace AndroidHost
                     return words.Length == 0 ? "push key=value... or push FIELD..." : Push(words);
                 case "link":
                     return words.Length != 1 ? "link URI" : Link(words[0]);
+                case "network":
+                    if (rest != "on" && rest != "off")
+                        return "network on|off";
+                    HostRuntime.NetworkConnected = rest == "on";
+                    return null;
                 case "photo":
                     return words.Length == 0 ? "photo PATH" : Photo(Unquote(rest));
                 case "sleep":

@@ -34,6 +34,9 @@ namespace Android.App
 		/// <summary>Managed thread id of the UI thread (the host's loop thread); 0 = not set.</summary>
 		public static int UiThreadId;
 
+		/// <summary>The device's network is up (NetworkInfo.IsConnected); the host's <c>network off|on</c> sets it.</summary>
+		public static bool NetworkConnected = true;
+
 		static readonly Queue<Action> pending = new Queue<Action> ();
 
 		/// <summary>True when the calling thread is the UI thread, or no UI thread is set.</summary>

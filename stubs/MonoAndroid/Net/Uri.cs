@@ -71,6 +71,6 @@ namespace Android.Net
 	public class NetworkInfo : Java.Lang.Object
 	{
 		/// <summary>The device's network is up.</summary>
-		public bool IsConnected => true;
+		public bool IsConnected => Android.App.HostRuntime.NetworkConnected;
 	}
 }
