@@ -225,6 +225,7 @@ namespace DorsaTra.AlexMobile
 
                     }
                     await this.DisplayAlert(Definitions.Translation("TR-00036"), Definitions.Translation("TR-00260"), Definitions.Translation("TR-00032"));
+                    IsBusyLoading(false, false, this.layout, null);
                 }
                 catch (Exception)
                 {

@@ -116,6 +116,9 @@ namespace SalesforceOrg
                 "Location_ID__c", "Calendar__c", "Next_Delivery__c", "RecordTypeId", "Payment_Terms__c" };
             foreach (var site in list)
                 Soap.Record(sb, org, "SiteList", "Site__c", site, siteFields, false);
+            // A search also sorts the matches into the user's own customers (accounts they own) and the others.
+            foreach (var site in string.IsNullOrEmpty(search) || search == "null" ? new List<Dictionary<string, string>>() : list)
+                Soap.Record(sb, org, org.Value(site, "Account__r.OwnerId") == org.Get(call.User, "Id") ? "SiteListMyCustomers" : "SiteListGlobalCustomers", "Site__c", site, siteFields, false);
             foreach (var department in org.Table("Department__c").Where(d => org.Get(d, "Active__c") == "true" && list.Any(s => org.Get(s, "Id") == org.Get(d, "Site__c"))))
                 Soap.Record(sb, org, "DepartmentsWithSiteList", "Department__c", department, new[] { "Name", "GPS_Location__c", "Site__c" }, false);
             foreach (var warehouse in org.Table("Warehouse__c"))
