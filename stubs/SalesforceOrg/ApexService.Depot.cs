@@ -9,70 +9,70 @@ namespace SalesforceOrg
 {
     public static partial class ApexService
     {
-        static readonly string[] ItemFields = { "Name", "Item_both__c", "Certificate_of_Conformance__c", "Description__c", "Description_FR__c", "Harmony_Item__c", "Icon__c",
+        static readonly string[] ScanItemFields = { "Name", "Item_both__c", "Certificate_of_Conformance__c", "Description__c", "Description_FR__c", "Harmony_Item__c", "Icon__c",
             "Item_Type__c", "MSDS__c", "Primary_UOM__c", "Servitrax__c", "Technical_Sheet__c", "UPC__c", "Cylinder_Picture__c", "Gas_Color__c", "Short_Description__c", "Short_Description_FR__c" };
 
-        static string Money(decimal value) => value.ToString("0.00", CultureInfo.InvariantCulture);
+        static string Amount(decimal value) => value.ToString("0.00", CultureInfo.InvariantCulture);
 
-        static decimal Number(string value)
+        static decimal InvariantDecimal(string value)
         {
             decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal number);
             return number;
         }
 
-        static Dictionary<string, string> ById(ApexCall call, string table, string id) =>
+        static Dictionary<string, string> DepotRecord(ApexCall call, string table, string id) =>
             call.Org.Table(table).FirstOrDefault(r => id != null && call.Org.Get(r, "Id") == id);
 
         /// <summary>The site of the session user's contact (a depot clerk's depot).</summary>
-        static string UserSiteId(ApexCall call) => call.Org.Value(call.User, "Contact.Site__c");
+        static string ContactSiteId(ApexCall call) => call.Org.Value(call.User, "Contact.Site__c");
 
         /// <summary>A barcode as the custom service sends it: wrapper fields with one underscore, Item_r and Site_r as records.</summary>
-        static void BarcodeResult(StringBuilder sb, ApexCall call, Dictionary<string, string> barcode)
+        static void WriteBarcode(StringBuilder sb, ApexCall call, Dictionary<string, string> barcode)
         {
             var org = call.Org;
             sb.Append("<result xsi:type=\"Barcode__c\">" + Soap.Field("Id", org.Get(barcode, "Id")) + Soap.Field("Name", org.Get(barcode, "Name")) + Soap.Field("Item__c", org.Get(barcode, "Item__c")));
             foreach (string field in new[] { "Variable_Volume__c", "Site__c", "Status__c", "Delivered_date__c", "Expiry_date__c", "Production_Certificate__c", "ServitraxSyncError__c" })
                 if (org.Get(barcode, field) != null) sb.Append(Soap.Field(field.Replace("__c", "_c"), org.Get(barcode, field)));
-            var item = ById(call, "Item__c", org.Get(barcode, "Item__c"));
-            if (item != null) Soap.Record(sb, org, "Item_r", "Item__c", item, ItemFields, false);
-            var site = ById(call, "Site__c", org.Get(barcode, "Site__c"));
+            var item = DepotRecord(call, "Item__c", org.Get(barcode, "Item__c"));
+            if (item != null) Soap.Record(sb, org, "Item_r", "Item__c", item, ScanItemFields, false);
+            var site = DepotRecord(call, "Site__c", org.Get(barcode, "Site__c"));
             if (site != null) Soap.Record(sb, org, "Site_r", "Site__c", site, new[] { "Name", "Account__r.Oracle_Account_Number__c" }, false);
             sb.Append("</result>");
         }
 
         /// <summary>The barcodes named in barcodeString (a comma list), each with its item and site; unknown codes are left out.</summary>
-        static string Barcodes(ApexCall call, string method)
+        static string BarcodesByName(ApexCall call, string method)
         {
             var sb = new StringBuilder();
             foreach (string code in (call["barcodeString"] ?? "").Split(',').Select(c => c.Trim()).Where(c => c.Length > 0).Distinct(StringComparer.OrdinalIgnoreCase))
             {
                 var barcode = call.Org.Table("Barcode__c").FirstOrDefault(b => string.Equals(call.Org.Get(b, "Name"), code, StringComparison.OrdinalIgnoreCase));
-                if (barcode != null) BarcodeResult(sb, call, barcode);
+                if (barcode != null) WriteBarcode(sb, call, barcode);
             }
             return Response(method, sb.ToString());
         }
 
-        static string ScanBarcode(ApexCall call) => Barcodes(call, "ScanBarcode");
+        static string ScanBarcode(ApexCall call) => BarcodesByName(call, "ScanBarcode");
 
         /// <summary>The depot's barcodes for scanning without network (the app keys them by Name).</summary>
-        static string RetrieveBarcodesForOffline(ApexCall call) => Barcodes(call, "RetrieveBarcodesForOffline");
+        static string RetrieveBarcodesForOffline(ApexCall call) => BarcodesByName(call, "RetrieveBarcodesForOffline");
 
         /// <summary>The inventory tree (site, departments, items, barcodes) of esrSiteId, or of the user's own site when it is empty.</summary>
         static string RetrieveAuditInventory(ApexCall call)
         {
             var org = call.Org;
-            string siteId = string.IsNullOrEmpty(call["esrSiteId"]) || call["esrSiteId"] == "null" ? UserSiteId(call) : call["esrSiteId"];
-            var site = ById(call, "Site__c", siteId);
+            string siteId = string.IsNullOrEmpty(call["esrSiteId"]) || call["esrSiteId"] == "null" ? ContactSiteId(call) : call["esrSiteId"];
+            var site = DepotRecord(call, "Site__c", siteId);
             if (site == null) return Response("RetrieveAuditInventory", "");
             var barcodes = org.Table("Barcode__c").Where(b => org.Get(b, "Site__c") == siteId).ToList();
             var sb = new StringBuilder("<result>" + Soap.Field("Id", siteId) + Soap.Field("Name", org.Get(site, "Name")) + Soap.Field("Count", barcodes.Count.ToString()));
             foreach (var department in barcodes.GroupBy(b => org.Get(b, "Department__c") ?? siteId))
             {
-                var dept = ById(call, "Department__c", department.Key);
+                var dept = DepotRecord(call, "Department__c", department.Key);
                 sb.Append("<Departments>" + Soap.Field("Id", department.Key) + Soap.Field("Name", org.Get(dept, "Name") ?? org.Get(site, "Name")) + Soap.Field("Count", department.Count().ToString()));
                 foreach (var group in department.GroupBy(b => org.Get(b, "Item__c")))
                 {
-                    var item = ById(call, "Item__c", group.Key);
+                    var item = DepotRecord(call, "Item__c", group.Key);
                     sb.Append("<Items>" + Soap.Field("Id", group.Key) + Soap.Field("Name", org.Get(item, "Name")) + Soap.Field("Count", group.Count().ToString())
                         + Soap.Field("HItem", org.Get(item, "Harmony_Item__c")) + Soap.Field("EndBalance", group.Count().ToString()));
                     foreach (var pair in new[] { "CylinderPicture=Cylinder_Picture__c", "CylinderColor=Gas_Color__c", "ShortDescription=Short_Description__c", "Description=Description__c", "DescriptionFR=Description_FR__c" })
@@ -107,7 +107,7 @@ namespace SalesforceOrg
             else if (org.Get(call.User, "Community_Role__c") == "End User")
                 sites = sites.Where(s => org.Get(s, "Account__c") == org.Value(call.User, "Contact.AccountId"));
             else
-                sites = sites.Where(s => org.Get(s, "Id") != UserSiteId(call));
+                sites = sites.Where(s => org.Get(s, "Id") != ContactSiteId(call));
             if (!string.IsNullOrEmpty(search) && search != "null")
                 sites = sites.Where(s => new[] { "Name", "City__c", "Address__c", "Location_ID__c" }.Any(f => (org.Get(s, f) ?? "").IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0));
             var list = sites.ToList();
@@ -129,7 +129,7 @@ namespace SalesforceOrg
         /// <summary>The contacts shown on mobile at the selected site (else the return site, else the user's own).</summary>
         static string RetrieveNotifies(ApexCall call)
         {
-            string siteId = new[] { call["selectedSiteId"], call["returnSiteId"] }.FirstOrDefault(s => !string.IsNullOrEmpty(s) && s != "null") ?? UserSiteId(call);
+            string siteId = new[] { call["selectedSiteId"], call["returnSiteId"] }.FirstOrDefault(s => !string.IsNullOrEmpty(s) && s != "null") ?? ContactSiteId(call);
             var sb = new StringBuilder();
             foreach (var contact in call.Org.Table("Contact").Where(c => call.Org.Get(c, "Site__c") == siteId && call.Org.Get(c, "Show_on_Mobile__c") == "true"))
                 Soap.Record(sb, call.Org, "result", "Contact", contact, new[] { "Name", "Email" }, false);
@@ -169,7 +169,7 @@ namespace SalesforceOrg
         /// <summary>Books the pick-up of a delivered order (the warehouse, when given, is where it was picked up); no reply is read.</summary>
         static string CreateNewPickup(ApexCall call)
         {
-            var order = ById(call, "Order__c", call["newOrderId"] ?? call["orderId"]);
+            var order = DepotRecord(call, "Order__c", call["newOrderId"] ?? call["orderId"]);
             if (order == null) return ApexFault("System.QueryException: List has no rows for assignment to SObject");
             order["Pickup_Created__c"] = "true";
             if (!string.IsNullOrEmpty(call["warehouse"])) order["Pickup_Warehouse__c"] = call["warehouse"];
@@ -179,7 +179,7 @@ namespace SalesforceOrg
         /// <summary>Emails the order to the contact (kept as the order's notified contact).</summary>
         static string SendNotification(ApexCall call)
         {
-            var order = ById(call, "Order__c", call["orderId"]);
+            var order = DepotRecord(call, "Order__c", call["orderId"]);
             if (order != null) order["Notification_Sent_To__c"] = call["contactId"];
             return Response("SendNotification", Soap.Field("result", order != null ? "true" : "false"));
         }
@@ -191,23 +191,23 @@ namespace SalesforceOrg
         static string GetOrderLineItemRecordsInfo(ApexCall call)
         {
             var org = call.Org;
-            var order = ById(call, "Order__c", call["orderId"]);
+            var order = DepotRecord(call, "Order__c", call["orderId"]);
             if (order == null) return Response("GetOrderLineItemRecordsInfo", "");
             var lines = org.Table("Order_Line_Item__c").Where(l => org.Get(l, "Order__c") == call["orderId"]).ToList();
             decimal subtotal = 0;
             foreach (var line in lines)
             {
                 var price = org.Table("Item_Price__c").FirstOrDefault(p => org.Get(p, "Item__c") == org.Get(line, "Item__c"));
-                decimal quantity = Number(org.Get(line, "Shipped_Quantity__c") ?? org.Get(line, "Ordered_Quantity__c")) - Number(org.Get(line, "Returned_Quantity__c"));
-                decimal unit = line.ContainsKey("Unit_Price__c") ? Number(org.Get(line, "Unit_Price__c")) : Number(org.Get(price, "Unit_Price__c"));
+                decimal quantity = InvariantDecimal(org.Get(line, "Shipped_Quantity__c") ?? org.Get(line, "Ordered_Quantity__c")) - InvariantDecimal(org.Get(line, "Returned_Quantity__c"));
+                decimal unit = line.ContainsKey("Unit_Price__c") ? InvariantDecimal(org.Get(line, "Unit_Price__c")) : InvariantDecimal(org.Get(price, "Unit_Price__c"));
                 line["Quantity__c"] = quantity.ToString(CultureInfo.InvariantCulture);
-                line["Unit_Price__c"] = Money(unit);
-                line["Extended_Price__c"] = Money(Math.Max(quantity, 0) * unit);
+                line["Unit_Price__c"] = Amount(unit);
+                line["Extended_Price__c"] = Amount(Math.Max(quantity, 0) * unit);
                 if (!line.ContainsKey("Name")) line["Name"] = "OLI-" + line["Id"].Substring(line["Id"].Length - 9, 6);
-                subtotal += Number(line["Extended_Price__c"]);
+                subtotal += InvariantDecimal(line["Extended_Price__c"]);
             }
-            order["Subtotal__c"] = Money(subtotal);
-            order["Total__c"] = order["Total_Oracle__c"] = Money(subtotal * (1 + Number(org.Get(org.Organization, "Tax_Rate__c")) / 100));
+            order["Subtotal__c"] = Amount(subtotal);
+            order["Total__c"] = order["Total_Oracle__c"] = Amount(subtotal * (1 + InvariantDecimal(org.Get(org.Organization, "Tax_Rate__c")) / 100));
             var sb = new StringBuilder();
             foreach (var line in lines)
                 Soap.Record(sb, org, "result", "Order_Line_Item__c", line, new[] { "Name", "Quantity__c", "Variable_volume__c", "Extended_Price__c", "Unit_Price__c",
@@ -217,10 +217,10 @@ namespace SalesforceOrg
         }
 
         /// <summary>An order as RetrieveOrderHistory and RetrieveAvailableOrders send it, with its lines.</summary>
-        static void OrderResult(StringBuilder sb, ApexCall call, Dictionary<string, string> order)
+        static void WriteOrder(StringBuilder sb, ApexCall call, Dictionary<string, string> order)
         {
             var org = call.Org;
-            var site = ById(call, "Site__c", org.Get(order, "Site__c"));
+            var site = DepotRecord(call, "Site__c", org.Get(order, "Site__c"));
             sb.Append("<result xsi:type=\"Order\">" + Soap.Field("Id", org.Get(order, "Id")) + Soap.Field("Name", org.Get(order, "Name")));
             foreach (var pair in new[] { "Approval=Approval__c", "Comment=Comment__c", "DocumentNumber=Document_Number__c", "OrderCreatedDate=Order_Date__c", "OrderTakenBy=Order_Taken_By__c",
                 "PaymentMethod=Payment_Method__c", "PO=PO__c", "ShipmentMethod=Shipment_Method__c", "Site=Site__c", "Status=Status__c", "Total=Total__c", "Warehouse=Warehouse__c" })
@@ -242,7 +242,7 @@ namespace SalesforceOrg
             var sb = new StringBuilder();
             foreach (var order in org.Table("Order__c").Where(o => org.Get(o, "Order_Taken_By__c") == userId
                     || (org.Get(call.User, "Community_Role__c") == "End User" && org.Value(o, "Site__r.Account__c") == accountId)).OrderByDescending(o => org.Get(o, "Order_Date__c")))
-                OrderResult(sb, call, order);
+                WriteOrder(sb, call, order);
             return Response("RetrieveOrderHistory", sb.ToString());
         }
 
@@ -254,7 +254,7 @@ namespace SalesforceOrg
             var sb = new StringBuilder();
             foreach (var order in org.Table("Order__c").Where(o => new[] { org.Get(o, "Name"), org.Get(o, "PO__c"), org.Value(o, "Site__r.Name"), org.Value(o, "Site__r.Location_ID__c") }
                     .Any(v => v != null && v.IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0)))
-                OrderResult(sb, call, order);
+                WriteOrder(sb, call, order);
             return Response("RetrieveAvailableOrders", sb.ToString());
         }
 
@@ -272,7 +272,7 @@ namespace SalesforceOrg
         static string SavePODAsPDF(ApexCall call)
         {
             var order = call.Org.Table("Order__c").FirstOrDefault(o => call.Org.Get(o, "Name") == call["orderName"]);
-            var photo = ById(call, "Attachment", call["attachmentId"]);
+            var photo = DepotRecord(call, "Attachment", call["attachmentId"]);
             if (order == null || photo == null || call.Org.Get(photo, "ParentId") != order["Id"]) return Response("SavePODAsPDF", Soap.Field("result", "false"));
             call.Org.Insert("Attachment", new Dictionary<string, string>
                 { { "Name", "POD_" + call["orderName"] + ".pdf" }, { "ParentId", order["Id"] }, { "ContentType", "application/pdf" }, { "Body", photo["Body"] } });
@@ -293,7 +293,7 @@ namespace SalesforceOrg
             org.Insert("Transaction_Report__c", new Dictionary<string, string>
             {
                 { "User__c", org.Get(call.User, "Id") }, { "Email__c", org.Get(call.User, "Email") }, { "From_Date__c", call["fromDate"] }, { "To_Date__c", call["toDate"] },
-                { "Orders__c", string.Join(",", orders.Select(o => org.Get(o, "Name"))) }, { "Total__c", Money(orders.Sum(o => Number(org.Get(o, "Total__c")))) }
+                { "Orders__c", string.Join(",", orders.Select(o => org.Get(o, "Name"))) }, { "Total__c", Amount(orders.Sum(o => InvariantDecimal(org.Get(o, "Total__c")))) }
             });
             return Response("SendTransactionReport", Soap.Field("result", "true"));
         }
