@@ -150,7 +150,7 @@ namespace DorsaTra.AlexMobile
 				mainStack.HorizontalOptions = LayoutOptions.Center;
 				mainStack.Padding = new Thickness(0, 10, 0, 0);
 				mainStack.Children.Add(new Label { TextColor = Color.FromHex("333333"), Text = Definitions.Translation("TR-00003"), FontAttributes = FontAttributes.Bold });
-				var alcMenu = new ALCTopMenu(this, mainStack, Title);
+				var alcMenu = new ALCTopMenu(this, mainStack, Title ?? "");
 				Content = alcMenu.layoutBase;
 				return;
 			}
