@@ -1191,7 +1191,7 @@ namespace DorsaTra.AlexMobile
                         btnSpecificOrderLabel.SetParameters(Color.Transparent, 0, 0, Definitions.Translation("TR-00057").Length > 7 ? 12 : 16, false, 0, false);
                         // The button is only a caption. Taps are handled by the gesture recognizer
                         // on the surrounding stack, so this empty handler does nothing.
-                        btnSpecificOrderLabel.Clicked += (sender, args) => { };
+                        btnSpecificOrderLabel.InputTransparent = true;
 
                         TSOrderStackView.Children.Add(btnSpecificOrderLabel);
 
@@ -1240,7 +1240,7 @@ namespace DorsaTra.AlexMobile
                         };
 
                         btnMoveLabel.SetParameters(Color.Transparent, 0, 0, Definitions.Translation("TR-00020").Length > 7 ? 12 : 16, false, 0, false);
-                        btnMoveLabel.Clicked += (sender, args) => { };
+                        btnMoveLabel.InputTransparent = true;
 
                         moveStackView.Children.Add(btnMoveLabel);
 
@@ -1285,7 +1285,7 @@ namespace DorsaTra.AlexMobile
                         };
 
                         btnFlagCylinderLabel.SetParameters(Color.Transparent, 0, 0, Definitions.Translation("TR-00190").Length > 7 ? 12 : 16, false, 0, false);
-                        btnFlagCylinderLabel.Clicked += (sender, args) => { };
+                        btnFlagCylinderLabel.InputTransparent = true;
 
                         flagCylinderStackView.Children.Add(btnFlagCylinderLabel);
 
@@ -1448,7 +1448,7 @@ namespace DorsaTra.AlexMobile
                         };
 
                         btnHistoryLabel.SetParameters(Color.Transparent, 0, 0, Definitions.Translation("TR-00021").Length > 7 ? 12 : 16, false, 0, false);
-                        btnHistoryLabel.Clicked += (sender, args) => { };
+                        btnHistoryLabel.InputTransparent = true;
 
                         barcodeDetailHistoryStackView.Children.Add(btnHistoryLabel);
 
@@ -1533,7 +1533,7 @@ namespace DorsaTra.AlexMobile
 						};
 
 						btnMoveLabel.SetParameters(Color.Transparent, 0, 0, Definitions.Translation("TR-00020").Length > 7 ? 12 : 16, false, 0, false);
-						btnMoveLabel.Clicked += (sender, args) => { };
+						btnMoveLabel.InputTransparent = true;
 
 						moveStackView.Children.Add(btnMoveLabel);
 

@@ -430,7 +430,7 @@ namespace AndroidHost
             {
                 if (e is Cell || e is Page)
                     return null;
-                if (e is View v && OwnTap(v) != null)
+                if (e is View v && !v.InputTransparent && OwnTap(v) != null)
                     return Tuple.Create(v, OwnTap(v));
             }
             return null;
