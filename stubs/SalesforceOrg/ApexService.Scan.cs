@@ -91,13 +91,14 @@ namespace SalesforceOrg
                 if (site != null && SiteVisible(call, site))
                     Soap.Record(sb, org, "Site_r", "Site__c", site, new[] { "Name", "Account__r.Oracle_Account_Number__c" }, false);
                 var histories = Histories(call, org.Get(barcode, "Id"));
-                if (histories.Count > 0)
+                string departmentId = histories.Select(h => org.Get(h, "Department__c")).FirstOrDefault(d => ById(call, "Department__c", d) != null) ?? org.Get(barcode, "Department__c");
+                var department = ById(call, "Department__c", departmentId);
+                if (histories.Count > 0 || department != null)
                 {
+                    var latest = histories.FirstOrDefault();
                     string pressure = histories.Select(h => org.Get(h, "Pressure__c")).FirstOrDefault(p => !string.IsNullOrEmpty(p));
-                    string departmentId = histories.Select(h => org.Get(h, "Department__c")).FirstOrDefault(d => ById(call, "Department__c", d) != null) ?? org.Get(barcode, "Department__c");
-                    var department = ById(call, "Department__c", departmentId);
-                    sb.Append("<Barcode_Histories_r xsi:type=\"Barcode_History__c\">" + Soap.Field("Id", org.Get(histories[0], "Id")) + Soap.Field("Pressure__c", pressure)
-                        + Soap.Field("Timestamp__c", Stamp(org.Get(histories[0], "Timestamp__c"))));
+                    sb.Append("<Barcode_Histories_r xsi:type=\"Barcode_History__c\">" + Soap.Field("Id", org.Get(latest, "Id")) + Soap.Field("Pressure__c", pressure)
+                        + Soap.Field("Timestamp__c", Stamp(org.Get(latest, "Timestamp__c"))));
                     if (department != null) Soap.Record(sb, org, "Department__r", "Department__c", department, new[] { "Name" }, false);
                     sb.Append("</Barcode_Histories_r>");
                 }
