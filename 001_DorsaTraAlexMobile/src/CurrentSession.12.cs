@@ -637,8 +637,8 @@ namespace DorsaTra.AlexMobile
 					{ "siteId", barcode.SiteForBH },
 					{ "contactId", contactId },
 					{ "state", isToggled.ToString() },
-					{ "latitude", GpsPosition.Latitude.ToString().Replace(",", ".") },
-					{ "longitude", GpsPosition.Longitude.ToString().Replace(",", ".") },
+					{ "latitude", (GpsPosition != null ? GpsPosition.Latitude.ToString().Replace(",", ".") : "") },
+					{ "longitude", (GpsPosition != null ? GpsPosition.Longitude.ToString().Replace(",", ".") : "") },
 					{ "guestUserEmail" , guestUserEmail }
 				});
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -79,7 +80,7 @@ namespace AlexMobile.Tests
                 program.Send("menu");
                 program.WaitFor("MenuPage) ===");
                 program.Send("tap Scan");
-                Assert.Contains("Show Scan Instructions", program.WaitFor("Show Scan Instructions"));
+                Assert.Contains("How to scan ?", program.WaitFor("Show Scan Instructions", "[ Scan a barcode ]"));
                 program.Send("tap Scan a barcode");
                 program.WaitFor("=== EvsanixActivity ===");
                 program.Send("scan ZZZ999");
@@ -89,8 +90,8 @@ namespace AlexMobile.Tests
                 program.Send("back");
                 program.WaitFor("Home (PG_Home) ===");
                 program.Send("tap Scan a barcode");
-                program.WaitFor("Show Scan Instructions");
-                program.Send("tap 5");
+                program.WaitFor("Show Scan Instructions", "[ Scan a barcode ]");
+                program.Send("tap Scan a barcode");
                 program.WaitFor("=== EvsanixActivity ===");
                 program.Send("scan A12345D");
                 Assert.Contains("No valid barcodes found", program.WaitFor("No valid barcodes found"));
@@ -163,7 +164,7 @@ namespace AlexMobile.Tests
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
                 string detail = Scan(program, "A12346K", "History  (tap)");
-                program.Send("tap " + Num(detail, "=== A12346K", 3));
+                program.Send("tap " + Num(detail, "=== A12346K", 4));
                 program.Send("screen");
                 program.WaitFor("History  (tap)");
                 Assert.Contains(org.Org.Table("Favorite_Product__c"), f => f["Item__c"] == "a03000000000002AAA" && f["User__c"] == "005000000000010AAA");
