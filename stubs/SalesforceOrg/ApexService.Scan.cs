@@ -8,11 +8,11 @@ namespace SalesforceOrg
 {
     public static partial class ApexService
     {
-        static readonly string[] ItemFields = { "Name", "Item_both__c", "Certificate_of_Conformance__c", "Description__c", "Description_FR__c", "Harmony_Item__c", "Icon__c",
+        static readonly string[] BarcodeItemFields = { "Name", "Item_both__c", "Certificate_of_Conformance__c", "Description__c", "Description_FR__c", "Harmony_Item__c", "Icon__c",
             "Item_Type__c", "MSDS__c", "Primary_UOM__c", "Servitrax__c", "Technical_Sheet__c", "UPC__c", "Cylinder_Picture__c", "Gas_Color__c", "Short_Description__c",
             "Short_Description_FR__c", "Link_Picture__c", "PDF_MSDS__c", "PDF_MSDS_FR__c", "PDF_TS__c", "PDF_TS_FR__c", "PDF_CERT__c", "PDF_CERT_FR__c", "Private_TS__c" };
 
-        static Dictionary<string, string> UserContact(ApexCall call)
+        static Dictionary<string, string> ContactOfUser(ApexCall call)
         {
             string type;
             return call.Org.Parent(call.User, "Contact", out type);
@@ -21,7 +21,7 @@ namespace SalesforceOrg
         /// <summary>The sites the session's user may see: an End User their account's, a Depot Clerk their own, an ESR all; a guest none.</summary>
         static bool SiteVisible(ApexCall call, Dictionary<string, string> site)
         {
-            var contact = UserContact(call);
+            var contact = ContactOfUser(call);
             switch (call.Org.Get(call.User, "Community_Role__c"))
             {
                 case "End User": return contact != null && call.Org.Get(site, "Account__c") == call.Org.Get(contact, "AccountId");
@@ -31,18 +31,18 @@ namespace SalesforceOrg
             }
         }
 
-        static Dictionary<string, string> ById(ApexCall call, string objectType, string id)
+        static Dictionary<string, string> RecordById(ApexCall call, string objectType, string id)
         {
             return call.Org.Table(objectType).FirstOrDefault(r => call.Org.Get(r, "Id") == id);
         }
 
         /// <summary>A datetime as Salesforce sends it (UTC, with Z).</summary>
-        static string Stamp(string value)
+        static string ZuluStamp(string value)
         {
             return string.IsNullOrEmpty(value) || value.EndsWith("Z") ? value : value + "Z";
         }
 
-        static string Now()
+        static string UtcStamp()
         {
             return DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.fff");
         }
@@ -59,7 +59,7 @@ namespace SalesforceOrg
             return new Dictionary<string, string>
             {
                 { "Barcode__c", call.Org.Get(barcode, "Id") }, { "Site__c", call.Org.Get(barcode, "Site__c") }, { "User__c", call.Org.Get(call.User, "Id") },
-                { "Timestamp__c", Now() }, { "GPS_Location__latitude__s", latitude }, { "GPS_Location__longitude__s", longitude },
+                { "Timestamp__c", UtcStamp() }, { "GPS_Location__latitude__s", latitude }, { "GPS_Location__longitude__s", longitude },
             };
         }
 
@@ -78,27 +78,27 @@ namespace SalesforceOrg
                     + Soap.Field("Item__c", org.Get(barcode, "Item__c")));
                 foreach (var field in new[] { "Site__c", "Status__c", "Delivered_date__c", "Expiry_date__c", "Production_Certificate__c", "ServitraxSyncError__c", "Variable_Volume__c" })
                     sb.Append(Soap.Field(field.Replace("__c", "_c"), org.Get(barcode, field)));
-                var item = ById(call, "Item__c", org.Get(barcode, "Item__c"));
+                var item = RecordById(call, "Item__c", org.Get(barcode, "Item__c"));
                 if (item != null)
                 {
                     string favorite = org.Get(org.Table("Favorite_Product__c").FirstOrDefault(f => org.Get(f, "Item__c") == org.Get(item, "Id")
                         && org.Get(f, "User__c") == org.Get(call.User, "Id")), "Id");
                     sb.Append("<Item_r xsi:type=\"Item__c\">" + Soap.Field("Id", org.Get(item, "Id")) + Soap.Field("Icon_c", org.Get(item, "Icon__c")));
-                    foreach (var field in ItemFields) sb.Append(Soap.Field(field, org.Get(item, field)));
+                    foreach (var field in BarcodeItemFields) sb.Append(Soap.Field(field, org.Get(item, field)));
                     sb.Append(Soap.Field("Favorite_Product__c", favorite) + "</Item_r>");
                 }
-                var site = ById(call, "Site__c", org.Get(barcode, "Site__c"));
+                var site = RecordById(call, "Site__c", org.Get(barcode, "Site__c"));
                 if (site != null && SiteVisible(call, site))
                     Soap.Record(sb, org, "Site_r", "Site__c", site, new[] { "Name", "Account__r.Oracle_Account_Number__c" }, false);
                 var histories = Histories(call, org.Get(barcode, "Id"));
-                string departmentId = histories.Select(h => org.Get(h, "Department__c")).FirstOrDefault(d => ById(call, "Department__c", d) != null) ?? org.Get(barcode, "Department__c");
-                var department = ById(call, "Department__c", departmentId);
+                string departmentId = histories.Select(h => org.Get(h, "Department__c")).FirstOrDefault(d => RecordById(call, "Department__c", d) != null) ?? org.Get(barcode, "Department__c");
+                var department = RecordById(call, "Department__c", departmentId);
                 if (histories.Count > 0 || department != null)
                 {
                     var latest = histories.FirstOrDefault();
                     string pressure = histories.Select(h => org.Get(h, "Pressure__c")).FirstOrDefault(p => !string.IsNullOrEmpty(p));
                     sb.Append("<Barcode_Histories_r xsi:type=\"Barcode_History__c\">" + Soap.Field("Id", org.Get(latest, "Id")) + Soap.Field("Pressure__c", pressure)
-                        + Soap.Field("Timestamp__c", Stamp(org.Get(latest, "Timestamp__c"))));
+                        + Soap.Field("Timestamp__c", ZuluStamp(org.Get(latest, "Timestamp__c"))));
                     if (department != null) Soap.Record(sb, org, "Department__r", "Department__c", department, new[] { "Name" }, false);
                     sb.Append("</Barcode_Histories_r>");
                 }
@@ -114,7 +114,7 @@ namespace SalesforceOrg
             var sb = new StringBuilder();
             foreach (var department in call.Org.Table("Department__c"))
             {
-                var site = ById(call, "Site__c", call.Org.Get(department, "Site__c"));
+                var site = RecordById(call, "Site__c", call.Org.Get(department, "Site__c"));
                 if (siteId != null && siteId != "null" && siteId != "" ? call.Org.Get(department, "Site__c") == siteId : site != null && SiteVisible(call, site))
                     Soap.Record(sb, call.Org, "result", "Department__c", department, new[] { "Name", "GPS_Location__c", "Active__c", "Site__c" }, false);
             }
@@ -125,8 +125,8 @@ namespace SalesforceOrg
         static string RetrieveNotifies(ApexCall call)
         {
             var org = call.Org;
-            var site = ById(call, "Site__c", call["selectedSiteId"]) ?? ById(call, "Site__c", call["returnSiteId"]);
-            var contact = UserContact(call);
+            var site = RecordById(call, "Site__c", call["selectedSiteId"]) ?? RecordById(call, "Site__c", call["returnSiteId"]);
+            var contact = ContactOfUser(call);
             string accountId = site != null ? org.Get(site, "Account__c") : org.Get(contact, "AccountId");
             bool all = site == null && org.Get(call.User, "Community_Role__c") == "ALC ESR";
             var sb = new StringBuilder();
@@ -142,7 +142,7 @@ namespace SalesforceOrg
             foreach (var history in histories)
             {
                 var row = new Dictionary<string, string>(history);
-                row["Timestamp__c"] = Stamp(call.Org.Get(history, "Timestamp__c"));
+                row["Timestamp__c"] = ZuluStamp(call.Org.Get(history, "Timestamp__c"));
                 if (call.Org.Get(history, "GPS_Location__latitude__s") != null)
                     row["GPS_Location__c"] = call.Org.Get(history, "GPS_Location__latitude__s") + "," + call.Org.Get(history, "GPS_Location__longitude__s");
                 Soap.Record(sb, call.Org, "result", "Barcode_History__c", row, paths, false);
@@ -172,14 +172,14 @@ namespace SalesforceOrg
 
         static string RetrieveHistoryContactName(ApexCall call)
         {
-            var contact = ById(call, "Contact", call["contactId"]);
+            var contact = RecordById(call, "Contact", call["contactId"]);
             return Response("RetrieveHistoryContactName", Soap.Field("result", contact == null ? "" : call.Org.Get(contact, "Name")));
         }
 
         /// <summary>Sets the barcode's status and writes a history with the comment (and the guest's contact data).</summary>
         static string CreateBHOnStatusChange(ApexCall call)
         {
-            var barcode = ById(call, "Barcode__c", call["barcodeId"]);
+            var barcode = RecordById(call, "Barcode__c", call["barcodeId"]);
             if (barcode == null) return Response("CreateBHOnStatusChange", Soap.Field("result", "Barcode not found"));
             var history = NewHistory(call, barcode, call["latitude"], call["longitude"]);
             history["Department__c"] = call.Org.Get(barcode, "Department__c");
@@ -200,7 +200,7 @@ namespace SalesforceOrg
         /// <summary>Writes the contact's (or guest email's) expiry-notice subscription (state True/False) for the barcode.</summary>
         static string CreateAdvancedNotificationBH(ApexCall call)
         {
-            var barcode = ById(call, "Barcode__c", call["barcodeId"]);
+            var barcode = RecordById(call, "Barcode__c", call["barcodeId"]);
             if (barcode == null) return Response("CreateAdvancedNotificationBH", Soap.Field("result", "Barcode not found"));
             var history = NewHistory(call, barcode, call["latitude"], call["longitude"]);
             history["Contact__c"] = string.IsNullOrEmpty(call["contactId"]) ? null : call["contactId"];
@@ -216,7 +216,7 @@ namespace SalesforceOrg
             string contactId = call["contactId"];
             if (string.IsNullOrEmpty(contactId) || contactId == "null")
                 return Response("SendUpdateNotification", Soap.Field("result", "true"));
-            var contact = ById(call, "Contact", contactId);
+            var contact = RecordById(call, "Contact", contactId);
             if (contact == null || string.IsNullOrEmpty(call.Org.Get(contact, "Email")))
                 return Response("SendUpdateNotification", Soap.Field("result", "false"));
             var body = (call["updatedBarcodesString"] ?? "").Split(new[] { "[[obj]]" }, StringSplitOptions.RemoveEmptyEntries)
@@ -231,8 +231,8 @@ namespace SalesforceOrg
         static string RetrieveItemInfo(ApexCall call)
         {
             var sb = new StringBuilder();
-            var item = ById(call, "Item__c", call["itemId"]);
-            if (item != null) Soap.Record(sb, call.Org, "result", "Item__c", item, ItemFields, false);
+            var item = RecordById(call, "Item__c", call["itemId"]);
+            if (item != null) Soap.Record(sb, call.Org, "result", "Item__c", item, BarcodeItemFields, false);
             return Response("RetrieveItemInfo", sb.ToString());
         }
     }

@@ -42,11 +42,12 @@ namespace AlexMobile.Tests
             return program.WaitFor(texts);
         }
 
-        /// <summary>The number of the k-th item after the last line holding text (a picker follows its caption).</summary>
+        /// <summary>The number of the k-th item after the last item that starts with text (a picker follows its caption).</summary>
         static int Num(string screen, string text, int k = 0)
         {
-            var lines = screen.Substring(screen.LastIndexOf(text)).Split('\n');
-            return int.Parse(Regex.Match(lines[k], "^\\s*(\\d+) ").Groups[1].Value);
+            var lines = screen.Split('\n');
+            int at = Array.FindLastIndex(lines, l => Regex.IsMatch(l, "^\\s*\\d+ " + Regex.Escape(text)));
+            return int.Parse(Regex.Match(lines[at + k], "^\\s*(\\d+) ").Groups[1].Value);
         }
 
         [Fact]
@@ -164,7 +165,7 @@ namespace AlexMobile.Tests
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
                 string detail = Scan(program, "A12346K", "History  (tap)");
-                program.Send("tap " + Num(detail, "=== A12346K", 4));
+                program.Send("tap " + Num(detail, "A12346K", 1));
                 program.Send("screen");
                 program.WaitFor("History  (tap)");
                 Assert.Contains(org.Org.Table("Favorite_Product__c"), f => f["Item__c"] == "a03000000000002AAA" && f["User__c"] == "005000000000010AAA");
@@ -231,17 +232,16 @@ namespace AlexMobile.Tests
             {
                 Scan(program, "A123470", "Move  (tap)");
                 program.Send("tap Move");
-                program.WaitFor("(PG_Move) ===");
-                program.Send("tap Confirm");
-                Assert.Contains("Please select a MoveTo destination.", program.WaitFor("[alert]"));
+                string move = program.WaitFor("(PG_Move) ===", "Confirm Move");
+                Assert.Contains("picker (Departments): Welding bay", move);
+                program.Send("tap Confirm Move");
+                Assert.Contains("Continue without notifying anyone", program.WaitFor("[alert]"));
+                program.Send("answer Yes");
+                Assert.Contains("New Location was not selected.", program.WaitFor("[alert]", "New Location"));
                 program.Send("answer OK");
-                program.Send("pick 1 Welding bay");
-                program.Send("pick 2 Tom Baker");
-                program.Send("tap Confirm");
-                Assert.Contains("New Location was not selected.", program.WaitFor("[alert]"));
-                program.Send("answer OK");
-                program.Send("pick 1 Storage");
-                program.Send("tap Confirm");
+                program.Send("pick " + Num(move, "Select a department", 1) + " Storage");
+                program.Send("pick " + Num(move, "Select Contact to Notify", 1) + " Tom Baker");
+                program.Send("tap Confirm Move");
                 Assert.Contains("Would you like to Move item from", program.WaitFor("[alert]"));
                 program.Send("answer Yes");
                 Assert.Contains("Records Updated.", program.WaitFor("Records Updated."));
@@ -292,7 +292,7 @@ namespace AlexMobile.Tests
                 program.WaitFor("MenuPage) ===");
                 program.Send("tap Multi-scan");
                 program.WaitFor("=== EvsanixActivity ===");
-                program.Send("scan A12345C A12349D");
+                program.Send("scan A12345C A123509");
                 program.WaitFor("Done (2)");
                 program.Send("tap Done");
                 program.WaitFor("(PG_Update) ===", "Confirm Update");
@@ -302,7 +302,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J14_J15_CreateAContactAndADepartmentFromTheUpdatePickers()
+        public void J14_J15_CreateAContactFromTheUpdatePickerAndADepartmentNeedsNameAndSite()
         {
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
@@ -324,14 +324,11 @@ namespace AlexMobile.Tests
                 update = program.WaitFor("(PG_Update) ===", "Sam Lee");
                 Assert.Contains("Sam Lee", update);
 
+                // The department needs a name and a site.
                 program.Send("pick " + Num(update, "Select a department", 1) + " Create New Department");
-                form = program.WaitFor("=== PG_CreateDepartment ===", "[ Create ]");
+                program.WaitFor("=== PG_CreateDepartment ===", "picker (Site)");
                 program.Send("tap Create");
-                program.WaitFor("PG_CreateDepartment ===");
-                program.Send("type " + Num(form, "Department") + " Loading dock");
-                program.Send("tap Create");
-                Assert.Contains("Loading dock", program.WaitFor("(PG_Update) ===", "Loading dock"));
-                Assert.Contains(org.Org.Table("Department__c"), d => d["Name"] == "Loading dock" && d["Site__c"] == "a01000000000001AAA");
+                Assert.Contains("Make sure you entered all information", program.WaitFor("Make sure you entered all information"));
             });
         }
     }
