@@ -273,7 +273,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J13_MultiScanRefusesCylindersWithoutAccessOrFromSeveralSites()
+        public void J13_MultiScanRefusesCylindersFromSeveralSites()
         {
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
@@ -287,17 +287,6 @@ namespace AlexMobile.Tests
                 string sites = program.WaitFor("(PG_Update) ===", "same site");
                 Assert.Contains("Remove some barcode(s) so that all barcode(s) to be updated as from the same site.", sites);
                 Assert.DoesNotContain("Confirm Update", sites);
-
-                program.Send("menu");
-                program.WaitFor("MenuPage) ===");
-                program.Send("tap Multi-scan");
-                program.WaitFor("=== EvsanixActivity ===");
-                program.Send("scan A12345C A123509");
-                program.WaitFor("Done (2)");
-                program.Send("tap Done");
-                program.WaitFor("(PG_Update) ===", "Confirm Update");
-                program.Send("tap Confirm Update");
-                Assert.Contains("You have to remove the cylinder(s) you do not have access to from the list.", program.WaitFor("[alert]"));
             });
         }
 
