@@ -52,8 +52,6 @@ namespace SalesforceOrg
             return Response(method, sb.ToString());
         }
 
-        static string ScanBarcode(ApexCall call) => BarcodesByName(call, "ScanBarcode");
-
         /// <summary>The depot's barcodes for scanning without network (the app keys them by Name).</summary>
         static string RetrieveBarcodesForOffline(ApexCall call) => BarcodesByName(call, "RetrieveBarcodesForOffline");
 
@@ -124,16 +122,6 @@ namespace SalesforceOrg
             foreach (var warehouse in org.Table("Warehouse__c"))
                 Soap.Record(sb, org, "WarehouseList", "Warehouse__c", warehouse, new[] { "Short_Name__c", "Long_Name__c", "Address__c", "City__c", "Province__c", "Zip_Code__c", "Latitude__c", "Longitude__c", "Pickup_Location__c" }, false);
             return Response("RetrieveOrderDetailData", sb.Append("</result>").ToString());
-        }
-
-        /// <summary>The contacts shown on mobile at the selected site (else the return site, else the user's own).</summary>
-        static string RetrieveNotifies(ApexCall call)
-        {
-            string siteId = new[] { call["selectedSiteId"], call["returnSiteId"] }.FirstOrDefault(s => !string.IsNullOrEmpty(s) && s != "null") ?? ContactSiteId(call);
-            var sb = new StringBuilder();
-            foreach (var contact in call.Org.Table("Contact").Where(c => call.Org.Get(c, "Site__c") == siteId && call.Org.Get(c, "Show_on_Mobile__c") == "true"))
-                Soap.Record(sb, call.Org, "result", "Contact", contact, new[] { "Name", "Email" }, false);
-            return Response("RetrieveNotifies", sb.ToString());
         }
 
         /// <summary>The PO records of a site (table PO__c, when the org has one).</summary>
