@@ -462,6 +462,10 @@ namespace DorsaTra.AlexMobile
 							});
 				if (orderData.Success == false || orderData.HasError)
 				{
+					if (orderSummaryPage != null)
+					{
+						orderSummaryPage.OrderPlacementResult(false, null);
+					}
 					return;
 				}
 				if (orderData == null || orderData.ResponseObject == null)
@@ -523,12 +527,11 @@ namespace DorsaTra.AlexMobile
 						var status = (success == "true" || success == "TRUE" || success == "True") ? true : false;
 						if (!status)
 						{
-							if (orderSummaryPage == null)
+							if (orderSummaryPage != null)
 							{
-								continue;
+								orderSummaryPage.OrderPlacementResult(status, null);
 							}
-							orderSummaryPage.OrderPlacementResult(status, null);
-							break;
+							return;
 						}
 						else
 						{
@@ -655,7 +658,7 @@ namespace DorsaTra.AlexMobile
 							{
 								orderSummaryPage.OrderPlacementResult(status, null);
 							}
-							break;
+							return;
 						}
 					}
 				}

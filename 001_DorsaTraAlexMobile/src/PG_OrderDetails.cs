@@ -403,9 +403,8 @@ namespace DorsaTra.AlexMobile
 
 				//Here create a UI Element so that when the user enters a PO number it 
 				var currentSite = GlobalOrder.getInstance ().site;
-				// currentSite must already be set here; a null site throws before the PO row is
-				// built.
-				PORecords = App.Session.SetPORecords(currentSite.id+"");
+				// With no site yet, the PO records are loaded once one is chosen (PG_OrderDetails_Add).
+				PORecords = App.Session.SetPORecords(currentSite?.id+"");
 
 				var rememberPOInput = "";
 				POInput = new Entry {

@@ -57,6 +57,12 @@ namespace DorsaTra.AlexMobile
 				App.Session.esrPickup = false;
 			}
 
+			// The ESR Sell entry (PG_Order without a site) picks the customer first, as Home's New Order does.
+			if (target == typeof(PG_Order) && parameters == null && App.Session.GetUserType() == ALCUserType.ALC_ESR_User)
+			{
+				target = typeof(PG_SelectCustomer);
+			}
+
 			if (target == typeof(PG_Home))
 			{
 				ShowHome(parameters);
