@@ -444,13 +444,13 @@ namespace DorsaTra.AlexMobile
             Device.BeginInvokeOnMainThread(() =>
                 {
                     // The session favourites (personal list and site list) are refreshed unless
-                    // items came from a list or the user is a depot clerk or end user. This path
-                    // needs _siteObj to be set.
+                    // items came from a list or the user is a depot clerk or end user. Without
+                    // _siteObj (a notification order) the site list is the user's sites'.
                     if (!_fromMyList && _userType != ALCUserType.DepotClerk_User && _userType != ALCUserType.End_User)
                     {
                         App.Session.favoriteProductsGlobal = new Dictionary<string, List<ALCFavoriteProduct>>() {
                             { "mylist", App.Session.SFGetFavorites () },
-                            { "sitelist", App.Session.SFGetFavoritesSiteList (_siteObj.id) }                        
+                            { "sitelist", App.Session.SFGetFavoritesSiteList (_siteObj?.id) }                        
                     };
                     }
 
