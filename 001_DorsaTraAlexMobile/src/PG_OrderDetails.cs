@@ -1288,6 +1288,8 @@ namespace DorsaTra.AlexMobile
 
 					//Comments
 					this.orderSummaryData.Comments = this.comments.Text;
+					// The typed PO is what the mandatory-PO check below looks at.
+					this.orderSummaryData.PO_Number = this.POInput.Text;
 
 					/*SITE SELECTED FROM PAGE*/
 					if(this.orderSummaryData.SiteObject != null && this.orderSummaryData.userType == ALCUserType.End_User ){

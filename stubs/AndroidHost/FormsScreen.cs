@@ -471,6 +471,11 @@ namespace AndroidHost
                 case ImageButton ib:
                     ib.SendClicked();
                     return null;
+                case InputView input:
+                    // A tap focuses the field as on a phone (its Focused event); the headless platform has no focus of its own.
+                    ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+                    ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+                    return null;
                 case Switch _:
                 case CheckBox _:
                 case SwitchCell _:
