@@ -1509,8 +1509,12 @@ namespace DorsaTra.AlexMobile
 				// counter tracks the item position because the loop walks Items by value; with
 				// duplicate labels the last match wins.
 				foreach (var paymentTerm in paymentPicker.Items){
-					if (paymentTerm == "On account")
+					if (paymentTerm == "On account") {
 						paymentPicker.SelectedIndex = counter;
+						// Recorded as the shipment's "AL Truck" is: the picker's handler is not attached yet.
+						orderSummaryData.PaymentMethod = paymentTerm;
+						orderSummaryData.PaymentMethodLabel = paymentTerm;
+					}
 					counter++;
 				}
 			}
