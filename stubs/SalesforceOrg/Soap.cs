@@ -66,6 +66,9 @@ namespace SalesforceOrg
                 }
                 string parentType;
                 var parent = org.Parent(record, group.Key, out parentType);
+                // An Apex sObject carries the id field of each parent it was queried through (Site__c with Site__r.Name).
+                string lookup = group.Key.EndsWith("__r") ? group.Key.Substring(0, group.Key.Length - 1) + "c" : null;
+                if (!partner && lookup != null && !groups.Any(g => g.Key == lookup)) sb.Append(Field(lookup, org.Get(record, lookup)));
                 if (parent == null) sb.Append(Field(group.Key, null));
                 else Record(sb, org, group.Key, parentType, parent, group.Value, partner);
             }

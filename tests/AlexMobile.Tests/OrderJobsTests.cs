@@ -1,0 +1,222 @@
+using System;
+using System.IO;
+using System.Linq;
+using SalesforceOrg;
+using Xunit;
+
+namespace AlexMobile.Tests
+{
+    // The order jobs (issue 9) from the program's start: the End user's order, the ESR's order for a customer, the cart
+    // opened by a push message or a link, order history and clone, the depot's replenishment and My List.
+    public class OrderJobsTests
+    {
+        const string Home = "Order cylinders, track them and see their history.";
+
+        static void Run(Action<OrgServer, RunningProgram> job)
+        {
+            string files = Path.Combine(Path.GetTempPath(), "alex-order-" + Guid.NewGuid().ToString("N"));
+            using (var org = new OrgServer(0).Start())
+            using (var program = new RunningProgram(org.Url, files))
+            {
+                program.WaitFor(Home);
+                job(org, program);
+                program.Send("quit");
+                program.Ended(10000);
+            }
+            Directory.Delete(files, true);
+        }
+
+        static void SignInAsJane(RunningProgram program) => program.SignIn("jane.miller@northwind.example", "EndUser1");
+
+        /// <summary>Sends the commands, then waits for the texts.</summary>
+        static string Do(RunningProgram program, string[] commands, params string[] texts)
+        {
+            foreach (string command in commands)
+                program.Send(command);
+            string seen = program.WaitFor(texts);
+            foreach (string text in texts)
+                Assert.Contains(text, seen);
+            return seen;
+        }
+
+        [Fact]
+        public void AnEndUserOrdersGasAndHardGoodsAndTheOrderIsPlacedWithItsLines()
+        {
+            Run((org, program) =>
+            {
+                SignInAsJane(program);
+                Do(program, new[] { "tap Order" }, "No Items selected for Gas", "[+ Manual ]");
+                Do(program, new[] { "tap 10" }, "entry: \"\" (Item)");
+                Do(program, new[] { "type 9 ALX0000101", "tap 10" }, "OX 300 - Oxygen 300", "1  (tap)", "[+ Manual ]");
+                Do(program, new[] { "tap 18" }, "entry: \"\" (Item)");
+                Do(program, new[] { "type 17 062700000005", "tap 18" }, "WIRE ER70S6 - MIG wire ER70S-6", "1 Items");
+                // The quantity popup: + on the gas line, 0 on the hard goods line removes it.
+                Do(program, new[] { "tap 9" }, "entry: \"1\" (Quantity)");
+                Do(program, new[] { "tap 24", "tap 25" }, "2  (tap)");
+                Do(program, new[] { "tap 17" }, "entry: \"1\" (Quantity)");
+                Do(program, new[] { "type 23 0", "tap 25" }, "No Items selected for Hard Goods");
+
+                Do(program, new[] { "tap Checkout" }, "Order Details", "entry: \"\" (Site)");
+                Do(program, new[] { "tap 5" }, "row: Northwind Welding - Montreal");
+                Do(program, new[] { "row 1", "tap OK" }, "entry: \"Northwind Welding - Montreal\" (Site)");
+                // An unknown PO offers the recurring switch.
+                Do(program, new[] { "type 7 PO-7788" }, "switch: off");
+                Do(program, new[] { "toggle 9", "type 11 Back door please", "pick 13 AL Truck", "pick 15 On account", "tap Continue" },
+                    "Order Summary", "PO-7788", "Back door please", "Select Contact to Notify", "Tom Baker");
+                Do(program, new[] { "tap Place Order" }, "Thank you for your Order", "Notification sent succesfully");
+
+                var order = org.Org.Table("Order__c").Single(o => o["PO__c"] == "PO-7788");
+                Assert.Equal("a01000000000001AAA", order["Site__c"]);
+                var line = org.Org.Table("Order_Line_Item__c").Single(l => l["Order__c"] == order["Id"]);
+                Assert.Equal(("a03000000000001AAA", "2"), (line["Item__c"], line["Ordered_Quantity__c"]));
+                Assert.Contains(org.Org.Table("PO__c"), p => p["PO__c"] == "PO-7788" && p["Site__c"] == "a01000000000001AAA");
+
+                // The order placed shows in the order history.
+                Do(program, new[] { "tap OK", "menu", "tap Order History" }, order["Name"], "ORD-000101");
+            });
+        }
+
+        [Fact]
+        public void TheCartAndTheOrderDetailsRefuseWhatIsMissingOrWrong()
+        {
+            Run((org, program) =>
+            {
+                SignInAsJane(program);
+                Do(program, new[] { "tap Order" }, "No Items selected for Gas");
+                Do(program, new[] { "tap Checkout" }, "No items selected.");
+                Do(program, new[] { "answer OK", "tap 10" }, "entry: \"\" (Item)");
+                Do(program, new[] { "tap 10" }, "Barcode is not valid");
+                Do(program, new[] { "answer OK", "type 9 NOPE123", "tap 10" }, "Item does not exist");
+                Do(program, new[] { "answer OK", "tap 10" }, "entry: \"\" (Item)");
+                Do(program, new[] { "type 9 ALX0000101", "tap 10" }, "OX 300 - Oxygen 300");
+                Do(program, new[] { "tap + Scan" }, "EvsanixActivity");
+                Do(program, new[] { "scan ALX0000101", "tap 1" }, "The following items already exists in the list : OX 300");
+
+                Do(program, new[] { "answer OK", "tap Checkout" }, "entry: \"\" (Site)");
+                Do(program, new[] { "tap Continue" }, "No Site selected [1]");
+                Do(program, new[] { "answer OK", "tap 5" }, "row: Northwind Welding - Montreal");
+                Do(program, new[] { "row 1", "tap OK", "tap Continue" }, "No PO# entered.");
+                Do(program, new[] { "answer OK", "type 7 PO-12345678901234567890123" }, "PO name must be less that 25 characters");
+                // A known PO is suggested as it is typed.
+                Do(program, new[] { "answer Ok", "type 7 PO-55" }, "PO-5521  (tap)");
+                Do(program, new[] { "type 7 PO-9999", "tap Continue" }, "No Payment Method selected.");
+                Do(program, new[] { "answer OK", "pick 15 On account", "tap Continue" }, "No Shipment Method selected.");
+            });
+        }
+
+        [Fact]
+        public void AnEsrOrdersForACustomerFoundBySearchWithWarehouseAndSignature()
+        {
+            Run((org, program) =>
+            {
+                program.SignIn("priya.shah@alexgas.example", "Esr1");
+                // The ESR menu's Sell entry picks the customer first.
+                Do(program, new[] { "tap Sell" }, "Select Customer", "No My Customers found.");
+                Do(program, new[] { "tap Next" }, "Please select a Site");
+                Do(program, new[] { "answer OK", "type 5 verdun", "tap 7" }, "100310 - Verdun Brewing - Verdun");
+                Do(program, new[] { "tap 10", "tap Next" }, "No Items selected for Gas", "[+ Manual ]");
+                Do(program, new[] { "tap 10" }, "entry: \"\" (Item)");
+                Do(program, new[] { "type 9 CO2 50", "tap 10" }, "CO2 50 - CO2 50 lb");
+                Do(program, new[] { "tap Checkout" }, "Warehouse", "Next Delivery", "Thursday, 05 June 2025");
+                // A COD site is not offered "On account".
+                string details = Do(program, new[] { "pick 15 AL-Express", "pick 17 On account", "pick 17 Credit card", "type 5 XYZ", "tap Continue" },
+                    "Entred Warehouse does not exist.");
+                Assert.Contains("the picker has: Credit card, Cash on delivery", details);
+                Do(program, new[] { "answer OK", "type 5 LAV", "tap Continue" }, "Order Summary", "DEP-LAV", "2025-06-05", "Print Name");
+                Do(program, new[] { "tap Place Order" }, "Print Name field is required");
+                Do(program, new[] { "answer OK", "type 27 Marc Dubois", "tap Place Order" }, "Order not signed. Continue anyway ?");
+                Do(program, new[] { "answer No", "tap 29" }, "SignatureCapture");
+                Do(program, new[] { "sign", "tap Place Order" }, "Thank you for your Order");
+
+                var order = org.Org.Table("Order__c").Single(o => o["Site__c"] == "a01000000000901AAA");
+                Assert.Equal(("DEP-LAV", "2025-06-05", "Marc Dubois"), (order["Warehouse__c"], order["Next_Delivery__c"], order["Print_Name__c"]));
+                Assert.False(string.IsNullOrEmpty(order["Signature__c"]));
+            });
+        }
+
+        [Fact]
+        public void APushMessageOrALinkOpensTheCartFilledFromTheSiteListAndAGuestIsRefused()
+        {
+            Run((org, program) =>
+            {
+                Do(program, new[] { "link alexmobile://open?openCart=true&siteId=a01000000000001AAA" }, "Please  log in and then click on the link again");
+                program.Send("answer OK");
+                SignInAsJane(program);
+                // S6: the push token reached the org with the sign-in.
+                Assert.False(string.IsNullOrEmpty(org.Org.UserByUsername("jane.miller@northwind.example")["Firebase_Token__c"]));
+
+                Do(program, new[] { "push a01000000000001AAA OX300 2025-06-10 en" }, "You may place an order for OX300 for Tuesday, June 10, 2025 delivery.", "[Order]");
+                Do(program, new[] { "answer Order" }, "Montreal oxygen", "3  (tap)", "Welding bay stock", "10  (tap)");
+
+                // Asleep: the tray, then the prompt on return.
+                Do(program, new[] { "sleep", "push a01000000000001AAA OX300 2025-06-10 en" }, "[tray] Place an order: You may place an order for OX300");
+                Do(program, new[] { "resume" }, "[alert] Place an order");
+                Do(program, new[] { "answer Cancel", "menu", "tap Home", "link alexmobile://open?openCart=true&siteId=a01000000000001AAA" },
+                    "Montreal oxygen", "Welding bay stock", "[  Checkout  ]");
+            });
+        }
+
+        [Fact]
+        public void OrderHistoryListsTheOrdersAndCloneFillsANewCartOrSaysThereAreNone()
+        {
+            Run((org, program) =>
+            {
+                SignInAsJane(program);
+                Do(program, new[] { "tap Order History" }, "ORD-000101 : Doc#", "100245 - MTL-1200", "01 March 2025", "Jane Miller", "[ Clone ]");
+                Do(program, new[] { "tap Clone" }, "New Order", "OX 300 - Oxygen 300", "2  (tap)", "WIRE ER70S6 - MIG wire ER70S-6", "4  (tap)");
+
+                program.Send("menu");
+                program.Send("tap Log Out");
+                program.WaitFor("PG_LogOut");
+                System.Threading.Thread.Sleep(3000);
+                program.SignIn("priya.shah@alexgas.example", "Esr1");
+                Do(program, new[] { "tap Order History" }, "No Order History records found");
+            });
+        }
+
+        [Fact]
+        public void TheDepotReplenishesToItsTargetsLessItsFullCylinders()
+        {
+            Run((org, program) =>
+            {
+                program.SignIn("luc.gagnon@depot-laval.example", "Clerk1", "Connecté comme");
+                Do(program, new[] { "tap Inventaire dépôt" }, "Non allouées", "[ Réapprovisionner gaz ]");
+                // Target 6 less the one full cylinder; the gloves' target is 0.
+                Do(program, new[] { "tap Réapprovisionner gaz" }, "OX 300 - Oxygen 300", "Depot oxygen", "5  (tap)", "Aucun item produit sélectionné");
+                Do(program, new[] { "back", "tap Réapprovisionner gaz" }, "Voulez-vous commencer une nouvelle commande?");
+                Do(program, new[] { "answer Nouvelle commande" }, "5  (tap)");
+                Do(program, new[] { "tap Passer la commande" }, "entry: \"Depot Laval\" (Site)", "AL Truck", "On account");
+                Do(program, new[] { "tap Continuer" }, "900010 - Depot Laval", "Entrez le nom");
+                Do(program, new[] { "type 23 Luc Gagnon", "tap Valider la commande" }, "Merci pour votre commande");
+
+                var order = org.Org.Table("Order__c").Single(o => o["Site__c"] == "a01000000000003AAA" && org.Org.Get(o, "Print_Name__c") == "Luc Gagnon");
+                Assert.Equal("5", org.Org.Table("Order_Line_Item__c").Single(l => l["Order__c"] == order["Id"])["Ordered_Quantity__c"]);
+            });
+        }
+
+        [Fact]
+        public void MyListAddsSearchedItemsKeepsADescriptionAndRemovesAnItem()
+        {
+            Run((org, program) =>
+            {
+                SignInAsJane(program);
+                Do(program, new[] { "tap My List" }, "OX 300 - Oxygen 300", "entry: \"Weekly oxygen\" (Description)", "[Add Item]");
+                Do(program, new[] { "tap Add Item" }, "Add Item", "entry: \"\" (Search)");
+                Do(program, new[] { "tap 6" }, "No search value entered");
+                Do(program, new[] { "answer OK", "type 5 wire", "tap 6" }, "WIRE ER70S6 (H-10005)");
+                Do(program, new[] { "tap Add selected item to My List" }, "No items selected.");
+                Do(program, new[] { "answer OK", "type 5 rod", "tap 6" }, "Too many results. Please try a more specific search parameter.");
+                Do(program, new[] { "type 5 wire", "tap 6" }, "WIRE ER70S6 (H-10005)");
+                Do(program, new[] { "tap 9", "tap Add selected item to My List" }, "My List", "WIRE ER70S6 - MIG wire ER70S-6", "entry: \"\" (Description)");
+                Do(program, new[] { "type 18 Shop wire", "tap 17", "tap 8" }, "0 Cylinders", "entry: \"Shop wire\" (Description)");
+                Assert.Equal("Shop wire", org.Org.Table("Favorite_Product__c").Single(f => f["User__c"] == "005000000000010AAA")["List_Description__c"]);
+
+                // From the cart, the Site List tab shows the favourites of the user's site.
+                Do(program, new[] { "menu", "tap Home" }, "[ New Order ]");
+                Do(program, new[] { "tap New Order" }, "[+ From List ]");
+                Do(program, new[] { "tap + From List" }, "[  Site List  ]");
+                Do(program, new[] { "tap Site List" }, "Montreal oxygen", "Welding bay stock");
+            });
+        }
+    }
+}
