@@ -16,7 +16,7 @@ namespace SalesforceOrg
             "PO_Required__c", "Location_ID__c", "Calendar__c", "Next_Delivery__c", "RecordTypeId", "Payment_Terms__c" };
 
         /// <summary>Within this distance of the device (km), an ESR's customers are in range.</summary>
-        const double RadiusKm = 25;
+        const double RadiusKm = 10;
 
         static string Text(Dictionary<string, string> record, string field)
         {
