@@ -403,9 +403,8 @@ namespace DorsaTra.AlexMobile
 
 				//Here create a UI Element so that when the user enters a PO number it 
 				var currentSite = GlobalOrder.getInstance ().site;
-				// currentSite must already be set here; a null site throws before the PO row is
-				// built.
-				PORecords = App.Session.SetPORecords(currentSite.id+"");
+				// With no site yet, the PO records are loaded once one is chosen (PG_OrderDetails_Add).
+				PORecords = App.Session.SetPORecords(currentSite?.id+"");
 
 				var rememberPOInput = "";
 				POInput = new Entry {
@@ -1289,6 +1288,8 @@ namespace DorsaTra.AlexMobile
 
 					//Comments
 					this.orderSummaryData.Comments = this.comments.Text;
+					// The typed PO is what the mandatory-PO check below looks at.
+					this.orderSummaryData.PO_Number = this.POInput.Text;
 
 					/*SITE SELECTED FROM PAGE*/
 					if(this.orderSummaryData.SiteObject != null && this.orderSummaryData.userType == ALCUserType.End_User ){
@@ -1508,8 +1509,12 @@ namespace DorsaTra.AlexMobile
 				// counter tracks the item position because the loop walks Items by value; with
 				// duplicate labels the last match wins.
 				foreach (var paymentTerm in paymentPicker.Items){
-					if (paymentTerm == "On account")
+					if (paymentTerm == "On account") {
 						paymentPicker.SelectedIndex = counter;
+						// Recorded as the shipment's "AL Truck" is: the picker's handler is not attached yet.
+						orderSummaryData.PaymentMethod = paymentTerm;
+						orderSummaryData.PaymentMethodLabel = paymentTerm;
+					}
 					counter++;
 				}
 			}
