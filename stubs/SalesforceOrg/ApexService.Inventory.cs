@@ -39,8 +39,9 @@ namespace SalesforceOrg
         }
 
         /// <summary>
-        /// The inventory tree: sites, their active departments, the items of the cylinders there, and the cylinders.
-        /// Cylinders without a barcode count in the items' EndBalance; the audit sends each as a NoBarcodesBalance barcode.
+        /// The inventory tree: sites, their active departments (and "Not Allocated", NA_siteId, for cylinders in none), the items of
+        /// the cylinders there, and the cylinders. Cylinders without a barcode count in the items' EndBalance; the audit sends each as
+        /// a NoBarcodesBalance barcode.
         /// Only the elements the app's inventory parser knows are written.
         /// </summary>
         static string InventoryTree(ApexCall call, string method, string siteId, bool audit)
@@ -52,9 +53,13 @@ namespace SalesforceOrg
                 string id = org.Get(site, "Id");
                 var cylinders = org.Table("Barcode__c").Where(b => org.Get(b, "Site__c") == id).ToList();
                 sb.Append("<result xsi:type=\"InventorySite\">" + InventoryCounts(org, site, cylinders));
-                foreach (var department in org.Table("Department__c").Where(d => org.Get(d, "Site__c") == id && org.Get(d, "Active__c") == "true"))
+                var departments = org.Table("Department__c").Where(d => org.Get(d, "Site__c") == id && org.Get(d, "Active__c") == "true").ToList();
+                var allocated = cylinders.ToLookup(b => departments.Any(d => org.Get(d, "Id") == org.Get(b, "Department__c")));
+                if (allocated[false].Any())
+                    departments.Add(new Dictionary<string, string> { { "Id", "NA_" + id }, { "Name", "Not Allocated" } });
+                foreach (var department in departments)
                 {
-                    var inDepartment = cylinders.Where(b => org.Get(b, "Department__c") == org.Get(department, "Id")).ToList();
+                    var inDepartment = cylinders.Where(b => org.Get(b, "Department__c") == org.Get(department, "Id") || (org.Get(department, "Id") == "NA_" + id && allocated[false].Contains(b))).ToList();
                     sb.Append("<Departments>" + InventoryCounts(org, department, inDepartment));
                     foreach (var group in inDepartment.GroupBy(b => org.Get(b, "Item__c")))
                     {
