@@ -1379,7 +1379,7 @@ namespace DorsaTra.AlexMobile
 				siteId = masterMap [0].Id;
 			}
            
-			App.Session.CreateAuditCase(new PG_SelfAudit(), scannedBarcodesString, systemBarcodesString, uknownBarcodesString, _comments, siteId, base64encodedSignature, selectedContactId); 
+			App.Session.CreateAuditCase(this, scannedBarcodesString, systemBarcodesString, uknownBarcodesString, _comments, siteId, base64encodedSignature, selectedContactId); 
         }
 
 

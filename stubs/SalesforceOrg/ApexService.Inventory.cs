@@ -17,7 +17,8 @@ namespace SalesforceOrg
 
         static readonly string[] ScannedItemFields = { "Name", "Icon_c", "Item_both__c", "Description__c", "Description_FR__c", "Cylinder_Picture__c", "Gas_Color__c",
             "Short_Description__c", "Short_Description_FR__c", "Item_Type__c", "Link_Picture__c", "Harmony_Item__c", "PDF_MSDS__c", "PDF_TS__c", "PDF_CERT__c",
-            "PDF_MSDS_FR__c", "PDF_TS_FR__c", "PDF_CERT_FR__c", "Private_TS__c" };
+            "PDF_MSDS_FR__c", "PDF_TS_FR__c", "PDF_CERT_FR__c", "Private_TS__c", "Icon__c", "Certificate_of_Conformance__c", "MSDS__c", "Technical_Sheet__c",
+            "Primary_UOM__c", "Servitrax__c", "UPC__c" };
 
         /// <summary>The sites the session's user works with: an ESR every site, the others the sites of their contact's account.</summary>
         static List<Dictionary<string, string>> UserSites(ApexCall call)
@@ -107,8 +108,18 @@ namespace SalesforceOrg
             return InventoryTree(call, "RetrieveAuditInventory", call["esrSiteId"], true);
         }
 
-        /// <summary>The scanned cylinders the org knows, with their item, site and last history (its department); unknown codes are left out.</summary>
         static string ScanBarcodeAudit(ApexCall call)
+        {
+            return ScannedCylinders(call, "ScanBarcodeAudit");
+        }
+
+        static string ScanBarcode(ApexCall call)
+        {
+            return ScannedCylinders(call, "ScanBarcode");
+        }
+
+        /// <summary>The scanned cylinders the org knows, with their item, site and last history (its department); unknown codes are left out.</summary>
+        static string ScannedCylinders(ApexCall call, string method)
         {
             var org = call.Org;
             var sb = new StringBuilder();
@@ -123,6 +134,8 @@ namespace SalesforceOrg
                 var history = org.Table("Barcode_History__c").Where(h => org.Get(h, "Barcode__c") == org.Get(cylinder, "Id"))
                     .OrderBy(h => org.Get(h, "Timestamp__c"), StringComparer.Ordinal).LastOrDefault();
                 sb.Append("<result xsi:type=\"Barcode__c\">" + Soap.Field("Id", org.Get(cylinder, "Id")) + Soap.Field("Name", org.Get(cylinder, "Name"))
+                    + Soap.Field("Item__c", org.Get(cylinder, "Item__c")) + Soap.Field("Variable_Volume_c", org.Get(cylinder, "Variable_Volume__c"))
+                    + Soap.Field("Status_c", org.Get(cylinder, "Status__c")) + Soap.Field("Production_Certificate_c", org.Get(cylinder, "Production_Certificate__c"))
                     + Soap.Field("Site_c", org.Get(cylinder, "Site__c")) + Soap.Field("Delivered_date_c", org.Get(cylinder, "Delivered_date__c"))
                     + Soap.Field("Expiry_date_c", org.Get(cylinder, "Expiry_date__c")) + Soap.Field("ServitraxSyncError_c", org.Get(cylinder, "ServitraxSyncError__c") ?? "false"));
                 if (item != null)
@@ -135,19 +148,22 @@ namespace SalesforceOrg
                     sb.Append("<Department__r xsi:type=\"Department__c\">" + Soap.Field("Id", org.Get(department, "Id")) + Soap.Field("Name", org.Get(department, "Name")) + "</Department__r>");
                 sb.Append("</Barcode_Histories_r></result>");
             }
-            return Response("ScanBarcodeAudit", sb.ToString());
+            return Response(method, sb.ToString());
         }
 
-        /// <summary>Writes the audit as a Case of the site (the counts in its description, the signature kept); answers "Case Created".</summary>
+        /// <summary>
+        /// Writes the audit as a Case of the site (siteId, else the site of the first count line, site###,###dept###,###...), the counts
+        /// and the signature kept; answers "Case Created".
+        /// </summary>
         static string CreateAuditCase(ApexCall call)
         {
-            string type;
-            var site = call.Org.Find(call["siteId"], out type);
+            string type, siteId = Given(call["siteId"]) ?? (call["matchedBarcodes"] ?? "").Split(new[] { "###,###" }, StringSplitOptions.None)[0];
+            var site = call.Org.Find(siteId, out type);
             if (type != "Site__c") return Response("CreateAuditCase", Soap.Field("result", "The site of the audit is unknown."));
             call.Org.Insert("Case", new Dictionary<string, string>
             {
                 { "Subject", "Self audit - " + call.Org.Get(site, "Name") }, { "Type", "Audit" }, { "Status", "New" }, { "Origin", "Mobile" },
-                { "Site__c", call["siteId"] }, { "AccountId", call.Org.Get(site, "Account__c") }, { "ContactId", Given(call["contactId"]) },
+                { "Site__c", siteId }, { "AccountId", call.Org.Get(site, "Account__c") }, { "ContactId", Given(call["contactId"]) },
                 { "CreatedById", call.Org.Get(call.User, "Id") }, { "Matched_Barcodes__c", call["matchedBarcodes"] }, { "Exceeded_Barcodes__c", call["excededBarcodes"] },
                 { "Not_Found_Barcodes__c", call["notFoundBarcodes"] }, { "Description", call["comments"] }, { "Signature__c", call["signature"] },
             });
