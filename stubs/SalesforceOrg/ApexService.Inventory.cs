@@ -40,7 +40,7 @@ namespace SalesforceOrg
         }
 
         /// <summary>
-        /// The inventory tree: sites, their active departments (and "Not Allocated", NA_siteId, for cylinders in none), the items of
+        /// The inventory tree: sites holding cylinders, their active departments (and "Not Allocated", NA_siteId, for cylinders in none), the items of
         /// the cylinders there, and the cylinders. Cylinders without a barcode count in the items' EndBalance; the audit sends each as
         /// a NoBarcodesBalance barcode.
         /// Only the elements the app's inventory parser knows are written.
@@ -53,6 +53,7 @@ namespace SalesforceOrg
             {
                 string id = org.Get(site, "Id");
                 var cylinders = org.Table("Barcode__c").Where(b => org.Get(b, "Site__c") == id).ToList();
+                if (cylinders.Count == 0) continue;
                 sb.Append("<result xsi:type=\"InventorySite\">" + InventoryCounts(org, site, cylinders));
                 var departments = org.Table("Department__c").Where(d => org.Get(d, "Site__c") == id && org.Get(d, "Active__c") == "true").ToList();
                 var allocated = cylinders.ToLookup(b => departments.Any(d => org.Get(d, "Id") == org.Get(b, "Department__c")));
@@ -207,7 +208,8 @@ namespace SalesforceOrg
         }
 
         /// <summary>
-        /// The order details' wrapper record: the user's sites (SiteList, or the asked returnSiteId list) with their departments; for an
+        /// The order details' wrapper record: the user's sites (SiteList, or the asked returnSiteId list; with inventoryESR and
+        /// refreshServitrax, the "Sites synced for inventory only" switch, only those holding cylinders) with their departments; for an
         /// ESR also the sites they own, the sites matching searchParameter, and the sites within 25 km of the position.
         /// </summary>
         static string RetrieveOrderDetailData(ApexCall call)
@@ -216,6 +218,8 @@ namespace SalesforceOrg
             var sites = UserSites(call);
             var returned = (Given(call["returnSiteId"]) ?? "").Split(',').Where(s => s.Length > 0).ToList();
             if (returned.Count > 0) sites = sites.Where(s => returned.Contains(org.Get(s, "Id"))).ToList();
+            if (call["inventoryESR"] == "True" && call["refreshServitrax"] == "true")
+                sites = sites.Where(s => org.Table("Barcode__c").Any(b => org.Get(b, "Site__c") == org.Get(s, "Id"))).ToList();
             var lists = new List<KeyValuePair<string, IEnumerable<Dictionary<string, string>>>>
             {
                 new KeyValuePair<string, IEnumerable<Dictionary<string, string>>>("SiteList", sites),
