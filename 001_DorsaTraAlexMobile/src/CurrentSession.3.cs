@@ -57,7 +57,6 @@ namespace DorsaTra.AlexMobile
 				pg.ShowResult("Something went wrong.");
 			}
 			auditInventoryProcessed = false;
-			pg.ShowResult("Something went wrong.");
 			return;
 		}
 

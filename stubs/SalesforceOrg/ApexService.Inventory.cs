@@ -160,7 +160,7 @@ namespace SalesforceOrg
         {
             string type, siteId = Given(call["siteId"]) ?? (call["matchedBarcodes"] ?? "").Split(new[] { "###,###" }, StringSplitOptions.None)[0];
             var site = call.Org.Find(siteId, out type);
-            if (type != "Site__c") return Response("CreateAuditCase", Soap.Field("result", "The site of the audit is unknown."));
+            if (type != "Site__c") return ApexFault("System.QueryException: List has no rows for assignment to SObject");
             call.Org.Insert("Case", new Dictionary<string, string>
             {
                 { "Subject", "Self audit - " + call.Org.Get(site, "Name") }, { "Type", "Audit" }, { "Status", "New" }, { "Origin", "Mobile" },

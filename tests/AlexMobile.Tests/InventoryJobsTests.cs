@@ -111,6 +111,15 @@ namespace AlexMobile.Tests
                 program.WaitFor("SignatureCapture");
                 program.Send("sign");
                 program.WaitFor("PG_SelfAudit");
+
+                // The org fails the case (its site is gone meanwhile): the audit page on screen says so and stays.
+                var site = org.Org.Table("Site__c").Single(s => s["Id"] == Montreal);
+                org.Org.Table("Site__c").Remove(site);
+                program.Send("tap Submit");
+                program.WaitFor("Something went wrong");
+                org.Org.Table("Site__c").Add(site);
+                program.Send("answer OK");
+                program.WaitFor("[ Submit ]");
                 program.Send("tap Submit");
                 program.WaitFor("Your Audit has been submitted.");
 
