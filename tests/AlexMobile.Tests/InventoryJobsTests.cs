@@ -43,6 +43,15 @@ namespace AlexMobile.Tests
             return program.WaitFor("100245 - Northwind Welding - Montreal");
         }
 
+        static void OpenCustomerInventory(RunningProgram program)
+        {
+            program.Send("tap 100245 - Northwind Welding - Montreal");
+            program.Send("tap Next");
+            program.WaitFor("PG_Inventory", "Northwind Welding - Montreal");
+            program.Send("tap Northwind Welding - Montreal");
+            program.WaitFor("Welding bay", "[ New Audit ]");
+        }
+
         [Fact]
         public void InventoryGoesFromSitesToDepartmentsOrItemsToBarcodesAndTheirDetail()
         {
@@ -82,16 +91,21 @@ namespace AlexMobile.Tests
                 string search = program.WaitFor("Sites synced for inventory only", "[  Next  ]");
                 program.Send("toggle " + Number(search, "switch: off"));
                 Assert.DoesNotContain("Alex Gas - Montreal branch", SearchCustomers(program, search, "montreal"));
-                program.Send("tap 100245 - Northwind Welding - Montreal");
-                program.Send("tap Next");
-                program.WaitFor("PG_Inventory", "Northwind Welding - Montreal");
-                program.Send("tap Northwind Welding - Montreal");
-                program.WaitFor("Welding bay", "[ New Audit ]");
-
+                OpenCustomerInventory(program);
                 program.Send("tap New Audit");
                 program.WaitFor("EvsanixActivity");
                 program.Send("scan M100014 L200015");
                 program.Send("tap Done");
+                program.WaitFor("PG_SelfAudit", "Not Allocated", "[ Submit ]");
+
+                // A second New Audit offers to continue the saved one.
+                program.Send("menu");
+                program.Send("tap Inventory");
+                SearchCustomers(program, program.WaitFor("switch: on", "[  Next  ]"), "montreal");
+                OpenCustomerInventory(program);
+                program.Send("tap New Audit");
+                program.WaitFor("You have an Audit started earlier.");
+                program.Send("answer Continue");
                 // L200015 lies at another site: it is counted under Not Allocated.
                 string audit = program.WaitFor("PG_SelfAudit", "Not Allocated", "[ Submit ]");
                 Assert.Matches(@"Welding bay\n.*\n.*OX 300  \(tap\)\n\s*\d+ 1  \(tap\)\n\s*\d+ 2  \(tap\)", audit);
