@@ -492,11 +492,6 @@ namespace AndroidHost
                 case Cell cell when item.Table != null:
                     ((ITableViewController)item.Table).Model.RowSelected(cell);
                     return null;
-                case InputView input:
-                    // The touch focuses the field (its Focused event), as on a phone; nothing draws it, so it is unfocused first.
-                    ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
-                    ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
-                    return null;
             }
             var tap = FindTap(item.Target as Element);
             if (tap != null)

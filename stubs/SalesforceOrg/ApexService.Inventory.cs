@@ -12,21 +12,10 @@ namespace SalesforceOrg
         /// <summary>The Name of the Barcode__c records that stand for cylinders without a barcode.</summary>
         const string NoBarcode = "[COD_NoBarcode]";
 
-        static readonly string[] SiteFields = { "Name", "Account__r.Oracle_Account_Number__c", "Address__c", "City__c", "Province__c", "Address_Country__c",
-            "Postal_Code__c", "PO_Required__c", "Location_ID__c", "Calendar__c", "Next_Delivery__c", "RecordTypeId", "Payment_Terms__c" };
-
-        static readonly string[] ScannedItemFields = { "Name", "Icon_c", "Item_both__c", "Description__c", "Description_FR__c", "Cylinder_Picture__c", "Gas_Color__c",
-            "Short_Description__c", "Short_Description_FR__c", "Item_Type__c", "Link_Picture__c", "Harmony_Item__c", "PDF_MSDS__c", "PDF_TS__c", "PDF_CERT__c",
-            "PDF_MSDS_FR__c", "PDF_TS_FR__c", "PDF_CERT_FR__c", "Private_TS__c", "Icon__c", "Certificate_of_Conformance__c", "MSDS__c", "Technical_Sheet__c",
-            "Primary_UOM__c", "Servitrax__c", "UPC__c" };
-
         /// <summary>The sites the session's user works with: an ESR every site, the others the sites of their contact's account.</summary>
         static List<Dictionary<string, string>> UserSites(ApexCall call)
         {
-            var sites = call.Org.Table("Site__c");
-            if (call.Org.Get(call.User, "Community_Role__c") == "ALC ESR") return sites;
-            string account = call.Org.Value(call.User, "Contact.AccountId");
-            return sites.Where(s => account != null && call.Org.Get(s, "Account__c") == account).ToList();
+            return call.Org.Get(call.User, "Community_Role__c") == "ALC ESR" ? call.Org.Table("Site__c") : AccountSites(call);
         }
 
         /// <summary>The sites of the user, or the one asked (an id; empty or "null" asks for them all).</summary>
@@ -109,48 +98,7 @@ namespace SalesforceOrg
             return InventoryTree(call, "RetrieveAuditInventory", call["esrSiteId"], true);
         }
 
-        static string ScanBarcodeAudit(ApexCall call)
-        {
-            return ScannedCylinders(call, "ScanBarcodeAudit");
-        }
-
-        static string ScanBarcode(ApexCall call)
-        {
-            return ScannedCylinders(call, "ScanBarcode");
-        }
-
-        /// <summary>The scanned cylinders the org knows, with their item, site and last history (its department); unknown codes are left out.</summary>
-        static string ScannedCylinders(ApexCall call, string method)
-        {
-            var org = call.Org;
-            var sb = new StringBuilder();
-            foreach (string code in (call["barcodeString"] ?? "").Split(',').Select(c => c.Trim()).Distinct())
-            {
-                var cylinder = org.Table("Barcode__c").FirstOrDefault(b => code.Length > 0 && string.Equals(org.Get(b, "Name"), code, StringComparison.OrdinalIgnoreCase));
-                if (cylinder == null) continue;
-                string type;
-                var item = org.Find(org.Get(cylinder, "Item__c"), out type);
-                var site = org.Find(org.Get(cylinder, "Site__c"), out type);
-                var department = org.Find(org.Get(cylinder, "Department__c"), out type);
-                var history = org.Table("Barcode_History__c").Where(h => org.Get(h, "Barcode__c") == org.Get(cylinder, "Id"))
-                    .OrderBy(h => org.Get(h, "Timestamp__c"), StringComparer.Ordinal).LastOrDefault();
-                sb.Append("<result xsi:type=\"Barcode__c\">" + Soap.Field("Id", org.Get(cylinder, "Id")) + Soap.Field("Name", org.Get(cylinder, "Name"))
-                    + Soap.Field("Item__c", org.Get(cylinder, "Item__c")) + Soap.Field("Variable_Volume_c", org.Get(cylinder, "Variable_Volume__c"))
-                    + Soap.Field("Status_c", org.Get(cylinder, "Status__c")) + Soap.Field("Production_Certificate_c", org.Get(cylinder, "Production_Certificate__c"))
-                    + Soap.Field("Site_c", org.Get(cylinder, "Site__c")) + Soap.Field("Delivered_date_c", org.Get(cylinder, "Delivered_date__c"))
-                    + Soap.Field("Expiry_date_c", org.Get(cylinder, "Expiry_date__c")) + Soap.Field("ServitraxSyncError_c", org.Get(cylinder, "ServitraxSyncError__c") ?? "false"));
-                if (item != null)
-                    Soap.Record(sb, org, "Item_r", "Item__c", new Dictionary<string, string>(item) { { "Icon_c", org.Get(item, "Icon__c") } }, ScannedItemFields, false);
-                if (site != null)
-                    Soap.Record(sb, org, "Site_r", "Site__c", site, new[] { "Name", "Account__r.Oracle_Account_Number__c" }, false);
-                sb.Append("<Barcode_Histories_r xsi:type=\"Barcode_History__c\">" + Soap.Field("Id", org.Get(history, "Id") ?? org.Get(cylinder, "Id"))
-                    + Soap.Field("Pressure__c", org.Get(history, "Pressure__c")) + Soap.Field("Timestamp__c", org.Get(history, "Timestamp__c")));
-                if (department != null)
-                    sb.Append("<Department__r xsi:type=\"Department__c\">" + Soap.Field("Id", org.Get(department, "Id")) + Soap.Field("Name", org.Get(department, "Name")) + "</Department__r>");
-                sb.Append("</Barcode_Histories_r></result>");
-            }
-            return Response(method, sb.ToString());
-        }
+        static string ScanBarcodeAudit(ApexCall call) => Barcodes(call, "ScanBarcodeAudit", false);
 
         /// <summary>
         /// Writes the audit as a Case of the site (siteId, else the site of the first count line, site###,###dept###,###...), the counts
@@ -169,19 +117,6 @@ namespace SalesforceOrg
                 { "Not_Found_Barcodes__c", call["notFoundBarcodes"] }, { "Description", call["comments"] }, { "Signature__c", call["signature"] },
             });
             return Response("CreateAuditCase", Soap.Field("result", "Case Created"));
-        }
-
-        /// <summary>The contacts shown on mobile of the asked site's account (else the user's account).</summary>
-        static string RetrieveNotifies(ApexCall call)
-        {
-            var org = call.Org;
-            string type, siteId = Given(call["selectedSiteId"]) ?? Given(call["returnSiteId"]);
-            var site = org.Find(siteId, out type);
-            string account = type == "Site__c" ? org.Get(site, "Account__c") : org.Value(call.User, "Contact.AccountId");
-            var sb = new StringBuilder();
-            foreach (var contact in org.Table("Contact").Where(c => org.Get(c, "AccountId") == account && org.Get(c, "Show_on_Mobile__c") == "true"))
-                Soap.Record(sb, org, "result", "Contact", contact, new[] { "Name", "Email" }, false);
-            return Response("RetrieveNotifies", sb.ToString());
         }
 
         /// <summary>The case reasons of the org's settings, comma-separated.</summary>
@@ -205,55 +140,6 @@ namespace SalesforceOrg
                 { "CreatedById", call.Org.Get(call.User, "Id") },
             });
             return Response("SubmitAnIssue", Soap.Field("result", record["Id"]));
-        }
-
-        /// <summary>
-        /// The order details' wrapper record: the user's sites (SiteList, or the asked returnSiteId list; with inventoryESR and
-        /// refreshServitrax, the "Sites synced for inventory only" switch, only those holding cylinders) with their departments; for an
-        /// ESR also the sites they own, the sites matching searchParameter, and the sites within 25 km of the position.
-        /// </summary>
-        static string RetrieveOrderDetailData(ApexCall call)
-        {
-            var org = call.Org;
-            var sites = UserSites(call);
-            var returned = (Given(call["returnSiteId"]) ?? "").Split(',').Where(s => s.Length > 0).ToList();
-            if (returned.Count > 0) sites = sites.Where(s => returned.Contains(org.Get(s, "Id"))).ToList();
-            if (call["inventoryESR"] == "True" && call["refreshServitrax"] == "true")
-                sites = sites.Where(s => org.Table("Barcode__c").Any(b => org.Get(b, "Site__c") == org.Get(s, "Id"))).ToList();
-            var lists = new List<KeyValuePair<string, IEnumerable<Dictionary<string, string>>>>
-            {
-                new KeyValuePair<string, IEnumerable<Dictionary<string, string>>>("SiteList", sites),
-            };
-            if (org.Get(call.User, "Community_Role__c") == "ALC ESR")
-            {
-                string search = Given(call["searchParameter"]);
-                double latitude, longitude;
-                bool located = double.TryParse(call["latitude"], NumberStyles.Float, CultureInfo.InvariantCulture, out latitude)
-                    & double.TryParse(call["longitude"], NumberStyles.Float, CultureInfo.InvariantCulture, out longitude);
-                lists.Add(new KeyValuePair<string, IEnumerable<Dictionary<string, string>>>("SiteListMyCustomers", sites.Where(s => org.Get(s, "OwnerId") == org.Get(call.User, "Id"))));
-                lists.Add(new KeyValuePair<string, IEnumerable<Dictionary<string, string>>>("SiteListGlobalCustomers", search == null ? Enumerable.Empty<Dictionary<string, string>>()
-                    : sites.Where(s => SiteFields.Any(f => (org.Value(s, f) ?? "").IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0))));
-                lists.Add(new KeyValuePair<string, IEnumerable<Dictionary<string, string>>>("SiteListRadiusCustomers", !located ? Enumerable.Empty<Dictionary<string, string>>()
-                    : sites.Where(s => Kilometres(org, s, latitude, longitude) <= 25)));
-            }
-            var sb = new StringBuilder("<result xsi:type=\"OrderDetailData\">" + Soap.Field("Id", "ODD" + org.Get(call.User, "Id")));
-            foreach (var list in lists)
-                foreach (var site in list.Value)
-                    Soap.Record(sb, org, list.Key, "Site__c", site, SiteFields, false);
-            foreach (var department in org.Table("Department__c").Where(d => sites.Any(s => org.Get(s, "Id") == org.Get(d, "Site__c")) && org.Get(d, "Active__c") == "true"))
-                Soap.Record(sb, org, "DepartmentsWithSiteList", "Department__c", department, new[] { "Name", "GPS_Location__c", "Site__c" }, false);
-            return Response("RetrieveOrderDetailData", sb.Append("</result>").ToString());
-        }
-
-        static double Kilometres(OrgData org, Dictionary<string, string> site, double latitude, double longitude)
-        {
-            double siteLatitude, siteLongitude;
-            if (!double.TryParse(org.Get(site, "Location_Long_Lat__Latitude__s"), NumberStyles.Float, CultureInfo.InvariantCulture, out siteLatitude)
-                || !double.TryParse(org.Get(site, "Location_Long_Lat__Longitude__s"), NumberStyles.Float, CultureInfo.InvariantCulture, out siteLongitude))
-                return double.MaxValue;
-            double dLat = (siteLatitude - latitude) * Math.PI / 180, dLon = (siteLongitude - longitude) * Math.PI / 180;
-            double a = Math.Pow(Math.Sin(dLat / 2), 2) + Math.Cos(latitude * Math.PI / 180) * Math.Cos(siteLatitude * Math.PI / 180) * Math.Pow(Math.Sin(dLon / 2), 2);
-            return 6371 * 2 * Math.Asin(Math.Sqrt(a));
         }
 
         /// <summary>A parameter's value, or null when the app sent none, an empty one or "null".</summary>

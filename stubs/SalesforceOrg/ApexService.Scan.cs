@@ -8,20 +8,16 @@ namespace SalesforceOrg
 {
     public static partial class ApexService
     {
-        static readonly string[] BarcodeItemFields = { "Name", "Item_both__c", "Certificate_of_Conformance__c", "Description__c", "Description_FR__c", "Harmony_Item__c", "Icon__c",
-            "Item_Type__c", "MSDS__c", "Primary_UOM__c", "Servitrax__c", "Technical_Sheet__c", "UPC__c", "Cylinder_Picture__c", "Gas_Color__c", "Short_Description__c",
-            "Short_Description_FR__c", "Link_Picture__c", "PDF_MSDS__c", "PDF_MSDS_FR__c", "PDF_TS__c", "PDF_TS_FR__c", "PDF_CERT__c", "PDF_CERT_FR__c", "Private_TS__c" };
+        static readonly string[] ItemFields = { "Name", "Item_both__c", "Certificate_of_Conformance__c", "Description__c", "Description_FR__c", "Harmony_Item__c", "Icon__c",
+            "Item_Type__c", "MSDS__c", "Primary_UOM__c", "Servitrax__c", "Technical_Sheet__c", "UPC__c", "Cylinder_Picture__c", "Gas_Color__c", "Short_Description__c", "Short_Description_FR__c" };
 
-        static Dictionary<string, string> ContactOfUser(ApexCall call)
-        {
-            string type;
-            return call.Org.Parent(call.User, "Contact", out type);
-        }
+        static readonly string[] BarcodeItemFields = ItemFields.Concat(new[] { "Link_Picture__c", "PDF_MSDS__c", "PDF_MSDS_FR__c", "PDF_TS__c", "PDF_TS_FR__c", "PDF_CERT__c",
+            "PDF_CERT_FR__c", "Private_TS__c" }).ToArray();
 
         /// <summary>The sites the session's user may see: an End User their account's, a Depot Clerk their own, an ESR all; a guest none.</summary>
         static bool SiteVisible(ApexCall call, Dictionary<string, string> site)
         {
-            var contact = ContactOfUser(call);
+            var contact = UserContact(call);
             switch (call.Org.Get(call.User, "Community_Role__c"))
             {
                 case "End User": return contact != null && call.Org.Get(site, "Account__c") == call.Org.Get(contact, "AccountId");
@@ -64,21 +60,27 @@ namespace SalesforceOrg
         }
 
         /// <summary>
-        /// The barcodes of barcodeString (comma list, any case) with their item, their site when the user may see it, and
-        /// the latest pressure and department of their histories.
+        /// Each code of barcodeString (comma list, any case): a cylinder by its barcode Name, with its item, its site when the user
+        /// may see it, and the latest pressure and department of its histories; else an item by its Name, UPC or Harmony number
+        /// (a hard good typed in the cart, no cylinder). Unknown codes are left out.
         /// </summary>
-        static string ScanBarcode(ApexCall call)
+        static string ScanBarcode(ApexCall call) => Barcodes(call, "ScanBarcode", true);
+
+        /// <summary>The barcodes of barcodeString as ScanBarcode sends them, for methods reading the same reply; items, when asked, as ScanBarcode finds them.</summary>
+        static string Barcodes(ApexCall call, string method, bool items)
         {
             var org = call.Org;
-            var codes = (call["barcodeString"] ?? "").Split(',').Select(c => c.Trim()).Where(c => c.Length > 0).ToList();
             var sb = new StringBuilder();
-            foreach (var barcode in org.Table("Barcode__c").Where(b => codes.Contains(org.Get(b, "Name") ?? "", StringComparer.OrdinalIgnoreCase)))
+            foreach (string code in (call["barcodeString"] ?? "").Split(',').Select(c => c.Trim()).Where(c => c.Length > 0).Distinct(StringComparer.OrdinalIgnoreCase))
             {
-                sb.Append("<result xsi:type=\"Barcode__c\">" + Soap.Field("Id", org.Get(barcode, "Id")) + Soap.Field("Name", org.Get(barcode, "Name"))
-                    + Soap.Field("Item__c", org.Get(barcode, "Item__c")));
-                foreach (var field in new[] { "Site__c", "Status__c", "Delivered_date__c", "Expiry_date__c", "Production_Certificate__c", "ServitraxSyncError__c", "Variable_Volume__c" })
+                var barcode = org.Table("Barcode__c").FirstOrDefault(b => string.Equals(org.Get(b, "Name"), code, StringComparison.OrdinalIgnoreCase));
+                var item = barcode != null ? RecordById(call, "Item__c", org.Get(barcode, "Item__c")) : !items ? null
+                    : org.Table("Item__c").FirstOrDefault(i => new[] { "Name", "UPC__c", "Harmony_Item__c" }.Any(f => string.Equals(org.Get(i, f), code, StringComparison.OrdinalIgnoreCase)));
+                if (barcode == null && item == null) continue;
+                sb.Append("<result xsi:type=\"Barcode__c\">" + Soap.Field("Id", org.Get(barcode ?? item, "Id")) + Soap.Field("Name", barcode != null ? org.Get(barcode, "Name") : code)
+                    + Soap.Field("Item__c", org.Get(item, "Id")));
+                foreach (var field in barcode == null ? new string[0] : new[] { "Site__c", "Status__c", "Delivered_date__c", "Expiry_date__c", "Production_Certificate__c", "ServitraxSyncError__c", "Variable_Volume__c" })
                     sb.Append(Soap.Field(field.Replace("__c", "_c"), org.Get(barcode, field)));
-                var item = RecordById(call, "Item__c", org.Get(barcode, "Item__c"));
                 if (item != null)
                 {
                     string favorite = org.Get(org.Table("Favorite_Product__c").FirstOrDefault(f => org.Get(f, "Item__c") == org.Get(item, "Id")
@@ -86,6 +88,11 @@ namespace SalesforceOrg
                     sb.Append("<Item_r xsi:type=\"Item__c\">" + Soap.Field("Id", org.Get(item, "Id")) + Soap.Field("Icon_c", org.Get(item, "Icon__c")));
                     foreach (var field in BarcodeItemFields) sb.Append(Soap.Field(field, org.Get(item, field)));
                     sb.Append(Soap.Field("Favorite_Product__c", favorite) + "</Item_r>");
+                }
+                if (barcode == null)
+                {
+                    sb.Append("</result>");
+                    continue;
                 }
                 var site = RecordById(call, "Site__c", org.Get(barcode, "Site__c"));
                 if (site != null && SiteVisible(call, site))
@@ -104,7 +111,7 @@ namespace SalesforceOrg
                 }
                 sb.Append("</result>");
             }
-            return Response("ScanBarcode", sb.ToString());
+            return Response(method, sb.ToString());
         }
 
         /// <summary>The departments of reduceToSite, or ("null") of every site the user may see.</summary>
@@ -115,7 +122,7 @@ namespace SalesforceOrg
             foreach (var department in call.Org.Table("Department__c"))
             {
                 var site = RecordById(call, "Site__c", call.Org.Get(department, "Site__c"));
-                if (siteId != null && siteId != "null" && siteId != "" ? call.Org.Get(department, "Site__c") == siteId : site != null && SiteVisible(call, site))
+                if (Given(siteId) != null ? call.Org.Get(department, "Site__c") == siteId : site != null && SiteVisible(call, site))
                     Soap.Record(sb, call.Org, "result", "Department__c", department, new[] { "Name", "GPS_Location__c", "Active__c", "Site__c" }, false);
             }
             return Response("RetrieveDepartments", sb.ToString());
@@ -126,7 +133,7 @@ namespace SalesforceOrg
         {
             var org = call.Org;
             var site = RecordById(call, "Site__c", call["selectedSiteId"]) ?? RecordById(call, "Site__c", call["returnSiteId"]);
-            var contact = ContactOfUser(call);
+            var contact = UserContact(call);
             string accountId = site != null ? org.Get(site, "Account__c") : org.Get(contact, "AccountId");
             bool all = site == null && org.Get(call.User, "Community_Role__c") == "ALC ESR";
             var sb = new StringBuilder();
@@ -214,7 +221,7 @@ namespace SalesforceOrg
         static string SendUpdateNotification(ApexCall call)
         {
             string contactId = call["contactId"];
-            if (string.IsNullOrEmpty(contactId) || contactId == "null")
+            if (Given(contactId) == null)
                 return Response("SendUpdateNotification", Soap.Field("result", "true"));
             var contact = RecordById(call, "Contact", contactId);
             if (contact == null || string.IsNullOrEmpty(call.Org.Get(contact, "Email")))

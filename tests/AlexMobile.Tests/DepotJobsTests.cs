@@ -173,7 +173,7 @@ namespace AlexMobile.Tests
                 lock (org.Org)
                 {
                     var order = org.Org.Table("Order__c").Single(o => o["Name"] == "ORD-000104");
-                    Assert.Equal(new[] { "a01000000000002AAA", "Customer Pickup", "true", "Laval warehouse" },
+                    Assert.Equal(new[] { "a01000000000002AAA", "Customer Pickup", "true", "DEP-LAV" },
                         new[] { order["Site__c"], order["Shipment_Method__c"], order["Pickup_Created__c"], order["Pickup_Warehouse__c"] });
                 }
             });

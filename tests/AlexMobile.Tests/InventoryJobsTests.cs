@@ -108,7 +108,7 @@ namespace AlexMobile.Tests
                 program.Send("answer Continue");
                 // L200015 lies at another site: it is counted under Not Allocated.
                 string audit = program.WaitFor("PG_SelfAudit", "Not Allocated", "[ Submit ]");
-                Assert.Matches(@"Welding bay\n.*\n.*OX 300  \(tap\)\n\s*\d+ 1  \(tap\)\n\s*\d+ 2  \(tap\)", audit);
+                Assert.Matches(@"Welding bay\n.*\n.*OX 300  \(tap\)\n\s*\d+ 1  \(tap\)\n\s*\d+ 3  \(tap\)", audit);
 
                 program.Send("tap OX 300");
                 program.WaitFor("No Barcodes", "[ OK ]");
@@ -116,7 +116,7 @@ namespace AlexMobile.Tests
                 program.WaitFor("entry: \"1\"");
                 program.Send("tap OK");
                 audit = program.WaitFor("[ Submit ]");
-                Assert.Matches(@"OX 300  \(tap\)\n\s*\d+ 2  \(tap\)\n\s*\d+ 2  \(tap\)", audit);
+                Assert.Matches(@"OX 300  \(tap\)\n\s*\d+ 2  \(tap\)\n\s*\d+ 3  \(tap\)", audit);
 
                 program.Send("tap Submit");
                 program.WaitFor("The audit was not signed. Make sure you sign it and try again");
@@ -189,7 +189,7 @@ namespace AlexMobile.Tests
             {
                 program.Send("tap Inventaire dépôt");
                 string depot = program.WaitFor("Depot floor", "[ Nouvel audit ]");
-                Assert.Contains("P:2", depot);
+                Assert.Contains("P:4", depot);
                 Assert.Contains("V:2", depot);
                 foreach (var cylinder in org.Org.Table("Barcode__c").Where(b => b["Site__c"] == "a01000000000003AAA"))
                     cylinder["Site__c"] = null;

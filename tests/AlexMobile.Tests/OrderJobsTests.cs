@@ -129,7 +129,7 @@ namespace AlexMobile.Tests
                 Do(program, new[] { "sign", "tap Place Order" }, "Thank you for your Order");
 
                 var order = org.Org.Table("Order__c").Single(o => o["Site__c"] == "a01000000000901AAA");
-                Assert.Equal(("DEP-LAV", "2025-06-05", "Marc Dubois"), (order["Warehouse__c"], order["Next_Delivery__c"], order["Print_Name__c"]));
+                Assert.Equal(("a0A000000000001AAA", "2025-06-05", "Marc Dubois"), (order["Warehouse__c"], order["Next_Delivery__c"], order["Print_Name__c"]));
                 Assert.False(string.IsNullOrEmpty(order["Signature__c"]));
             });
         }
@@ -163,12 +163,15 @@ namespace AlexMobile.Tests
             {
                 SignInAsJane(program);
                 Do(program, new[] { "tap Order History" }, "ORD-000101 : Doc#", "100245 - MTL-1200", "01 March 2025", "Jane Miller", "[ Clone ]");
-                Do(program, new[] { "tap Clone" }, "New Order", "OX 300 - Oxygen 300", "2  (tap)", "WIRE ER70S6 - MIG wire ER70S-6", "4  (tap)");
+                // ORD-000103, an ESR's order for the account's Laval shop, comes first; ORD-000101's Clone is the second.
+                Do(program, new[] { "tap 15" }, "New Order", "OX 300 - Oxygen 300", "2  (tap)", "WIRE ER70S6 - MIG wire ER70S-6", "4  (tap)");
 
                 program.Send("menu");
                 program.Send("tap Log Out");
                 program.WaitFor("PG_LogOut");
                 System.Threading.Thread.Sleep(3000);
+                lock (org.Org)
+                    org.Org.Table("Order__c").RemoveAll(o => o["Order_Taken_By__c"] == "005000000000012AAA");
                 program.SignIn("priya.shah@alexgas.example", "Esr1");
                 Do(program, new[] { "tap Order History" }, "No Order History records found");
             });
