@@ -1190,7 +1190,7 @@ namespace DorsaTra.AlexMobile
                         // 16, so translated captions fit the four footer buttons.
                         btnSpecificOrderLabel.SetParameters(Color.Transparent, 0, 0, Definitions.Translation("TR-00057").Length > 7 ? 12 : 16, false, 0, false);
                         // The button is only a caption. Taps are handled by the gesture recognizer
-                        // on the surrounding stack, so this empty handler does nothing.
+                        // on the surrounding stack, so the caption lets them through.
                         btnSpecificOrderLabel.InputTransparent = true;
 
                         TSOrderStackView.Children.Add(btnSpecificOrderLabel);
