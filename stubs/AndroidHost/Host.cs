@@ -38,7 +38,7 @@ namespace AndroidHost
         public static readonly string[] OrgHosts = { "login.salesforce.com", "test.salesforce.com", "portal.example", "dev-portal.example" };
 
         public const string Help = "commands: tap N|TEXT, type N TEXT, pick N ITEM, toggle N, row N, date N YYYY-MM-DD, back, menu, answer TEXT, "
-            + "scan CODE..., sign, push key=value... | push FIELD..., link URI, photo PATH, network on|off, sleep, resume, screen, quit";
+            + "scan CODE..., sign, push key=value... | push FIELD..., link URI, notification N, photo PATH, network on|off, sleep, resume, screen, quit";
 
         /// <summary>An implicit intent that no activity of the app takes (dialer, mail, browser, PDF viewer): shown as a line until Back.</summary>
         class ShownIntent
@@ -176,8 +176,9 @@ namespace AndroidHost
             }
             else
                 sb.Append("(nothing is running)\n");
-            foreach (var n in ((NotificationManager)global::Android.App.Application.Instance.GetSystemService(Context.NotificationService)).GetActiveNotifications())
-                sb.Append("   [tray] ").Append(n.Notification.Extras.GetString(Notification.ExtraTitle)).Append(": ").Append(n.Notification.Extras.GetString(Notification.ExtraText)).Append('\n');
+            int shownTray = 0;
+            foreach (var n in Tray.GetActiveNotifications())
+                sb.Append("   [notification ").Append(++shownTray).Append("] ").Append(n.Notification.Extras.GetString(Notification.ExtraTitle)).Append(": ").Append(n.Notification.Extras.GetString(Notification.ExtraText)).Append('\n');
             return sb.ToString();
         }
 
@@ -537,6 +538,8 @@ namespace AndroidHost
                     return words.Length == 0 ? "push key=value... or push FIELD..." : Push(words);
                 case "link":
                     return words.Length != 1 ? "link URI" : Link(words[0]);
+                case "notification":
+                    return words.Length != 1 || !int.TryParse(words[0], out int shown) ? "notification N" : TapNotification(shown);
                 case "network":
                     if (rest != "on" && rest != "off")
                         return "network on|off";
@@ -605,6 +608,8 @@ namespace AndroidHost
 
         string Tap(string key)
         {
+            if (key.StartsWith("notification ", StringComparison.OrdinalIgnoreCase))
+                return Run(key);
             if (OnForms)
                 return OnFormsItem(key, forms.Tap);
             if (!(FindNative(key) is View view))
@@ -788,6 +793,21 @@ namespace AndroidHost
             if (main == null || !stack.Contains(main))
                 return "the app is not running";
             DeliverNewIntent(new Intent("android.intent.action.VIEW", global::Android.Net.Uri.Parse(uri)));
+            return null;
+        }
+
+        static NotificationManager Tray => (NotificationManager)global::Android.App.Application.Instance.GetSystemService(Context.NotificationService);
+
+        /// <summary>A tap on the tray's notification N (as the screen numbers them): its content intent is sent, and an AutoCancel one leaves the tray.</summary>
+        string TapNotification(int n)
+        {
+            var all = Tray.GetActiveNotifications();
+            if (n < 1 || n > all.Length)
+                return "no notification " + n;
+            Notification notification = all[n - 1].Notification;
+            notification.ContentIntent?.Send();
+            if ((notification.Flags & NotificationFlags.AutoCancel) != 0)
+                Tray.Cancel(all[n - 1].Tag, all[n - 1].Id);
             return null;
         }
 

@@ -148,10 +148,11 @@ namespace AlexMobile.Tests
                 Do(program, new[] { "push a01000000000001AAA OX300 2025-06-10 en" }, "You may place an order for OX300 for Tuesday, June 10, 2025 delivery.", "[Order]");
                 Do(program, new[] { "answer Order" }, "Montreal oxygen", "3  (tap)", "Welding bay stock", "10  (tap)");
 
-                // Asleep: the tray, then the prompt on return.
-                Do(program, new[] { "sleep", "push a01000000000001AAA OX300 2025-06-10 en" }, "[tray] Place an order: You may place an order for OX300");
-                Do(program, new[] { "resume" }, "[alert] Place an order");
-                Do(program, new[] { "answer Cancel", "menu", "tap Home", "link alexmobile://open?openCart=true&siteId=a01000000000001AAA" },
+                // Asleep: the tray; its tap wakes the app, whose prompt opens the cart, and the notification leaves the tray.
+                Do(program, new[] { "sleep", "push a01000000000001AAA OX300 2025-06-10 en" }, "[notification 1] Place an order: You may place an order for OX300");
+                Assert.DoesNotContain("[notification", Do(program, new[] { "tap notification 1" }, "[alert] Place an order"));
+                Do(program, new[] { "answer Order" }, "Montreal oxygen", "Welding bay stock");
+                Do(program, new[] { "menu", "tap Home", "link alexmobile://open?openCart=true&siteId=a01000000000001AAA" },
                     "Montreal oxygen", "Welding bay stock", "[  Checkout  ]");
             });
         }
