@@ -382,9 +382,23 @@ namespace AndroidHost
             {
                 case FileImageSource f: return f.File;
                 case UriImageSource u: return u.Uri?.ToString();
+                case StreamImageSource r: return ResourceName(r.Stream?.Target) ?? r.GetType().Name;
                 case null: return "";
                 default: return source.GetType().Name;
             }
+        }
+
+        /// <summary>The embedded resource's name of ImageSource.FromResource, kept in the closures it wraps; null for other streams.</summary>
+        static string ResourceName(object closure, int depth = 0)
+        {
+            if (closure == null || depth > 3) return null;
+            foreach (var field in closure.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+            {
+                object value = field.GetValue(closure);
+                string name = value as string ?? (value is Delegate d ? ResourceName(d.Target, depth + 1) : null);
+                if (name != null) return name;
+            }
+            return null;
         }
 
         /// <summary>A row's text: a text cell's text and detail, or the labels of a view cell.</summary>

@@ -100,6 +100,28 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
+        public void J5_ABarcodeOpenedFromTheInventoryShowsItsItemSiteAndStatus()
+        {
+            Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
+            {
+                program.Send("menu");
+                program.WaitFor("MenuPage) ===");
+                program.Send("tap Inventory");
+                program.WaitFor("Northwind Welding - Montreal  (tap)");
+                program.Send("tap Northwind Welding - Montreal");
+                program.WaitFor("Storage  (tap)");
+                program.Send("tap Storage");
+                program.WaitFor("AR 300 - Argon 300  (tap)");
+                program.Send("tap AR 300 - Argon 300");
+                program.WaitFor("ALX0000102  (tap)");
+                program.Send("tap ALX0000102");
+                string detail = program.WaitFor("=== ALX0000102 (PG_BarcodeDetail) ===", "History  (tap)");
+                foreach (string text in new[] { "AR 300 - Argon 300", "Site : Northwind Welding - Montreal", "Department : Storage", "Full_InUse_Empty.Empty_Active" })
+                    Assert.Contains(text, detail);
+            });
+        }
+
+        [Fact]
         public void J6_DocumentsOpenAsPdfOrInTheViewerThatSendsThem()
         {
             Run(null, null, (org, program) =>
@@ -317,7 +339,15 @@ namespace AlexMobile.Tests
                 program.Send("pick " + Num(update, "Select a department", 1) + " Create New Department");
                 program.WaitFor("=== PG_CreateDepartment ===", "picker (Site)");
                 program.Send("tap Create");
-                Assert.Contains("Make sure you entered all information", program.WaitFor("Make sure you entered all information"));
+                string department = program.WaitFor("Make sure you entered all information");
+                Assert.Contains("Make sure you entered all information", department);
+
+                // With both, it is created in the org and chosen in the move picker.
+                program.Send("type " + Num(department, "Department:") + " Loading dock");
+                program.Send("pick " + Num(department, "picker (Site)") + " Northwind Welding - Montreal");
+                program.Send("tap Create");
+                Assert.Contains("picker (Welding bay): Loading dock", program.WaitFor("(PG_Update) ===", "Loading dock"));
+                Assert.Contains(org.Org.Table("Department__c"), d => d["Name"] == "Loading dock" && d["Site__c"] == "a01000000000001AAA");
             });
         }
     }
