@@ -258,25 +258,27 @@ namespace DorsaTra.AlexMobile
             }
             options.Language = deviceLanguage;
 
-            // This assigns App.Salesforce, the client shared app-wide, before Initialize runs on
-            // it.
-            Salesforce = SalesForceClient.Instance();
+            // App.Salesforce, the client shared app-wide, is assigned only once it holds the stored
+            // user: a GetUserType meanwhile (the push token's service) would validate an empty
+            // client and sign the guest in over the restored user.
+            SalesForceClient client = SalesForceClient.Instance();
 
             SalesForceConnectUtilities.SetConsoleLogDelegate(DependencyService.Get<IApp>().DebugToConsole);
             SalesForceConnectUtilities.useConsoleInsteadOfDebug = true;
 
-            Salesforce.Initialize(options);
+            client.Initialize(options);
 
-            if(Salesforce != null && Salesforce.SoapAPI != null)
+            if(client != null && client.SoapAPI != null)
             {
-                Salesforce.SoapAPI.SetJsonParser(DependencyService.Get<IApp>().ParseLoginJson);
-                Salesforce.SoapAPI.appModeIsProduction = appModeIsProduction;
+                client.SoapAPI.SetJsonParser(DependencyService.Get<IApp>().ParseLoginJson);
+                client.SoapAPI.appModeIsProduction = appModeIsProduction;
             }
 
             // The load and save delegates must be in place before ValidateConnection below, which
             // may restore or persist the user.
-            Salesforce.Authenticator.SetLoadUserDelegate(LoadUser);
-            Salesforce.Authenticator.SetSaveUserDelegate(SaveUser);
+            client.Authenticator.SetLoadUserDelegate(LoadUser);
+            client.Authenticator.SetSaveUserDelegate(SaveUser);
+            Salesforce = client;
 
             Salesforce.ValidateConnection();
 
