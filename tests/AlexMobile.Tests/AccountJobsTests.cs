@@ -239,5 +239,94 @@ namespace AlexMobile.Tests
                 Assert.DoesNotContain("New App version available.", program.WaitFor("> screen", "Scan a barcode"));
             }, "ALEX_STORE_VERSION=99.0");
         }
+
+        [Fact]
+        public void MyPreferencesOfAnEndUserKeepTheProfileTheSwitchesAndTheDefaultSite()
+        {
+            Run((org, program) =>
+            {
+                program.WaitFor(Home);
+                program.SignIn("jane.miller@northwind.example", "EndUser1");
+                program.Send("tap Jane Miller");
+                program.WaitFor("Shipment Method");
+                program.Send("type 12 514-555-0199");
+                program.Send("tap Update");
+                program.WaitFor("Profile settings have been updated");
+                program.Send("answer OK");
+                program.Send("toggle 22");
+                program.Send("toggle 26");
+                program.Send("tap 19");
+                program.WaitFor("row: Northwind Welding - Laval shop");
+                program.Send("row 2");
+                program.Send("tap OK");
+                program.WaitFor("entry: \"Northwind Welding - Laval shop\" (Site)");
+                program.Send("menu");
+                program.Send("tap Home");
+                program.Send("menu");
+                program.Send("tap Jane Miller");
+                string page = program.WaitFor("> tap Jane Miller", "Shipment Method");
+                Assert.Contains("entry: \"514-555-0199\"", page);
+                Assert.Contains("entry: \"Northwind Welding - Laval shop\" (Site)", page);
+                // The order reminder is turned on and the expiry notices off on Jane's contact.
+                Assert.True(SpinWait.SpinUntil(() =>
+                {
+                    lock (org.Org)
+                    {
+                        var contact = org.Org.Table("Contact").Find(c => org.Org.Get(c, "Id") == "003000000000001AAA");
+                        return org.Org.Get(contact, "Receive_Order_Reminder__c") == "true" && org.Org.Get(contact, "Receives_advanced_expiry_notice__c") == "false";
+                    }
+                }, 10000));
+            });
+        }
+
+        [Fact]
+        public void ADownloadFromTheBarcodePageIsCountedOnTheUsersTrackingRecord()
+        {
+            Run((org, program) =>
+            {
+                program.WaitFor(Home);
+                program.SignIn("jane.miller@northwind.example", "EndUser1");
+                program.Send("tap Scan");
+                program.WaitFor("[Manual]");
+                program.Send("scan A12345C");
+                program.WaitFor("Datasheet  (tap)");
+                program.Send("tap Safety");
+                Assert.Contains("http://docs.example/msds/OX300.pdf", program.WaitFor("[intent]"));
+                Assert.True(SpinWait.SpinUntil(() =>
+                {
+                    lock (org.Org)
+                        return org.Org.Table("Tracking_Detail__c").Exists(t => org.Org.Get(t, "User__c") == "005000000000010AAA" && org.Org.Get(t, "dd") == "1");
+                }, 10000));
+            });
+        }
+
+        [Fact]
+        public void ARestartKeepsTheSignedInUserWithTheMenuOfTheRoleAndTheSites()
+        {
+            string files = Path.Combine(Path.GetTempPath(), "alex-account-" + Guid.NewGuid().ToString("N"));
+            using (var org = new OrgServer(0).Start())
+            {
+                using (var program = new RunningProgram(org.Url, files))
+                {
+                    program.WaitFor(Home);
+                    program.SignIn("jane.miller@northwind.example", "EndUser1");
+                    program.Send("quit");
+                    program.Ended(10000);
+                }
+                using (var program = new RunningProgram(org.Url, files))
+                {
+                    program.WaitFor(Home);
+                    program.Send("menu");
+                    Assert.Contains("Log Out", program.WaitFor("Jane Miller"));
+                    program.Send("tap Log a request");
+                    program.WaitFor("(Site)");
+                    program.Send("tap 4");
+                    Assert.Contains("row: Northwind Welding - Laval shop", program.WaitFor("[ OK ]"));
+                    program.Send("quit");
+                    program.Ended(10000);
+                }
+            }
+            Directory.Delete(files, true);
+        }
     }
 }
