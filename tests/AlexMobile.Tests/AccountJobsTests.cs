@@ -12,18 +12,7 @@ namespace AlexMobile.Tests
     {
         const string Home = "Order cylinders, track them and see their history.";
 
-        static void Run(Action<OrgServer, RunningProgram> job, params string[] environment)
-        {
-            string files = Path.Combine(Path.GetTempPath(), "alex-account-" + Guid.NewGuid().ToString("N"));
-            using (var org = new OrgServer(0).Start())
-            using (var program = new RunningProgram(org.Url, files, environment))
-            {
-                job(org, program);
-                program.Send("quit");
-                program.Ended(10000);
-            }
-            Directory.Delete(files, true);
-        }
+        static void Run(Action<OrgServer, RunningProgram> job, params string[] environment) => RunningProgram.Run(job, null, environment);
 
         [Fact]
         public void LogInRebuildsTheMenuForTheRoleAndAWrongPasswordStaysOnTheForm()

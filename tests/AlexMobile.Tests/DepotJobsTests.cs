@@ -13,20 +13,12 @@ namespace AlexMobile.Tests
     {
         const string Clerk = "luc.gagnon@depot-laval.example", Esr = "priya.shah@alexgas.example";
 
-        static void Run(string username, string password, Action<OrgServer, RunningProgram> job)
+        static void Run(string username, string password, Action<OrgServer, RunningProgram> job) => RunningProgram.Run((org, program) =>
         {
-            string files = Path.Combine(Path.GetTempPath(), "alex-depot-" + Guid.NewGuid().ToString("N"));
-            using (var org = new OrgServer(0).Start())
-            using (var program = new RunningProgram(org.Url, files))
-            {
-                program.WaitFor("Order cylinders, track them and see their history.");
-                program.SignIn(username, password, username == Clerk ? "Connecté comme" : "Logged in as");
-                job(org, program);
-                program.Send("quit");
-                program.Ended(10000);
-            }
-            Directory.Delete(files, true);
-        }
+            program.WaitFor("Order cylinders, track them and see their history.");
+            program.SignIn(username, password, username == Clerk ? "Connecté comme" : "Logged in as");
+            job(org, program);
+        });
 
         /// <summary>Opens the scanner with the button numbered button, scans the codes and closes it.</summary>
         static string Scan(RunningProgram program, int button, string done, params string[] codes)

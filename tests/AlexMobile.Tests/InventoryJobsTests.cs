@@ -14,20 +14,12 @@ namespace AlexMobile.Tests
         const string Home = "Order cylinders, track them and see their history.";
         const string Montreal = "a01000000000001AAA";
 
-        static void Run(string username, string password, Action<OrgServer, RunningProgram> job, string loggedInAs = "Logged in as")
+        static void Run(string username, string password, Action<OrgServer, RunningProgram> job, string loggedInAs = "Logged in as") => RunningProgram.Run((org, program) =>
         {
-            string files = Path.Combine(Path.GetTempPath(), "alex-inventory-" + Guid.NewGuid().ToString("N"));
-            using (var org = new OrgServer(0).Start())
-            using (var program = new RunningProgram(org.Url, files))
-            {
-                program.WaitFor(Home);
-                program.SignIn(username, password, loggedInAs);
-                job(org, program);
-                program.Send("quit");
-                program.Ended(10000);
-            }
-            Directory.Delete(files, true);
-        }
+            program.WaitFor(Home);
+            program.SignIn(username, password, loggedInAs);
+            job(org, program);
+        });
 
         /// <summary>The number of the last screen element whose line matches the pattern.</summary>
         static string Number(string screen, string pattern)

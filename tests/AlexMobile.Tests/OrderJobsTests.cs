@@ -12,19 +12,11 @@ namespace AlexMobile.Tests
     {
         const string Home = "Order cylinders, track them and see their history.";
 
-        static void Run(Action<OrgServer, RunningProgram> job)
+        static void Run(Action<OrgServer, RunningProgram> job) => RunningProgram.Run((org, program) =>
         {
-            string files = Path.Combine(Path.GetTempPath(), "alex-order-" + Guid.NewGuid().ToString("N"));
-            using (var org = new OrgServer(0).Start())
-            using (var program = new RunningProgram(org.Url, files))
-            {
-                program.WaitFor(Home);
-                job(org, program);
-                program.Send("quit");
-                program.Ended(10000);
-            }
-            Directory.Delete(files, true);
-        }
+            program.WaitFor(Home);
+            job(org, program);
+        });
 
         static void SignInAsJane(RunningProgram program) => program.SignIn("jane.miller@northwind.example", "EndUser1");
 

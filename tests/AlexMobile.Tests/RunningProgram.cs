@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Threading;
+using SalesforceOrg;
 
 namespace AlexMobile.Tests
 {
@@ -15,6 +16,25 @@ namespace AlexMobile.Tests
         readonly Process process;
         readonly StringBuilder output = new StringBuilder();
         int read;
+
+        /// <summary>
+        /// One job's run: a fresh org stand-in and files folder (with its settings.json when given), the program started with
+        /// the settings NAME=VALUE, then the job; the program quits at the end.
+        /// </summary>
+        public static void Run(Action<OrgServer, RunningProgram> job, string settings = null, params string[] environment)
+        {
+            string files = Path.Combine(Path.GetTempPath(), "alex-job-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(files);
+            if (settings != null) File.WriteAllText(Path.Combine(files, "settings.json"), settings);
+            using (var org = new OrgServer(0).Start())
+            using (var program = new RunningProgram(org.Url, files, environment))
+            {
+                job(org, program);
+                program.Send("quit");
+                program.Ended(10000);
+            }
+            Directory.Delete(files, true);
+        }
 
         /// <summary>environment: more settings of the program, as NAME=VALUE (e.g. ALEX_DEVICE_LANGUAGE=fr).</summary>
         public RunningProgram(string orgUrl, string filesDir, params string[] environment)

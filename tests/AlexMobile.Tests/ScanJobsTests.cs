@@ -14,22 +14,12 @@ namespace AlexMobile.Tests
     {
         const string Home = "Order cylinders, track them and see their history.";
 
-        static void Run(string username, string password, Action<OrgServer, RunningProgram> job, string settings = null)
+        static void Run(string username, string password, Action<OrgServer, RunningProgram> job, string settings = null) => RunningProgram.Run((org, program) =>
         {
-            string files = Path.Combine(Path.GetTempPath(), "alex-scan-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(files);
-            if (settings != null) File.WriteAllText(Path.Combine(files, "settings.json"), settings);
-            using (var org = new OrgServer(0).Start())
-            using (var program = new RunningProgram(org.Url, files))
-            {
-                program.WaitFor(Home);
-                if (username != null) program.SignIn(username, password);
-                job(org, program);
-                program.Send("quit");
-                program.Ended(10000);
-            }
-            Directory.Delete(files, true);
-        }
+            program.WaitFor(Home);
+            if (username != null) program.SignIn(username, password);
+            job(org, program);
+        }, settings);
 
         /// <summary>Menu Scan (or another scan entry), then the codes; the screen once it shows every text.</summary>
         static string Scan(RunningProgram program, string codes, params string[] texts)
