@@ -17,7 +17,8 @@ namespace DorsaTra.AlexMobile
 
 		/// <summary>
 		/// true: the content is kept and replaced by a spinner, or by the logo splash when showSplash.
-		/// false: layout, else oldContent, else the content kept when the spinner came up, is shown.
+		/// false: the content kept when the spinner came up, else oldContent, else layout, is shown;
+		/// a page that is not busy is left as it is.
 		/// </summary>
 		public void IsBusyLoading(bool isBusy, bool showSplash = false, StackLayout layout = null, View oldContent = null)
 		{
@@ -54,7 +55,11 @@ namespace DorsaTra.AlexMobile
 				return;
 			}
 
-			View restored = layout ?? oldContent ?? contentBeforeBusy;
+			if (busyView == null || Content != busyView)
+			{
+				return;
+			}
+			View restored = contentBeforeBusy ?? oldContent ?? layout;
 			busyView = null;
 			contentBeforeBusy = null;
 			if (restored != null)

@@ -973,10 +973,9 @@ namespace DorsaTra.AlexMobile
 							}
 						}
 					}
-					// Items[0] throws when no location was added, which happens when the site has
-					// a warehouse but the location list is empty.
 					if (GlobalOrder.getInstance ().site != null 
 						&& GlobalOrder.getInstance ().site.Warehouse != null 
+						&& locationPicker.Items.Count > 0
 						&& locationPicker.Items[0] == GlobalOrder.getInstance ().site.Warehouse) {
 						locationPicker.SelectedIndex = 0;
 					}

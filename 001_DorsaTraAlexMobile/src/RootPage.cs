@@ -212,7 +212,11 @@ namespace DorsaTra.AlexMobile
 			Device.BeginInvokeOnMainThread(async () =>
 			{
 				App.Session.ShowVersionUpgradePopup = false;
-				await DisplayAlert("", Definitions.Translation("TR-00296"), Definitions.Translation("TR-00297"), Definitions.Translation("TR-00298"));
+				if (await DisplayAlert("", Definitions.Translation("TR-00296"), Definitions.Translation("TR-00297"), Definitions.Translation("TR-00298")))
+				{
+					// The app's store page (the package name of the Android manifest).
+					Device.OpenUri(new Uri("market://details?id=ca.dorsatra.alex"));
+				}
 			});
 		}
 

@@ -6,11 +6,13 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
+using Android.Locations;
 using Dalvotra.SalesforceConnect;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SQLite;
 using Xamarin.Forms;
+using Xamarin.Google.Android.Play.Core.AppUpdate;
 
 [assembly: Dependency(typeof(DorsaTra.AlexMobile.Android.MainApp))]
 
@@ -52,7 +54,7 @@ namespace DorsaTra.AlexMobile.Android
 
         static string FilesDir
         {
-            get { return HostRuntime.FilesDir; }
+            get { return global::Android.App.Application.Context.FilesDir.AbsolutePath; }
         }
 
         static T WithDatabase<T>(Func<SQLiteConnection, T> work)
@@ -284,16 +286,7 @@ namespace DorsaTra.AlexMobile.Android
         /// </summary>
         public string RetrieveDeviceLanguage()
         {
-            var language = Environment.GetEnvironmentVariable("ALEX_DEVICE_LANGUAGE");
-            if (string.IsNullOrEmpty(language))
-            {
-                language = Environment.GetEnvironmentVariable("LANG");
-            }
-            if (string.IsNullOrEmpty(language))
-            {
-                language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
-            }
-            return language.Length > 2 ? language.Substring(0, 2) : language;
+            return Java.Util.Locale.Default.Language;
         }
 
         public Size GetScreenSize()
@@ -308,20 +301,20 @@ namespace DorsaTra.AlexMobile.Android
         }
 
         /// <summary>
-        /// Whether the store lists a newer version than this one. There is no store to ask here: the setting
-        /// ALEX_STORE_VERSION stands for the version it lists (unset: none newer).
+        /// Whether the store lists a newer version code than the installed one (called off the UI thread).
         /// </summary>
         public bool StoreVersionCheck()
         {
-            Version store;
-            return Version.TryParse(Environment.GetEnvironmentVariable("ALEX_STORE_VERSION") ?? "", out store) && store > typeof(MainApp).Assembly.GetName().Version;
+            var info = (AppUpdateInfo)Xamarin.Google.Android.Play.Core.Tasks.Tasks.Await(AppUpdateManagerFactory.Create(mainActivity).AppUpdateInfo);
+            return info.AvailableVersionCode() > mainActivity.PackageManager.GetPackageInfo(mainActivity.PackageName, 0).VersionCode;
         }
 
         /// <summary>
-        /// The camera and location permissions are granted.
+        /// Asks for the camera and location; MainActivity.OnRequestPermissionsResult hears the answer.
         /// </summary>
         public void RequestPermissions()
         {
+            mainActivity.RequestPermissions(new[] { global::Android.Manifest.Permission.Camera, global::Android.Manifest.Permission.AccessFineLocation }, 0);
         }
 
         public void SetMockGPS(string longitude, string latitude)
@@ -334,8 +327,8 @@ namespace DorsaTra.AlexMobile.Android
         }
 
         /// <summary>
-        /// The mock position once SetMockGPS set one, else the device's fixed position
-        /// (ALEX_GPS_POSITION, "latitude,longitude"); null when there is no fix.
+        /// The mock position once SetMockGPS set one, else the GPS provider's last fix; null when
+        /// there is none.
         /// </summary>
         public Task<Position> GetGPSCoordinatesBarcodeHistory()
         {
@@ -343,15 +336,9 @@ namespace DorsaTra.AlexMobile.Android
             {
                 return Task.FromResult(mockPosition);
             }
-            var fix = (Environment.GetEnvironmentVariable("ALEX_GPS_POSITION") ?? "").Split(',');
-            double lat, lon;
-            if (fix.Length == 2
-                && double.TryParse(fix[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lat)
-                && double.TryParse(fix[1], NumberStyles.Float, CultureInfo.InvariantCulture, out lon))
-            {
-                return Task.FromResult(new Position { Latitude = lat, Longitude = lon });
-            }
-            return Task.FromResult<Position>(null);
+            var locationManager = (LocationManager)global::Android.App.Application.Context.GetSystemService(Context.LocationService);
+            var fix = locationManager.GetLastKnownLocation(LocationManager.GpsProvider);
+            return Task.FromResult(fix == null ? null : new Position { Latitude = fix.Latitude, Longitude = fix.Longitude });
         }
 
         public Task<Position> CheckGPSPositionAvailability()
@@ -459,14 +446,14 @@ namespace DorsaTra.AlexMobile.Android
 
         /// <summary>
         /// Scans, looks the codes up and hands them to App.ScanComplete. For PG_Update the scanner
-        /// looks each new code up itself into Session.barcodesForUpdate, which a new scan empties
-        /// unless it continues the current codes.
+        /// looks each new code up itself into Session.barcodesForUpdate, which keeps just the
+        /// current codes when a new scan starts.
         /// </summary>
         public async void StartScanner(bool isMultiple, Type pg, List<string> currentBarcodes = null, string longitude = null, string latitude = null, string siteId = null, object currentPage = null)
         {
-            if (pg == typeof(PG_Update) && (currentBarcodes == null || currentBarcodes.Count == 0))
+            if (pg == typeof(PG_Update))
             {
-                App.Session.barcodesForUpdate.Clear();
+                App.Session.barcodesForUpdate.RemoveAll(b => currentBarcodes == null || !currentBarcodes.Contains(b.Barcode));
             }
             var result = await Scan(isMultiple, pg, currentBarcodes).ConfigureAwait(false);
             if (pg == typeof(PG_Update))

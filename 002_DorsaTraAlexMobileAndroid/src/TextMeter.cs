@@ -1,4 +1,4 @@
-using System;
+using Android.Widget;
 using Xamarin.Forms;
 
 [assembly: Dependency(typeof(DorsaTra.AlexMobile.Android.TextMeter))]
@@ -6,20 +6,20 @@ using Xamarin.Forms;
 namespace DorsaTra.AlexMobile.Android
 {
     /// <summary>
-    /// The height text takes when each of its lines wraps within the given width: characters
-    /// about 0.6 font sizes wide, each line 1.4 font sizes high.
+    /// The height text takes when it wraps within the given width, measured by a TextView
+    /// (in pixels, converted from and back to Forms units).
     /// </summary>
     public class TextMeter : ITextMeter
     {
         public double MeasureTextSize(string text, double width, double fontSize, string fontName = null)
         {
-            double lines = 0;
-            foreach (string line in (text ?? "").Split('\n'))
-            {
-                double lineWidth = line.Length * fontSize * 0.6;
-                lines += width > 0 ? Math.Max(1, Math.Ceiling(lineWidth / width)) : 1;
-            }
-            return lines * fontSize * 1.4;
+            var context = global::Android.App.Application.Context;
+            float density = context.Resources.DisplayMetrics.Density;
+            var textView = new TextView(context) { Text = text };
+            textView.SetTextSize(global::Android.Util.ComplexUnitType.Px, (float)(fontSize * density));
+            textView.Measure(global::Android.Views.View.MeasureSpec.MakeMeasureSpec((int)(width * density), global::Android.Views.MeasureSpecMode.AtMost),
+                global::Android.Views.View.MeasureSpec.MakeMeasureSpec(0, global::Android.Views.MeasureSpecMode.Unspecified));
+            return textView.MeasuredHeight / density;
         }
     }
 }

@@ -221,12 +221,13 @@ namespace AlexMobile.Tests
                 program.Send("sleep");
                 program.Send("resume");
                 program.WaitFor("> resume", "New App version available.");
-                program.Send("answer Not now");
+                program.Send("answer Upgrade");
+                Assert.Contains("[intent] android.intent.action.VIEW market://details/?id=ca.dorsatra.alex", program.WaitFor("market://"));
                 program.Send("sleep");
                 program.Send("resume");
                 program.Send("screen");
                 Assert.DoesNotContain("New App version available.", program.WaitFor("> screen", "Scan a barcode"));
-            }, "ALEX_STORE_VERSION=99.0");
+            }, "ALEX_STORE_VERSION=2");
         }
 
         [Fact]

@@ -183,8 +183,11 @@ namespace AlexMobile.Tests
                 program.Send("tap Add POD");
                 Assert.Contains("You have to select an order to add POD", program.WaitFor("You have to select an order"));
                 program.Send("answer OK");
-                program.Send("type 2 ORD-000101");
-                program.Send("tap 3");
+                // The page keeps its top bar after the alert.
+                string page = program.WaitFor("> answer OK", "[ Add POD ]");
+                Assert.Contains("menuTopBurger.png", page.Substring(page.LastIndexOf("===")));
+                program.Send("type 5 ORD-000101");
+                program.Send("tap 6");
                 string found = program.WaitFor("ORD-000101 - Doc# - PO-5521 - MTL-1200");
                 program.Send("row " + Regex.Match(found, @"(\d+)   row: ORD-000101").Groups[1].Value);
                 program.Send("tap Add POD");

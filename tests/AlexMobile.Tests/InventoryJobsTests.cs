@@ -158,7 +158,8 @@ namespace AlexMobile.Tests
                 program.WaitFor("EvsanixActivity");
                 program.Send("scan M100014");
                 program.Send("tap Done");
-                program.WaitFor("M100014 (OX 300 - Oxygen 300)");
+                string listed = program.WaitFor("M100014 (OX 300 - Oxygen 300)");
+                Assert.Contains("menuTopBurger.png", listed.Substring(listed.LastIndexOf("===")));
                 program.Send("tap Submit");
                 program.WaitFor("The request has been logged.  Thank you.");
                 program.Send("answer OK");

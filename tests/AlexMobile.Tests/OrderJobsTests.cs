@@ -124,6 +124,15 @@ namespace AlexMobile.Tests
                 Assert.Equal(("a0A000000000001AAA", "2025-06-05", "Marc Dubois"), (order["Warehouse__c"], order["Next_Delivery__c"], order["Print_Name__c"]));
                 Assert.False(string.IsNullOrEmpty(order["Signature__c"]));
             });
+
+            // With a GPS fix, the customers within 10 km are offered.
+            RunningProgram.Run((org, program) =>
+            {
+                program.WaitFor(Home);
+                program.SignIn("priya.shah@alexgas.example", "Esr1");
+                Do(program, new[] { "tap Sell" }, "Search for Customer");
+                Do(program, new[] { "tap 4" }, "row: Verdun Brewing - Verdun");
+            }, null, "ALEX_GPS_POSITION=45.46,-73.57");
         }
 
         [Fact]
@@ -146,6 +155,14 @@ namespace AlexMobile.Tests
                 Do(program, new[] { "answer Order" }, "Montreal oxygen", "Welding bay stock");
                 Do(program, new[] { "menu", "tap Home", "link alexmobile://open?openCart=true&siteId=a01000000000001AAA" },
                     "Montreal oxygen", "Welding bay stock", "[  Checkout  ]");
+
+                // The cart's site stays chosen through checkout on a device without a GPS fix.
+                int orders = org.Org.Table("Order__c").Count;
+                Do(program, new[] { "tap Checkout" }, "entry: \"Northwind Welding - Montreal\" (Site)", "[  Continue  ]");
+                Do(program, new[] { "type 7 PO-5521", "pick 11 AL Truck", "pick 13 On account", "tap Continue" }, "Order Summary", "100245 - Northwind Welding - Montreal");
+                Do(program, new[] { "tap Place Order" }, "Thank you for your Order");
+                lock (org.Org)
+                    Assert.Equal("a01000000000001AAA", org.Org.Table("Order__c").Skip(orders).Single()["Site__c"]);
             });
         }
 

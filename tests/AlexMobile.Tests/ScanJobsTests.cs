@@ -299,6 +299,17 @@ namespace AlexMobile.Tests
                 string sites = program.WaitFor("(PG_Update) ===", "same site");
                 Assert.Contains("Remove some barcode(s) so that all barcode(s) to be updated as from the same site.", sites);
                 Assert.DoesNotContain("Confirm Update", sites);
+
+                // With the other site's cylinder removed, one more scanned is listed with the first.
+                program.Send("tap " + Num(sites, "A123486 ACE 100", 2));
+                program.WaitFor("Confirm Update");
+                program.Send("tap Add Barcodes");
+                program.WaitFor("=== EvsanixActivity ===");
+                program.Send("scan A12346K");
+                program.WaitFor("Done (2)");
+                program.Send("tap Done");
+                string update = program.WaitFor("(PG_Update) ===", "A12346K AR 300 - Argon 300", "Confirm Update");
+                Assert.DoesNotContain("A123486", update.Substring(update.LastIndexOf("===")));
             });
         }
 

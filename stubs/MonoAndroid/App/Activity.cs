@@ -10,6 +10,7 @@ namespace Android.App
 	public class Application : ContextWrapper
 	{
 		public static Application Instance { get; } = new Application ();
+		public static Context Context => Instance;
 		public override Context ApplicationContext => this;
 	}
 
@@ -50,6 +51,12 @@ namespace Android.App
 		public virtual void OnBackPressed () => Finish ();
 
 		public virtual void OnRequestPermissionsResult (int requestCode, string[] permissions, [Android.Runtime.GeneratedEnum] Permission[] grantResults) { }
+
+		/// <summary>The host grants every permission asked for and answers OnRequestPermissionsResult on the UI thread.</summary>
+		public void RequestPermissions (string[] permissions, int requestCode)
+		{
+			HostRuntime.Post (() => OnRequestPermissionsResult (requestCode, permissions, Array.ConvertAll (permissions, p => Permission.Granted)));
+		}
 
 		/// <summary>Closes the activity once (and the dialogs it shows); the host hears of it.</summary>
 		public virtual void Finish ()

@@ -13,6 +13,7 @@ namespace Android.Content
 		public const string ConnectivityService = "connectivity";
 		public const string InputMethodService = "input_method";
 		public const string WindowService = "window";
+		public const string LocationService = "location";
 
 		static readonly Dictionary<string, Java.Lang.Object> services = new Dictionary<string, Java.Lang.Object> ();
 
@@ -29,6 +30,7 @@ namespace Android.Content
 					case ConnectivityService: s = new Android.Net.ConnectivityManager (); break;
 					case InputMethodService: s = new Android.Views.InputMethods.InputMethodManager (); break;
 					case WindowService: s = new Android.Views.WindowManager (); break;
+					case LocationService: s = new Android.Locations.LocationManager (); break;
 					}
 					services [name] = s;
 				}
@@ -41,6 +43,8 @@ namespace Android.Content
 		public virtual string PackageName => "ca.dorsatra.alex";
 
 		public virtual Java.IO.File FilesDir => new Java.IO.File (HostRuntime.FilesDir);
+
+		public virtual Android.Content.PM.PackageManager PackageManager => new Android.Content.PM.PackageManager (this);
 
 		public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.System;
 
@@ -166,6 +170,34 @@ namespace Android.Content.Res
 
 namespace Android.Content.PM
 {
+	[Flags]
+	public enum PackageInfoFlags
+	{
+	}
+
+	public class PackageInfo : Java.Lang.Object
+	{
+		public int VersionCode { get; set; }
+	}
+
+	/// <summary>The installed app's package: its AndroidManifest.xml, embedded in the app's assembly (the context's).</summary>
+	public class PackageManager : Java.Lang.Object
+	{
+		readonly Context context;
+
+		public PackageManager (Context context) { this.context = context; }
+
+		public PackageInfo GetPackageInfo (string packageName, PackageInfoFlags flags)
+		{
+			var assembly = context.GetType ().Assembly;
+			var name = assembly.GetManifestResourceNames ().First (n => n.EndsWith ("AndroidManifest.xml", StringComparison.Ordinal));
+			using (var manifest = assembly.GetManifestResourceStream (name)) {
+				var root = System.Xml.Linq.XDocument.Load (manifest).Root;
+				return new PackageInfo { VersionCode = (int) root.Attribute ((System.Xml.Linq.XNamespace) "http://schemas.android.com/apk/res/android" + "versionCode") };
+			}
+		}
+	}
+
 	[Flags]
 	public enum ConfigChanges
 	{

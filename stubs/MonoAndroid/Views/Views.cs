@@ -62,6 +62,13 @@ namespace Android.Views
 		KeepScreenOn = 0x80,
 	}
 
+	public enum MeasureSpecMode
+	{
+		Unspecified = 0,
+		Exactly = 0x40000000,
+		AtMost = unchecked ((int) 0x80000000),
+	}
+
 	public class View : Java.Lang.Object
 	{
 		public View (Context context) { Context = context; }
@@ -113,6 +120,18 @@ namespace Android.Views
 		}
 
 		public T FindViewById<T> (int id) where T : View => FindViewTraversal (id) as T;
+
+		public int MeasuredHeight { get; protected set; }
+
+		public void Measure (int widthMeasureSpec, int heightMeasureSpec) => OnMeasure (widthMeasureSpec, heightMeasureSpec);
+
+		protected virtual void OnMeasure (int widthMeasureSpec, int heightMeasureSpec) { }
+
+		public static class MeasureSpec
+		{
+			public static int MakeMeasureSpec (int size, MeasureSpecMode mode) => (size & 0x3FFFFFFF) | (int) mode;
+			public static int GetSize (int measureSpec) => measureSpec & 0x3FFFFFFF;
+		}
 
 		protected internal virtual View FindViewTraversal (int id) => Id == id ? this : null;
 

@@ -25,6 +25,16 @@ namespace Android.Widget
 		public void SetTextSize (Android.Util.ComplexUnitType unit, float size) => TextSize = size;
 		public void SetTypeface (Typeface tf, TypefaceStyle style) => Typeface = tf;
 		public void SetWidth (int pixels) => Width = pixels;
+
+		/// <summary>The height the text takes when each of its lines wraps within the width: characters about 0.6 text
+		/// sizes wide, each line 1.4 text sizes high (nothing is drawn here to measure with).</summary>
+		protected override void OnMeasure (int widthMeasureSpec, int heightMeasureSpec)
+		{
+			double width = MeasureSpec.GetSize (widthMeasureSpec), lines = 0;
+			foreach (string line in (Text ?? "").Split ('\n'))
+				lines += width > 0 ? Math.Max (1, Math.Ceiling (line.Length * TextSize * 0.6 / width)) : 1;
+			MeasuredHeight = (int) Math.Ceiling (lines * TextSize * 1.4);
+		}
 	}
 
 	public class Button : TextView
