@@ -40,7 +40,8 @@ namespace SalesforceOrg
         }
 
         /// <summary>
-        /// The order setup in one wrapper record: payment and shipment methods ("label,key|...", in the user's language), the user's
+        /// The order setup in one wrapper record: payment and shipment methods (the org's picklists in the user's language; "On account"
+        /// keeps its label in French, as the app selects it by label for a depot's replenishment), the user's
         /// sites (End user: their account's; depot clerk: every site, their own depot to replenish and the others to sell to; ESR:
         /// the sites they own, those within RadiusKm of the device, and for a search their own and the other matching sites; a
         /// returnSiteId list: those sites only; with inventoryESR and refreshServitrax, the "Sites synced for inventory only"
@@ -53,13 +54,13 @@ namespace SalesforceOrg
             if (call["inventoryESR"] == "True" && call["refreshServitrax"] == "true")
                 sites = sites.Where(s => org.Table("Barcode__c").Any(b => org.Get(b, "Site__c") == org.Get(s, "Id"))).ToList();
             string userId = org.Get(call.User, "Id"), search = Given(call["searchParameter"]), returned = Given(call["returnSiteId"]);
-            bool esr = call["userType"] == "ALC_ESR_User", french = (org.Get(call.User, "LanguageLocaleKey") ?? "").StartsWith("fr");
+            bool esr = call["userType"] == "ALC_ESR_User";
+            string lang = (org.Get(call.User, "LanguageLocaleKey") ?? "en").Substring(0, 2);
             var siteList = (returned != null ? sites.Where(s => returned.Split(',').Contains(org.Get(s, "Id"))) : esr ? sites.Where(s => org.Get(s, "OwnerId") == userId)
                 : call["userType"] == "DepotClerk_User" ? sites : sites.Intersect(AccountSites(call))).ToList();
             var sb = new StringBuilder("<result>" + Soap.Field("Id", "ODD-" + userId));
-            // "On account" and "AL Truck" keep their label in French: the app selects them by that label for a depot's replenishment.
-            sb.Append(Soap.Field("PaymentMethod", french ? "On account,On account|Carte de crédit,Credit card|Comptant,COD" : "On account,On account|Credit card,Credit card|Cash on delivery,COD"));
-            sb.Append(Soap.Field("ShipmentMethod", (french ? "AL Truck,AL Truck|Enlèvement par client,Customer Pickup" : "AL Truck,AL Truck|Customer Pickup,Customer Pickup") + (esr ? "|AL-Express,AL-Express" : "")));
+            sb.Append(Soap.Field("PaymentMethod", org.Picklist("Order__c.Payment_Method__c", lang, call["userType"])));
+            sb.Append(Soap.Field("ShipmentMethod", org.Picklist("Order__c.Shipment_Method__c", lang, call["userType"])));
             foreach (var site in siteList) SiteRecord(sb, call, "SiteList", site);
             double lat, lon;
             if (esr && double.TryParse(call["latitude"], NumberStyles.Float, CultureInfo.InvariantCulture, out lat)

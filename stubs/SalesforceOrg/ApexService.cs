@@ -94,7 +94,7 @@ namespace SalesforceOrg
             return "<AddTrackingDetailResponse/>";
         }
 
-        /// <summary>Creates a record of objectType for each entry of createObjs' createList; answers each new Id with success.</summary>
+        /// <summary>Creates a record of objectType, with the org's defaults, for each entry of createObjs' createList; answers each new Id with success.</summary>
         static string ALCCreate(ApexCall call)
         {
             if (call.Org.Table(call["objectType"]) == null)
@@ -112,7 +112,7 @@ namespace SalesforceOrg
             foreach (var entry in list)
             {
                 var fields = entry.ToDictionary(f => f.Key, f => f.Value.ValueKind == JsonValueKind.Null ? null : f.Value.ToString());
-                var record = call.Org.Insert(call["objectType"], fields);
+                var record = call.Org.Insert(call["objectType"], call.Org.WithDefaults(call["objectType"], fields));
                 sb.Append("<result>" + Soap.Field("Id", record["Id"]) + Soap.Field("success", "true") + "</result>");
             }
             return Response("ALCCreate", sb.ToString());

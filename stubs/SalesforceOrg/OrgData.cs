@@ -12,6 +12,8 @@ namespace SalesforceOrg
         class OrgFile
         {
             public Dictionary<string, string> keyPrefixes { get; set; }
+            public Dictionary<string, List<Dictionary<string, string>>> picklists { get; set; }
+            public Dictionary<string, Dictionary<string, string>> defaults { get; set; }
             public Dictionary<string, List<Dictionary<string, string>>> records { get; set; }
         }
 
@@ -22,6 +24,8 @@ namespace SalesforceOrg
         }
 
         readonly Dictionary<string, string> keyPrefixes;
+        readonly Dictionary<string, List<Dictionary<string, string>>> picklists;
+        readonly Dictionary<string, Dictionary<string, string>> defaults;
         readonly Dictionary<string, Session> accessTokens = new Dictionary<string, Session>();
         readonly Dictionary<string, string> refreshTokens = new Dictionary<string, string>();
         int nextId = 1;
@@ -32,6 +36,8 @@ namespace SalesforceOrg
         {
             var file = JsonSerializer.Deserialize<OrgFile>(File.ReadAllText(path));
             keyPrefixes = file.keyPrefixes ?? new Dictionary<string, string>();
+            picklists = file.picklists;
+            defaults = file.defaults;
             Records = file.records;
         }
 
@@ -85,6 +91,22 @@ namespace SalesforceOrg
                 record = Parent(record, parts[i], out type);
             }
             return Get(record, parts[parts.Length - 1]);
+        }
+
+        /// <summary>A picklist (Object.Field) as "label,value|...": the labels in lang (else en), the values open to every user type or to userType.</summary>
+        public string Picklist(string field, string lang, string userType)
+        {
+            return string.Join("|", picklists[field].Where(v => Get(v, "userType") == null || Get(v, "userType") == userType).Select(v => (Get(v, lang) ?? Get(v, "en")) + "," + Get(v, "value")));
+        }
+
+        /// <summary>Fills the fields a new record of objectType lacks with the org's defaults; "=path" takes the value at that path from the record.</summary>
+        public Dictionary<string, string> WithDefaults(string objectType, Dictionary<string, string> fields)
+        {
+            Dictionary<string, string> given;
+            if (defaults.TryGetValue(objectType, out given))
+                foreach (var d in given.Where(d => Get(fields, d.Key) == null))
+                    fields[d.Key] = d.Value.StartsWith("=") ? Value(fields, d.Value.Substring(1)) : d.Value;
+            return fields;
         }
 
         public Dictionary<string, string> Insert(string objectType, Dictionary<string, string> fields)

@@ -21,7 +21,7 @@ namespace SalesforceOrg
         public string Url => "http://127.0.0.1:" + Port;
 
         /// <summary>Port 0 takes a free port (for tests).</summary>
-        public OrgServer(int port, string dataPath = null)
+        public OrgServer(int port)
         {
             if (port == 0)
             {
@@ -31,7 +31,7 @@ namespace SalesforceOrg
                 probe.Stop();
             }
             Port = port;
-            Org = new OrgData(dataPath ?? Path.Combine(AppContext.BaseDirectory, "org.json"));
+            Org = new OrgData(Path.Combine(AppContext.BaseDirectory, "org.json"));
             listener.Prefixes.Add(Url + "/");
         }
 

@@ -22,8 +22,8 @@ namespace SalesforceOrg
         static string GetUserInfo(OrgData org, Dictionary<string, string> user)
         {
             var o = org.Organization;
-            return "<getUserInfoResponse><result>" + Soap.Field("accessibilityMode", "false") + Soap.Field("currencySymbol", "$")
-                + Soap.Field("orgAttachmentFileSizeLimit", "5242880") + Soap.Field("orgDefaultCurrencyIsoCode", org.Get(o, "DefaultCurrencyIsoCode"))
+            return "<getUserInfoResponse><result>" + Soap.Field("accessibilityMode", "false") + Soap.Field("currencySymbol", org.Get(o, "CurrencySymbol"))
+                + Soap.Field("orgAttachmentFileSizeLimit", org.Get(o, "AttachmentFileSizeLimit")) + Soap.Field("orgDefaultCurrencyIsoCode", org.Get(o, "DefaultCurrencyIsoCode"))
                 + Soap.Field("orgDisallowHtmlAttachments", "false") + Soap.Field("orgHasPersonAccounts", "false")
                 + Soap.Field("organizationId", org.Get(o, "Id")) + Soap.Field("organizationMultiCurrency", "false")
                 + Soap.Field("organizationName", org.Get(o, "Name")) + Soap.Field("profileId", org.Get(user, "ProfileId"))
@@ -32,7 +32,7 @@ namespace SalesforceOrg
                 + Soap.Field("userFullName", org.Get(user, "Name")) + Soap.Field("userId", org.Get(user, "Id"))
                 + Soap.Field("userLanguage", org.Get(user, "LanguageLocaleKey")) + Soap.Field("userLocale", org.Get(user, "LocaleSidKey"))
                 + Soap.Field("userName", org.Get(user, "Username")) + Soap.Field("userTimeZone", org.Get(user, "TimeZoneSidKey"))
-                + Soap.Field("userType", org.Get(user, "UserType")) + Soap.Field("userUiSkin", "Theme3")
+                + Soap.Field("userType", org.Get(user, "UserType")) + Soap.Field("userUiSkin", org.Get(o, "UiSkin"))
                 + "</result></getUserInfoResponse>";
         }
 
