@@ -45,7 +45,7 @@ namespace AndroidHost
         /// <summary>Called on each page about to be shown that the platform doesn't know yet (a popup).</summary>
         public Action<Element> Enable = e => { };
 
-        /// <summary>Maps a web view's URL to the address it is loaded from (the host's ALEX_ORG_URL).</summary>
+        /// <summary>Maps a web view's URL to the address it is loaded from (the host's ALEX_ORG_URL); null: no page is loaded, the address is shown.</summary>
         public Func<string, string> WebUrl = u => u;
 
         public IReadOnlyList<Item> Items => items;
@@ -246,7 +246,7 @@ namespace AndroidHost
                     return;
                 case WebView web:
                     string url = (web.Source as UrlWebViewSource)?.Url;
-                    Number(new Item { Target = web, Text = url }, pad + "web: " + (url == null ? "(html)" : WebUrl(url)));
+                    Number(new Item { Target = web, Text = url }, pad + "web: " + (url == null ? "(html)" : WebUrl(url) ?? url));
                     WebForm page = WebForm.For(web, WebUrl);
                     foreach (string p in page?.Texts ?? new List<string>())
                         Line(null, pad + "  " + p);

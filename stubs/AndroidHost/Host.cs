@@ -70,13 +70,18 @@ namespace AndroidHost
         /// <summary>The activity on top, or null when an intent or nothing is.</summary>
         public Activity TopActivity => stack.LastOrDefault() as Activity;
 
-        /// <summary>The address a web view with this URL loads from: a fixed host of the org goes to ALEX_ORG_URL when set.</summary>
+        /// <summary>
+        /// The address a web view with this URL loads from, when ALEX_ORG_URL sends it to this machine: a fixed host of the org
+        /// goes there, the org's own address stays; null for any other page (it is not loaded).
+        /// </summary>
         public static string EffectiveUrl(string url)
         {
             string org = Environment.GetEnvironmentVariable("ALEX_ORG_URL");
-            if (string.IsNullOrEmpty(org) || !Uri.TryCreate(url, UriKind.Absolute, out Uri u) || !OrgHosts.Contains(u.Host, StringComparer.OrdinalIgnoreCase))
-                return url;
-            return org.TrimEnd('/') + u.PathAndQuery + u.Fragment;
+            if (string.IsNullOrEmpty(org) || !Uri.TryCreate(url, UriKind.Absolute, out Uri u))
+                return null;
+            if (OrgHosts.Contains(u.Host, StringComparer.OrdinalIgnoreCase))
+                return org.TrimEnd('/') + u.PathAndQuery + u.Fragment;
+            return u.GetLeftPart(UriPartial.Authority) == new Uri(org).GetLeftPart(UriPartial.Authority) ? url : null;
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace AndroidHost
 
         WebForm(WebView view) => this.view = view;
 
-        /// <summary>The page that the web view's URL (mapped by webUrl) serves, loaded once per URL; null when it is no HTML page.</summary>
+        /// <summary>The page that the web view's URL (mapped by webUrl; null: not loaded) serves, loaded once per URL; null when it is no HTML page.</summary>
         public static WebForm For(WebView view, Func<string, string> webUrl)
         {
             string source = (view.Source as UrlWebViewSource)?.Url;
