@@ -489,8 +489,10 @@ namespace AndroidHost
                     ib.SendClicked();
                     return null;
                 case InputView input:
-                    // A tap focuses the field as on a phone (its Focused event); the headless platform has no focus of its own.
-                    ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+                    // A tap focuses the field as on a phone: the field that had focus loses it first (its Unfocused event), then
+                    // this one gets it (its Focused event, again if it had it); the headless platform has no focus of its own.
+                    foreach (InputView had in items.Select(i => i.Target).OfType<InputView>().Where(v => v.IsFocused))
+                        ((IElementController)had).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
                     ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
                     return null;
                 case Switch _:
