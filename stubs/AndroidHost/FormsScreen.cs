@@ -232,7 +232,7 @@ namespace AndroidHost
                     Number(new Item { Target = dp }, pad + "date: " + dp.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
                     return;
                 case Switch sw:
-                    Number(new Item { Target = sw }, pad + "switch: " + (sw.IsToggled ? "on" : "off"));
+                    Number(new Item { Target = sw }, pad + "switch: " + (sw.IsToggled ? "on" : "off") + (sw.IsEnabled ? "" : " (disabled)"));
                     return;
                 case CheckBox cb:
                     Number(new Item { Target = cb }, pad + "checkbox: " + (cb.IsChecked ? "on" : "off"));
@@ -569,6 +569,8 @@ namespace AndroidHost
             switch (item.Target)
             {
                 case Switch sw:
+                    if (!sw.IsEnabled)
+                        return "the switch is disabled";
                     sw.IsToggled = !sw.IsToggled;
                     return null;
                 case CheckBox cb:
