@@ -25,17 +25,15 @@ namespace AndroidHost
             public string Text;
             public ListView List;
             public TableView Table;
-            public int Group = -1;
             public int Index;
         }
 
-        /// <summary>An alert, action sheet or prompt that a page is waiting on.</summary>
+        /// <summary>An alert or action sheet that a page is waiting on.</summary>
         public class Dialog
         {
-            public string Kind, Title, Message, Accept, Cancel, Destruction;
+            public string Kind, Title, Message, Cancel;
             public List<string> Buttons = new List<string>();
             public Action<string> Complete;
-            public bool IsPrompt;
         }
 
         readonly List<Item> items = new List<Item>();
@@ -48,27 +46,19 @@ namespace AndroidHost
         /// <summary>Maps a web view's URL to the address it is loaded from (the host's ALEX_ORG_URL); null: no page is loaded, the address is shown.</summary>
         public Func<string, string> WebUrl = u => u;
 
-        public IReadOnlyList<Item> Items => items;
-
         public FormsScreen()
         {
             // Forms 5 sends the page's dialog requests through MessagingCenter once the page is platform-enabled.
             MessagingCenter.Subscribe<Page, AlertArguments>(this, "Xamarin.SendAlert", (p, a) => Add(new Dialog
             {
-                Kind = "alert", Title = a.Title, Message = a.Message, Accept = a.Accept, Cancel = a.Cancel,
+                Kind = "alert", Title = a.Title, Message = a.Message, Cancel = a.Cancel,
                 Buttons = new[] { a.Accept, a.Cancel }.Where(b => b != null).ToList(),
                 Complete = r => a.SetResult(r != null && r == a.Accept),
             }));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, "Xamarin.ShowActionSheet", (p, a) => Add(new Dialog
             {
-                Kind = "choose", Title = a.Title, Cancel = a.Cancel, Destruction = a.Destruction,
+                Kind = "choose", Title = a.Title, Cancel = a.Cancel,
                 Buttons = new[] { a.Destruction }.Concat(a.Buttons ?? Enumerable.Empty<string>()).Concat(new[] { a.Cancel }).Where(b => b != null).ToList(),
-                Complete = a.SetResult,
-            }));
-            MessagingCenter.Subscribe<Page, PromptArguments>(this, "Xamarin.SendPrompt", (p, a) => Add(new Dialog
-            {
-                Kind = "prompt", Title = a.Title, Message = a.Message, Accept = a.Accept, Cancel = a.Cancel, IsPrompt = true,
-                Buttons = new[] { a.Accept, a.Cancel }.Where(b => b != null).ToList(),
                 Complete = a.SetResult,
             }));
         }
@@ -84,25 +74,20 @@ namespace AndroidHost
             get { lock (dialogs) return dialogs.LastOrDefault(); }
         }
 
-        /// <summary>Completes the dialog on top with a button's text (a prompt: the typed text, or its Cancel); false if no such button.</summary>
+        /// <summary>Completes the dialog on top with a button's text; false if no such button.</summary>
         public bool Answer(string answer)
         {
             Dialog d = TopDialog;
-            if (d == null)
-                return false;
-            string button = d.Buttons.FirstOrDefault(b => string.Equals(b, answer, StringComparison.OrdinalIgnoreCase));
-            if (button == null && !d.IsPrompt)
+            string button = d?.Buttons.FirstOrDefault(b => string.Equals(b, answer, StringComparison.OrdinalIgnoreCase));
+            if (button == null)
                 return false;
             lock (dialogs)
                 dialogs.Remove(d);
-            if (d.IsPrompt)
-                d.Complete(button != null && button == d.Cancel ? null : answer);
-            else
-                d.Complete(button);
+            d.Complete(button);
             return true;
         }
 
-        /// <summary>Back on a dialog: an alert answers its cancel, an action sheet or prompt nothing.</summary>
+        /// <summary>Back on a dialog: an alert answers its cancel, an action sheet nothing.</summary>
         public bool DismissDialog()
         {
             Dialog d = TopDialog;
@@ -110,7 +95,7 @@ namespace AndroidHost
                 return false;
             lock (dialogs)
                 dialogs.Remove(d);
-            d.Complete(d.IsPrompt ? null : d.Cancel);
+            d.Complete(d.Cancel);
             return true;
         }
 
@@ -126,24 +111,16 @@ namespace AndroidHost
             return Current(modal ?? main);
         }
 
-        /// <summary>Whether the main page's side menu (master or flyout) is open.</summary>
-        public static bool IsMenuOpen(Application app) =>
-            app?.MainPage is MasterDetailPage md ? md.IsPresented : app?.MainPage is FlyoutPage fp && fp.IsPresented;
+        /// <summary>Whether the main page's side menu (master) is open.</summary>
+        public static bool IsMenuOpen(Application app) => app?.MainPage is MasterDetailPage md && md.IsPresented;
 
         /// <summary>Opens or closes the main page's side menu; false when it has none.</summary>
         public static bool ShowMenu(Application app, bool open)
         {
-            switch (app?.MainPage)
-            {
-                case MasterDetailPage md:
-                    md.IsPresented = open;
-                    return true;
-                case FlyoutPage fp:
-                    fp.IsPresented = open;
-                    return true;
-                default:
-                    return false;
-            }
+            if (!(app?.MainPage is MasterDetailPage md))
+                return false;
+            md.IsPresented = open;
+            return true;
         }
 
         static Page Current(Page page)
@@ -152,12 +129,8 @@ namespace AndroidHost
             {
                 case MasterDetailPage md:
                     return md.IsPresented && md.Master != null ? md.Master : Current(md.Detail);
-                case FlyoutPage fp:
-                    return fp.IsPresented && fp.Flyout != null ? fp.Flyout : Current(fp.Detail);
                 case NavigationPage nav:
                     return nav.CurrentPage == null ? nav : Current(nav.CurrentPage);
-                case TabbedPage tabs:
-                    return tabs.CurrentPage == null ? tabs : Current(tabs.CurrentPage);
                 default:
                     return page;
             }
@@ -216,9 +189,6 @@ namespace AndroidHost
                 case Button button:
                     Number(new Item { Target = button, Text = button.Text }, pad + "[" + button.Text + "]" + (button.IsEnabled ? "" : " (disabled)"));
                     return;
-                case ImageButton ib:
-                    Number(new Item { Target = ib, Text = SourceName(ib.Source) }, pad + "[image button: " + SourceName(ib.Source) + "]");
-                    return;
                 case Entry entry:
                     Number(new Item { Target = entry, Text = entry.Placeholder }, pad + "entry: \"" + (entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? "***" : entry.Text) + "\"" + Hint(entry.Placeholder));
                     return;
@@ -233,9 +203,6 @@ namespace AndroidHost
                     return;
                 case Switch sw:
                     Number(new Item { Target = sw }, pad + "switch: " + (sw.IsToggled ? "on" : "off") + (sw.IsEnabled ? "" : " (disabled)"));
-                    return;
-                case CheckBox cb:
-                    Number(new Item { Target = cb }, pad + "checkbox: " + (cb.IsChecked ? "on" : "off"));
                     return;
                 case Slider slider:
                     Number(new Item { Target = slider }, pad + "slider: " + slider.Value.ToString(CultureInfo.InvariantCulture));
@@ -286,35 +253,18 @@ namespace AndroidHost
             if (list.Header is View header)
                 Walk(header, depth);
             var all = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
-            Line(null, pad + "list (" + (list.IsGroupingEnabled ? all.Count + " groups" : all.Count + " rows") + "):");
-            if (list.IsGroupingEnabled)
-            {
-                for (int g = 0; g < all.Count; g++)
-                {
-                    var group = all.GetGroup(g);
-                    if (group == null)
-                        continue;
-                    string head = list.GroupDisplayBinding != null || list.GroupHeaderTemplate != null ? CellText(group.HeaderContent) : null;
-                    if (!string.IsNullOrEmpty(head))
-                        Line(null, pad + "  -- " + head + " --");
-                    for (int i = 0; i < group.Count; i++)
-                        Row(list, g, i, group[i], depth);
-                }
-            }
-            else
-            {
-                for (int i = 0; i < all.Count; i++)
-                    Row(list, -1, i, all[i], depth);
-            }
+            Line(null, pad + "list (" + all.Count + " rows):");
+            for (int i = 0; i < all.Count; i++)
+                Row(list, i, all[i], depth);
             if (list.Footer is View footer)
                 Walk(footer, depth);
         }
 
-        void Row(ListView list, int group, int index, Cell cell, int depth)
+        void Row(ListView list, int index, Cell cell, int depth)
         {
             string pad = new string(' ', depth * 2 + 2);
             string s = CellText(cell);
-            Number(new Item { Target = cell, Text = s, List = list, Group = group, Index = index }, pad + "row: " + s);
+            Number(new Item { Target = cell, Text = s, List = list, Index = index }, pad + "row: " + s);
             if (cell is ViewCell vc && vc.View != null)
                 WalkControls(vc.View, depth + 2);
         }
@@ -350,9 +300,6 @@ namespace AndroidHost
                     {
                         case EntryCell ec:
                             Number(new Item { Target = ec, Text = ec.Label }, pad + (ec.Label ?? "entry") + ": \"" + ec.Text + "\"" + Hint(ec.Placeholder));
-                            break;
-                        case SwitchCell sc:
-                            Number(new Item { Target = sc, Text = sc.Text }, pad + sc.Text + ": " + (sc.On ? "on" : "off"));
                             break;
                         case ViewCell vc:
                             if (vc.View != null)
@@ -412,8 +359,6 @@ namespace AndroidHost
                     return string.Join(" | ", new[] { tc.Text, tc.Detail }.Where(x => !string.IsNullOrEmpty(x)));
                 case EntryCell ec:
                     return ec.Label + ": " + ec.Text;
-                case SwitchCell sc:
-                    return sc.Text;
                 case ViewCell vc:
                     var labels = new List<string>();
                     CollectLabels(vc.View, labels);
@@ -485,9 +430,6 @@ namespace AndroidHost
                         return "the button is disabled";
                     b.SendClicked();
                     return null;
-                case ImageButton ib:
-                    ib.SendClicked();
-                    return null;
                 case InputView input:
                     // A tap focuses the field as on a phone: the field that had focus loses it first (its Unfocused event), then
                     // this one gets it (its Focused event, again if it had it); the headless platform has no focus of its own.
@@ -496,14 +438,9 @@ namespace AndroidHost
                     ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
                     return null;
                 case Switch _:
-                case CheckBox _:
-                case SwitchCell _:
                     return Toggle(item);
                 case Cell cell when item.List != null:
-                    if (item.Group >= 0)
-                        item.List.NotifyRowTapped(item.Group, item.Index, cell);
-                    else
-                        item.List.NotifyRowTapped(item.Index, cell);
+                    item.List.NotifyRowTapped(item.Index, cell);
                     return null;
                 case Cell cell when item.Table != null:
                     ((ITableViewController)item.Table).Model.RowSelected(cell);
@@ -566,22 +503,12 @@ namespace AndroidHost
 
         public string Toggle(Item item)
         {
-            switch (item.Target)
-            {
-                case Switch sw:
-                    if (!sw.IsEnabled)
-                        return "the switch is disabled";
-                    sw.IsToggled = !sw.IsToggled;
-                    return null;
-                case CheckBox cb:
-                    cb.IsChecked = !cb.IsChecked;
-                    return null;
-                case SwitchCell sc:
-                    sc.On = !sc.On;
-                    return null;
-                default:
-                    return "not a switch";
-            }
+            if (!(item.Target is Switch sw))
+                return "not a switch";
+            if (!sw.IsEnabled)
+                return "the switch is disabled";
+            sw.IsToggled = !sw.IsToggled;
+            return null;
         }
 
         public string Date(Item item, string value)

@@ -62,11 +62,6 @@ namespace AndroidHost
         /// <summary>True once the app has ended (its main activity finished) or quit was sent.</summary>
         public bool Finished { get; private set; }
 
-        /// <summary>The Forms screen (its numbered items; issue 7 fills a web view's login form from here).</summary>
-        public FormsScreen Forms => forms;
-
-        public Activity MainActivity => main;
-
         /// <summary>The activity on top, or null when an intent or nothing is.</summary>
         public Activity TopActivity => stack.LastOrDefault() as Activity;
 

@@ -42,34 +42,15 @@ namespace Evsanix.Device
 		/// <summary>The picker on screen (the newest) sees each code: while it is scanning, each listener of its overlay gets didScanBarcode(code, symbology). False when no picker is scanning.</summary>
 		public static bool Scan (string code, string symbology = "code128")
 		{
-			return Deliver ("didScanBarcode", true, code, symbology);
-		}
-
-		/// <summary>The overlay's cancel button: each listener of the newest picker's overlay gets didCancel(). False when there is no picker.</summary>
-		public static bool Cancel ()
-		{
-			return Deliver ("didCancel", false);
-		}
-
-		/// <summary>True while the newest picker is scanning.</summary>
-		public static bool IsScanning {
-			get {
-				lock (gate)
-					return pickers.TryGetValue (front, out var p) && p.Scanning;
-			}
-		}
-
-		static bool Deliver (string method, bool whenScanning, params object[] args)
-		{
 			Install ();
 			List<IntPtr> targets;
 			lock (gate) {
-				if (!pickers.TryGetValue (front, out var p) || whenScanning && !p.Scanning)
+				if (!pickers.TryGetValue (front, out var p) || !p.Scanning)
 					return false;
 				targets = listeners.TryGetValue (p.Overlay, out var l) ? l.ToList () : new List<IntPtr> ();
 			}
 			foreach (var listener in targets)
-				CallPeer (listener, method, args);
+				CallPeer (listener, "didScanBarcode", new object[] { code, symbology });
 			return true;
 		}
 

@@ -1,4 +1,4 @@
-// Stands in for Google Analytics (Xamarin.GooglePlayServices.Analytics): trackers keep the hits they are sent instead of uploading them.
+// Stands in for Google Analytics (Xamarin.GooglePlayServices.Analytics): trackers take the hits they are sent and upload them nowhere (no Google servers here).
 using System.Collections.Generic;
 using Android.Content;
 
@@ -10,40 +10,21 @@ namespace Android.Gms.Analytics
 
         public static GoogleAnalytics GetInstance(Context context) => instance;
 
-        public Tracker NewTracker(string trackingId) => new Tracker(trackingId);
+        public Tracker NewTracker(string trackingId) => new Tracker();
     }
 
     public class Tracker
     {
-        readonly List<IDictionary<string, string>> hits = new List<IDictionary<string, string>>();
-        string screenName;
-
-        internal Tracker(string trackingId)
+        internal Tracker()
         {
-            TrackingId = trackingId;
         }
 
-        public string TrackingId { get; }
-
-        /// <summary>Every hit sent, with the tracking id and the screen name current when it was sent.</summary>
-        public IReadOnlyList<IDictionary<string, string>> Hits
+        public void SetScreenName(string screenName)
         {
-            get
-            {
-                lock (hits)
-                    return hits.ToArray();
-            }
         }
-
-        public void SetScreenName(string screenName) => this.screenName = screenName;
 
         public void Send(IDictionary<string, string> hit)
         {
-            var sent = new Dictionary<string, string>(hit) { ["&tid"] = TrackingId };
-            if (screenName != null)
-                sent["&cd"] = screenName;
-            lock (hits)
-                hits.Add(sent);
         }
     }
 

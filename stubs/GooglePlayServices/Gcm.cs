@@ -1,5 +1,4 @@
-// Stands in for Google Play services GCM (Xamarin.GooglePlayServices.Gcm): the host hands push messages to the listener service; topic subscriptions are kept.
-using System.Collections.Generic;
+// Stands in for Google Play services GCM (Xamarin.GooglePlayServices.Gcm): the host hands push messages to the listener service, whatever the topic.
 using Android.Content;
 using Android.OS;
 
@@ -16,25 +15,11 @@ namespace Android.Gms.Gcm
     public class GcmPubSub
     {
         static readonly GcmPubSub instance = new GcmPubSub();
-        readonly List<string> topics = new List<string>();
 
         public static GcmPubSub GetInstance(Context context) => instance;
 
-        /// <summary>The topics subscribed to, in order.</summary>
-        public IReadOnlyList<string> Topics
-        {
-            get
-            {
-                lock (topics)
-                    return topics.ToArray();
-            }
-        }
-
         public void Subscribe(string registrationToken, string topic, Bundle extras)
         {
-            lock (topics)
-                if (!topics.Contains(topic))
-                    topics.Add(topic);
         }
     }
 }

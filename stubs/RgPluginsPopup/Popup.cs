@@ -10,17 +10,8 @@ namespace Rg.Plugins.Popup.Pages
 {
     public class PopupPage : ContentPage
     {
-        public bool CloseWhenBackgroundIsClicked { get; set; } = true;
-
         // Whether a tap on the background closes the popup.
-        protected virtual bool OnBackgroundClicked() => CloseWhenBackgroundIsClicked;
-
-        // The host calls this when the user taps outside the popup's content.
-        public async Task SendBackgroundClick()
-        {
-            if (OnBackgroundClicked())
-                await PopupNavigation.RemovePageAsync(this);
-        }
+        protected virtual bool OnBackgroundClicked() => true;
     }
 }
 

@@ -71,14 +71,6 @@ namespace Android.App
 		public virtual void SetContentView (int layoutResID) => contentView = LayoutInflater.Inflate (this, layoutResID);
 
 		public T FindViewById<T> (int id) where T : View => contentView?.FindViewById<T> (id);
-
-		public void RunOnUiThread (Action action)
-		{
-			if (HostRuntime.OnUiThread)
-				action ();
-			else
-				HostRuntime.Post (action);
-		}
 	}
 
 	public abstract class Service : ContextWrapper
@@ -129,6 +121,5 @@ namespace Android.App
 		public IntentFilterAttribute (string[] actions) { Actions = actions; }
 		public string[] Actions { get; }
 		public string[] Categories { get; set; }
-		public string DataScheme { get; set; }
 	}
 }

@@ -79,7 +79,6 @@ namespace Android.App
 			public Builder (Context context) { dialog = new AlertDialog (context); }
 
 			public Builder SetTitle (string title) { dialog.Title = title; return this; }
-			public Builder SetMessage (string message) { dialog.Message = message; return this; }
 			public Builder SetView (View view) { dialog.View = view; return this; }
 			public Builder SetPositiveButton (string text, EventHandler<DialogClickEventArgs> handler) => SetButton (DialogButtonType.Positive, text, handler);
 			public Builder SetNegativeButton (string text, EventHandler<DialogClickEventArgs> handler) => SetButton (DialogButtonType.Negative, text, handler);

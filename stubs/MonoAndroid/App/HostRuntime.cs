@@ -9,15 +9,12 @@ namespace Android.App
 {
 	public static class HostRuntime
 	{
-		/// <summary>Context.StartActivity(intent) hands the intent here (null: only recorded in Started).</summary>
+		/// <summary>Context.StartActivity(intent) hands the intent here.</summary>
 		public static Action<Context, Intent> ActivityStarter;
 		/// <summary>Context.StartService(intent).</summary>
 		public static Action<Context, Intent> ServiceStarter;
 		/// <summary>Activity.Finish().</summary>
 		public static Action<Activity> ActivityFinished;
-
-		/// <summary>Every intent given to StartActivity or StartService, in order.</summary>
-		public static readonly List<Intent> Started = new List<Intent> ();
 
 		static string filesDir;
 
@@ -77,11 +74,6 @@ namespace Android.App
 			}
 		}
 
-		internal static void Start (Context context, Intent intent, Action<Context, Intent> starter)
-		{
-			lock (Started)
-				Started.Add (intent);
-			starter?.Invoke (context, intent);
-		}
+		internal static void Start (Context context, Intent intent, Action<Context, Intent> starter) => starter?.Invoke (context, intent);
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Android runtime (Mono.Android): Android.Content (Context, Intent, BroadcastReceiver) and Android.Content.PM.
+// Stand-in for the Android runtime (Mono.Android): Android.Content (Context, Intent) and Android.Content.PM.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -67,11 +67,6 @@ namespace Android.Content
 	}
 
 	public class ClipData : Java.Lang.Object { }
-
-	public abstract class BroadcastReceiver : Java.Lang.Object
-	{
-		public abstract void OnReceive (Context context, Intent intent);
-	}
 
 	[Flags]
 	public enum ActivityFlags

@@ -53,13 +53,6 @@ namespace Android.Net
 		/// <summary>Every value of the query parameter, decoded, in order; empty when the key is absent.</summary>
 		public IList<string> GetQueryParameters (string key) => RawValues (key).Select (System.Uri.UnescapeDataString).ToList ();
 
-		/// <summary>The first value of the query parameter ('+' read as a space), or null.</summary>
-		public string GetQueryParameter (string key)
-		{
-			var v = RawValues (key).FirstOrDefault ();
-			return v == null ? null : System.Uri.UnescapeDataString (v.Replace ('+', ' '));
-		}
-
 		public override string ToString () => text;
 	}
 

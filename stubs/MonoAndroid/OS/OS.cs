@@ -18,7 +18,6 @@ namespace Android.OS
 		public ICollection<string> KeySet () => map.Keys.ToList ();
 
 		public void PutString (string key, string value) => Put (key, value);
-		public void PutStringArray (string key, string[] value) => Put (key, value);
 
 		public string GetString (string key) => Get (key) as string;
 		public string[] GetStringArray (string key) => Get (key) as string[];
@@ -57,7 +56,6 @@ namespace Android.Util
 	{
 		public static int Info (string tag, string msg) => Write ("I", tag, msg);
 		public static int Debug (string tag, string msg) => Write ("D", tag, msg);
-		public static int Warn (string tag, string msg) => Write ("W", tag, msg);
 		public static int Error (string tag, string msg) => Write ("E", tag, msg);
 
 		static int Write (string level, string tag, string msg)

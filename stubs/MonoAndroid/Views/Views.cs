@@ -115,8 +115,6 @@ namespace Android.Views
 		public T FindViewById<T> (int id) where T : View => FindViewTraversal (id) as T;
 
 		protected internal virtual View FindViewTraversal (int id) => Id == id ? this : null;
-
-		protected virtual void OnLayout (bool changed, int left, int top, int right, int bottom) { }
 	}
 
 	public class ViewGroup : View
@@ -153,12 +151,6 @@ namespace Android.Views
 		{
 			lock (children)
 				children.Remove (view);
-		}
-
-		public virtual void RemoveAllViews ()
-		{
-			lock (children)
-				children.Clear ();
 		}
 
 		protected virtual bool DrawChild (Canvas canvas, View child, long drawingTime) => true;

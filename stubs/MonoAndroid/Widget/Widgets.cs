@@ -1,4 +1,4 @@
-// Stand-in for the Android runtime (Mono.Android): Android.Widget (TextView, Button, EditText, ImageView, RelativeLayout, LinearLayout, FrameLayout).
+// Stand-in for the Android runtime (Mono.Android): Android.Widget (TextView, Button, EditText, ImageView, RelativeLayout).
 using System;
 using Android.Content;
 using Android.Graphics;
@@ -41,10 +41,6 @@ namespace Android.Widget
 	{
 		public ImageView (Context context) : base (context) { }
 		protected ImageView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
-
-		public Bitmap Bitmap { get; private set; }
-
-		public void SetImageBitmap (Bitmap bm) => Bitmap = bm;
 	}
 
 	public enum LayoutRules
@@ -65,23 +61,5 @@ namespace Android.Widget
 
 			public void AddRule (LayoutRules verb) { }
 		}
-	}
-
-	public enum Orientation
-	{
-		Horizontal = 0,
-		Vertical = 1,
-	}
-
-	public class LinearLayout : ViewGroup
-	{
-		public LinearLayout (Context context) : base (context) { }
-
-		public Orientation Orientation { get; set; }
-	}
-
-	public class FrameLayout : ViewGroup
-	{
-		public FrameLayout (Context context) : base (context) { }
 	}
 }
