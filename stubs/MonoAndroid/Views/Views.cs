@@ -134,8 +134,6 @@ namespace Android.Views
 		}
 
 		protected internal virtual View FindViewTraversal (int id) => Id == id ? this : null;
-
-		protected virtual void OnLayout (bool changed, int left, int top, int right, int bottom) { }
 	}
 
 	public class ViewGroup : View
@@ -172,12 +170,6 @@ namespace Android.Views
 		{
 			lock (children)
 				children.Remove (view);
-		}
-
-		public virtual void RemoveAllViews ()
-		{
-			lock (children)
-				children.Clear ();
 		}
 
 		protected virtual bool DrawChild (Canvas canvas, View child, long drawingTime) => true;
