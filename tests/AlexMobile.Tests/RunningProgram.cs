@@ -4,6 +4,10 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using SalesforceOrg;
+using Xunit;
+
+// Each job starts its own org and program (waits are timed): the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace AlexMobile.Tests
 {

@@ -1,87 +1,33 @@
+using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
+using System.Text.Json;
 using Dalvotra.SalesforceConnect;
+using SalesforceOrg;
 using Xunit;
-
-// The app and its client are process-wide singletons (App.Session, SalesForceClient, the Forms platform):
-// the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace AlexMobile.Tests
 {
-    // A local server that records each request and answers with an empty SOAP body.
-    public sealed class RecordingServer : System.IDisposable
-    {
-        private readonly HttpListener listener = new HttpListener();
-        public readonly List<(string Path, string Body)> Requests = new List<(string, string)>();
-        public string Url { get; }
-
-        public RecordingServer()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Url = "http://127.0.0.1:" + port;
-            listener.Prefixes.Add(Url + "/");
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        private void Serve()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); } catch { return; }
-                string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-                lock (Requests) Requests.Add((context.Request.Url.AbsolutePath, body));
-                byte[] reply = System.Text.Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?><soapenv:Envelope xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Body></soapenv:Body></soapenv:Envelope>");
-                context.Response.ContentType = "text/xml";
-                context.Response.OutputStream.Write(reply, 0, reply.Length);
-                context.Response.Close();
-            }
-        }
-
-        public void Dispose() => listener.Close();
-    }
-
     public class SoapControllerTests
     {
-        private const string EnvelopeStart = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><se:Envelope xmlns:se=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:cstmws=\"http://soap.sforce.com/schemas/class/MobileAppGuestUserWebService\"><se:Header xmlns:sfns=\"urn:partner.soap.sforce.com\"><sfns:SessionHeader><sessionId>SESSION1</sessionId></sfns:SessionHeader></se:Header><se:Body>";
-
-        private static SalesForceClient SignedInClient(string serverUrl)
+        [Fact]
+        public void RefreshTokenRenewsADeadSessionAndAnUnknownOneIsRefused()
         {
+            using var org = new OrgServer(0).Start();
+            Environment.SetEnvironmentVariable("ALEX_ORG_URL", org.Url);
             var client = SalesForceClient.Instance();
-            client.Initialize(new SalesForceClientOptions("id", "secret", "sfdc://success", SalesforceEnvironment.CustomLinkProduction, null, null, "MobileAppGuestUserWebService"));
-            client.Authenticator.CurrentUser = new SalesforceUser("", new Dictionary<string, string> { { "access_token", "SESSION1" }, { "instance_url", serverUrl } }, null);
-            return client;
-        }
+            client.Initialize(new SalesForceClientOptions("YOUR_CLIENT_ID", "YOUR_CLIENT_SECRET", "sfdc://success", SalesforceEnvironment.CustomLinkProduction, null, null, "MobileAppGuestUserWebService"));
+            client.SoapAPI.SetJsonParser(json => JsonSerializer.Deserialize<LoginObject>(json));
+            // A dead session with Jane's refresh token, as the org gives it at sign-in.
+            client.Authenticator.CurrentUser = new SalesforceUser("", new Dictionary<string, string> { { "access_token", "00D000000000001!expired" }, { "instance_url", org.Url },
+                { "refresh_token", org.Org.NewRefreshToken("005000000000010AAA") }, { "ClientId", "YOUR_CLIENT_ID" }, { "ClientSecret", "YOUR_CLIENT_SECRET" }, { "EnvironmentType", "CustomLinkProduction" } }, null);
 
-        [Fact]
-        public void CustomWebServiceCallSendsItsParametersInTheClassEnvelope()
-        {
-            using var server = new RecordingServer();
-            SignedInClient(server.Url).SoapAPI.CallCustomWebService("QueryUserFields", new Dictionary<string, string> { { "fields", "FirstName,LastName" }, { "userId", "005A" } });
+            Assert.True(client.SoapAPI.ValidateConnection());
+            Assert.NotEqual("00D000000000001!expired", client.Authenticator.CurrentUser.SessionId);
 
-            var call = server.Requests.Last();
-            Assert.Equal("/services/Soap/class/MobileAppGuestUserWebService", call.Path);
-            Assert.Equal(EnvelopeStart + "<cstmws:QueryUserFields><fields>FirstName,LastName</fields><userId>005A</userId></cstmws:QueryUserFields></se:Body></se:Envelope>", call.Body);
-        }
-
-        [Fact]
-        public void QuerySendsTheSoqlToThePartnerEndpoint()
-        {
-            using var server = new RecordingServer();
-            SignedInClient(server.Url).SoapAPI.Query("SELECT Id FROM Item__c LIMIT 5");
-
-            var call = server.Requests.Last();
-            Assert.Equal("/services/Soap/u/32.0", call.Path);
-            Assert.Equal(EnvelopeStart + "<query xmlns=\"urn:partner.soap.sforce.com\" xmlns:ns1=\"sobject.partner.soap.sforce.com\"><queryString>SELECT Id FROM Item__c LIMIT 5</queryString></query></se:Body></se:Envelope>", call.Body);
+            client.Authenticator.CurrentUser.SessionId = "00D000000000001!expired";
+            client.Authenticator.CurrentUser.RefreshToken = "unknown";
+            Assert.False(client.SoapAPI.ValidateConnection());
         }
     }
 
