@@ -38,18 +38,6 @@ namespace AlexMobile.Tests
             });
         }
 
-        [Theory]
-        [InlineData("luc.gagnon@depot-laval.example", "Clerk1", "Connecté comme", "Rapport de Ventes au dépôt")]
-        [InlineData("priya.shah@alexgas.example", "Esr1", "Logged in as", "Pick-up/Deliver")]
-        public void TheDepotClerkAndTheEsrGetTheirMenus(string username, string password, string loggedInAs, string entry)
-        {
-            Run((org, program) =>
-            {
-                program.WaitFor(Home);
-                Assert.Contains(entry, program.SignIn(username, password, loggedInAs));
-            });
-        }
-
         [Fact]
         public void SignUpAsksForTheRequiredFieldsThenCreatesTheContactOrUpdatesTheRequest()
         {

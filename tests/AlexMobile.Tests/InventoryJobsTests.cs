@@ -70,7 +70,9 @@ namespace AlexMobile.Tests
                 program.Send("tap Storage");
                 program.WaitFor("ALX0000102", "[ New Audit ]");
                 program.Send("tap ALX0000102");
-                program.WaitFor("PG_BarcodeDetail");
+                string detail = program.WaitFor("=== ALX0000102 (PG_BarcodeDetail) ===", "History  (tap)");
+                foreach (string text in new[] { "AR 300 - Argon 300", "Site : Northwind Welding - Montreal", "Department : Storage", "Full_InUse_Empty.Empty_Active" })
+                    Assert.Contains(text, detail);
             });
         }
 

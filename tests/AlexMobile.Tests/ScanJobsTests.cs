@@ -90,28 +90,6 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J5_ABarcodeOpenedFromTheInventoryShowsItsItemSiteAndStatus()
-        {
-            Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
-            {
-                program.Send("menu");
-                program.WaitFor("MenuPage) ===");
-                program.Send("tap Inventory");
-                program.WaitFor("Northwind Welding - Montreal  (tap)");
-                program.Send("tap Northwind Welding - Montreal");
-                program.WaitFor("Storage  (tap)");
-                program.Send("tap Storage");
-                program.WaitFor("AR 300 - Argon 300  (tap)");
-                program.Send("tap AR 300 - Argon 300");
-                program.WaitFor("ALX0000102  (tap)");
-                program.Send("tap ALX0000102");
-                string detail = program.WaitFor("=== ALX0000102 (PG_BarcodeDetail) ===", "History  (tap)");
-                foreach (string text in new[] { "AR 300 - Argon 300", "Site : Northwind Welding - Montreal", "Department : Storage", "Full_InUse_Empty.Empty_Active" })
-                    Assert.Contains(text, detail);
-            });
-        }
-
-        [Fact]
         public void J6_DocumentsOpenAsPdfOrInTheViewerThatSendsThem()
         {
             Run(null, null, (org, program) =>

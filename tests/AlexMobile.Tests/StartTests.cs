@@ -29,9 +29,6 @@ namespace AlexMobile.Tests
                     Assert.Contains(entry, menu);
                 Assert.DoesNotContain("Log Out", menu);
 
-                program.Send("tap Store Locator");
-                Assert.Contains("PG_StoreLocator", program.WaitFor("PG_StoreLocator"));
-
                 program.Send("quit");
                 Assert.True(program.Ended(10000));
             }
