@@ -122,10 +122,12 @@ namespace AlexMobile.Tests
 
                 // The org fails the case (its site is gone meanwhile): the audit page on screen says so and stays.
                 var site = org.Org.Table("Site__c").Single(s => s["Id"] == Montreal);
-                org.Org.Table("Site__c").Remove(site);
+                lock (org.Org)
+                    org.Org.Table("Site__c").Remove(site);
                 program.Send("tap Submit");
                 program.WaitFor("Something went wrong");
-                org.Org.Table("Site__c").Add(site);
+                lock (org.Org)
+                    org.Org.Table("Site__c").Add(site);
                 program.Send("answer OK");
                 program.WaitFor("[ Submit ]");
                 program.Send("tap Submit");
@@ -185,8 +187,9 @@ namespace AlexMobile.Tests
                 string depot = program.WaitFor("Depot floor", "[ Nouvel audit ]");
                 Assert.Contains("P:4", depot);
                 Assert.Contains("V:2", depot);
-                foreach (var cylinder in org.Org.Table("Barcode__c").Where(b => b["Site__c"] == "a01000000000003AAA"))
-                    cylinder["Site__c"] = null;
+                lock (org.Org)
+                    foreach (var cylinder in org.Org.Table("Barcode__c").Where(b => b["Site__c"] == "a01000000000003AAA"))
+                        cylinder["Site__c"] = null;
                 program.Send("tap Nouvel audit");
                 program.WaitFor("EvsanixActivity");
                 program.Send("scan D300011");

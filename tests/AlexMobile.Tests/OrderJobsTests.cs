@@ -162,7 +162,7 @@ namespace AlexMobile.Tests
                 program.Send("menu");
                 program.Send("tap Log Out");
                 program.WaitFor("PG_LogOut");
-                System.Threading.Thread.Sleep(3000);
+                // SignIn first waits for the guest menu's Login, which the logout builds once it is done.
                 lock (org.Org)
                     org.Org.Table("Order__c").RemoveAll(o => o["Order_Taken_By__c"] == "005000000000012AAA");
                 program.SignIn("priya.shah@alexgas.example", "Esr1");
