@@ -171,7 +171,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void TheDepotReplenishesToItsTargetsLessItsFullCylinders()
+        public void TheDepotReplenishesToItsTargetsLessItsFullCylindersAndOrdersHardGoods()
         {
             Run((org, program) =>
             {
@@ -187,6 +187,19 @@ namespace AlexMobile.Tests
 
                 var order = org.Org.Table("Order__c").Single(o => o["Site__c"] == "a01000000000003AAA" && org.Org.Get(o, "Print_Name__c") == "Luc Gagnon");
                 Assert.Equal("5", org.Org.Table("Order_Line_Item__c").Single(l => l["Order__c"] == order["Id"])["Ordered_Quantity__c"]);
+
+                // J24's hard-goods order: a line of hard goods for the clerk's own site, by AL Truck and on account.
+                Do(program, new[] { "tap OK", "menu", "tap Inventaire dépôt" }, "[ Commander des produits ]");
+                Do(program, new[] { "tap Commander des produits" }, "Aucun item produit sélectionné");
+                Do(program, new[] { "tap 16" }, "entry: \"\" (Item)");
+                Do(program, new[] { "type 15 062700000005", "tap 16" }, "WIRE ER70S6 - MIG wire ER70S-6");
+                Do(program, new[] { "tap Passer la commande" }, "entry: \"Depot Laval\" (Site)", "On account");
+                Do(program, new[] { "tap Continuer" }, "Entrez le nom");
+                Do(program, new[] { "type 23 Luc Gagnon", "tap Valider la commande" }, "Merci pour votre commande");
+                var hardGoods = org.Org.Table("Order__c").Single(o => o["Name"] == "ORD-000105");
+                Assert.Equal(("a01000000000003AAA", "AL Truck", "On account"), (hardGoods["Site__c"], hardGoods["Shipment_Method__c"], hardGoods["Payment_Method__c"]));
+                var line = org.Org.Table("Order_Line_Item__c").Single(l => l["Order__c"] == hardGoods["Id"]);
+                Assert.Equal(("a03000000000005AAA", "1"), (line["Item__c"], line["Ordered_Quantity__c"]));
             });
         }
 
