@@ -454,7 +454,7 @@ namespace AndroidHost
             }
             // A label or image in a list row without its own tap: the row's tap.
             Item row = RowOf(item.Target as Element);
-            if (row != null)
+            if (row != null && row != item)
                 return Tap(row);
             return "nothing to tap there";
         }
