@@ -35,8 +35,6 @@ namespace AndroidHost
         public const string AppAssembly = "DorsaTraAlexMobileAndroid";
 
         /// <summary>The fixed hosts the app names; ALEX_ORG_URL points them at this machine.</summary>
-        public static readonly string[] OrgHosts = { "login.salesforce.com", "test.salesforce.com", "portal.example", "dev-portal.example" };
-
         public const string Help = "commands: tap N|TEXT, type N TEXT, pick N ITEM, toggle N, row N, date N YYYY-MM-DD, back, menu, answer TEXT, "
             + "scan CODE..., sign, push key=value... | push FIELD..., link URI, notification N, photo PATH, network on|off, sleep, resume, screen, quit";
 
@@ -74,7 +72,7 @@ namespace AndroidHost
             string org = Environment.GetEnvironmentVariable("ALEX_ORG_URL");
             if (string.IsNullOrEmpty(org) || !Uri.TryCreate(url, UriKind.Absolute, out Uri u))
                 return null;
-            if (OrgHosts.Contains(u.Host, StringComparer.OrdinalIgnoreCase))
+            if (ModernHttpClient.NativeMessageHandler.FixedHosts.Contains(u.Host, StringComparer.OrdinalIgnoreCase))
                 return org.TrimEnd('/') + u.PathAndQuery + u.Fragment;
             return u.GetLeftPart(UriPartial.Authority) == new Uri(org).GetLeftPart(UriPartial.Authority) ? url : null;
         }

@@ -10,7 +10,8 @@ namespace ModernHttpClient
 {
     public class NativeMessageHandler : HttpClientHandler
     {
-        private static readonly string[] FixedHosts = { "login.salesforce.com", "test.salesforce.com", "portal.example", "dev-portal.example" };
+        /// <summary>The app's fixed hosts, which the host's web view sends to the org too.</summary>
+        public static readonly string[] FixedHosts = { "login.salesforce.com", "test.salesforce.com", "portal.example", "dev-portal.example" };
 
         protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
