@@ -64,6 +64,8 @@ namespace DorsaTra.AlexMobile
 				return false;
 			if (string.IsNullOrEmpty (ShipmentMethod))
 				return false;
+			if (userType == ALCUserType.DepotClerk_User && PaymentMethod != "On account" && (Comments == null || !Comments.ToCharArray ().Any(Char.IsDigit)) )
+				return false;
 			return true;
 		}
 
@@ -96,10 +98,9 @@ namespace DorsaTra.AlexMobile
 				return Definitions.Translation ("TR-00105");
 			if (string.IsNullOrEmpty (ShipmentMethod))
 				return Definitions.Translation ("TR-00105");
-			// Depot clerk check exists only here and not in IsValid, so it is reached only after
-			// every IsValid check has passed; Comments must not be null here or ToCharArray
-			// throws.
-			if (userType == ALCUserType.DepotClerk_User && PaymentMethod != "On account" && !Comments.ToCharArray ().Any(Char.IsDigit) )
+			// Depot clerk check comes last, as in IsValid; null Comments count as having no
+			// digit.
+			if (userType == ALCUserType.DepotClerk_User && PaymentMethod != "On account" && (Comments == null || !Comments.ToCharArray ().Any(Char.IsDigit)) )
 				return Definitions.Translation ("TR-00304");
 			// Reached when every check above passes.
 			return "Unknown error.";

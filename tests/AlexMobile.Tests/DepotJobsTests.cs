@@ -48,16 +48,21 @@ namespace AlexMobile.Tests
                 program.Send("pick 9 Enlèvement par client");
                 program.Send("pick 11 Comptant");
                 program.Send("tap Continuer");
+                // A cash payment needs the amount paid in the comments.
+                Assert.Contains("Merci d'entrer le montant payé dans le champ Commentaires", program.WaitFor("Merci d'entrer le montant payé"));
+                program.Send("answer OK");
+                program.Send("type 7 Payé 139,46 $");
+                program.Send("tap Continuer");
                 program.WaitFor("Valider la commande");
 
                 program.Send("tap Valider la commande");
                 Assert.Contains("Merci d'entrer le nom de la personne qui signe", program.WaitFor("Merci d'entrer le nom"));
                 program.Send("answer OK");
-                program.Send("type 31 Marc Tremblay");
+                program.Send("type 32 Marc Tremblay");
                 program.Send("tap Valider la commande");
                 Assert.Contains("La commande n'est pas signée", program.WaitFor("La commande n'est pas signée"));
                 program.Send("answer OK");
-                program.Send("tap 33");
+                program.Send("tap 34");
                 program.WaitFor("SignatureCapture");
                 program.Send("sign");
                 program.WaitFor("Valider la commande");
