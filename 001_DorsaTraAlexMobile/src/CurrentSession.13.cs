@@ -63,8 +63,8 @@ namespace DorsaTra.AlexMobile{
         }
 
         /// <summary>
-        /// Sends the four values to the "CreatePORecord" web service. The result of that call is
-        /// neither checked nor logged, and null is always returned, never a list.
+        /// Sends the four values to the "CreatePORecord" web service. A failed call is logged and
+        /// null is returned; a successful call returns an empty list.
         /// </summary>
         public List<ALC_PO> CreatePORecord(string POName, string SiteId, string AccountNumber, string DepartmentId) {
 
@@ -82,8 +82,13 @@ namespace DorsaTra.AlexMobile{
             Dalvotra.SalesforceConnect.SoapPod queryResult = soapController.CallCustomWebService(
                 customWebService,
                 payload, tokenSource);
+            if (!queryResult.Success || queryResult.HasError)
+            {
+                DebugToConsole("[DS] [CurrentSession] [CreatePORecord] queryResult = " + queryResult.DisplayErrorInDetails);
+                return null;
+            }
 
-            return null;
+            return new List<ALC_PO>();
         }
 
 
