@@ -273,10 +273,10 @@ namespace DorsaTra.AlexMobile
                         }
                         else { SalesForceConnectUtilities.SFCDebug("[CollectOtherUserFields] recordContactSite[Depot_Transfer_Site__c] Not found"); }
 
-                        if (recordContactSite.fieldDictionary.ContainsKey("Depot_Transfer_Site__r"))
+                        if (recordContactSite != null && recordContactSite.fieldDictionary.ContainsKey("Depot_Transfer_Site__r"))
                         {
                             SalesforceRecord recordContactSiteDepotTransferSite = recordContactSite["Depot_Transfer_Site__r"] as SalesforceRecord;
-                            if (recordContactSiteDepotTransferSite.fieldDictionary.ContainsKey("Location_ID__c"))
+                            if (recordContactSiteDepotTransferSite != null && recordContactSiteDepotTransferSite.fieldDictionary.ContainsKey("Location_ID__c"))
                             {
                                 CurrentUser["ContactSiteDepotTransferSiteWarehouse"] = recordContactSiteDepotTransferSite["Location_ID__c"] as string;
                             }
