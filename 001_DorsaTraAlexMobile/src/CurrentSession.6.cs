@@ -153,6 +153,10 @@ namespace DorsaTra.AlexMobile
                 Dictionary<string, string> functionParameters = new Dictionary<string, string>();
                 functionParameters.Add("itemId", itemId);
                 res = soapAPI.CallCustomWebService(functionName, functionParameters);
+                if ((!(res.Success && !(res.HasError))))
+                {
+                    return objs;
+                }
             }
             else
             {
