@@ -456,7 +456,7 @@ namespace DorsaTra.AlexMobile
 							BarcodefieldValuesOEC.SiteObject.Name = (siterec != null && siterec.fieldDictionary.ContainsKey("Name"))? siterec["Name"] as string : null;
 							// Number is filled from the site's Name, the same value as Name.
 							BarcodefieldValuesOEC.SiteObject.Number = (siterec != null && siterec.fieldDictionary.ContainsKey("Name"))? siterec["Name"] as string : null;
-							var acc = siterec.fieldDictionary.ContainsKey ("Account__r") ? siterec ["Account__r"] as SalesforceRecord : null;
+							var acc = (siterec != null && siterec.fieldDictionary.ContainsKey ("Account__r")) ? siterec ["Account__r"] as SalesforceRecord : null;
 
 							BarcodefieldValuesOEC.SiteObject.AccountNumber = (acc != null && acc.fieldDictionary.ContainsKey ("Oracle_Account_Number__c")) ? acc ["Oracle_Account_Number__c"] as string : null;
 						}
