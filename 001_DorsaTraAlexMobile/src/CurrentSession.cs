@@ -395,7 +395,7 @@ namespace DorsaTra.AlexMobile
             if (Salesforce == null)
                 return null;
 
-            return (CurrentUser as SalesforceUser).ToDictionary();
+            return (CurrentUser as SalesforceUser)?.ToDictionary();
         }
 
 
