@@ -216,15 +216,18 @@ namespace DorsaTra.AlexMobile
                             // Set date in desired format
                             DateTime timestamp = DateTime.UtcNow;
                             // An empty timestamp skips parsing and leaves the UTC-now default
-                            // unused, because the label text below is then empty as well. Any
-                            // non-empty value must match the exact pattern, or ParseExact throws
-                            // inside the main-thread callback.
-                            if ((barcodeHistory.Timestamp) != "")
+                            // unused, because the label text below is then empty as well. A
+                            // value that cannot be parsed keeps the default.
+                            if (!String.IsNullOrEmpty(barcodeHistory.Timestamp))
                             {
-                                // The pattern expects millisecond precision and a literal Z, for
-                                // example "2020-03-05T14:07:09.123Z". The invariant culture keeps
-                                // the parse independent of device settings.
-                                timestamp = DateTime.ParseExact(barcodeHistory.Timestamp, "yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture);
+                                // Values such as "2020-03-05T14:07:09.123Z" are read as UTC and
+                                // converted to local time. The invariant culture keeps the parse
+                                // independent of device settings.
+                                DateTime parsedTimestamp;
+                                if (DateTime.TryParse(barcodeHistory.Timestamp, System.Globalization.CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out parsedTimestamp))
+                                {
+                                    timestamp = parsedTimestamp;
+                                }
                             }
 
 
