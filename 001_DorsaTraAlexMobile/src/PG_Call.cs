@@ -37,7 +37,7 @@ namespace DorsaTra.AlexMobile
                 if (userSettings.ContainsKey("OFD_ContactState"))
                 {
                     string contactState = userSettings["OFD_ContactState"];
-                    string contactCountry = userSettings["OFD_Country"];
+                    string contactCountry = userSettings.ContainsKey("OFD_Country") ? userSettings["OFD_Country"] : "";
 
                     // A Canadian province or a Canadian country gets the toll-free number. Every
                     // other contact gets the short local number.
