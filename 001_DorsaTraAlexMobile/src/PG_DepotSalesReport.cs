@@ -167,7 +167,6 @@ namespace DorsaTra.AlexMobile
 					};
 
 					backgroundContainer.Children.Add(calendar);
-					background.Children.Add(backgroundContainer);
 
 					popUpLayout.ShowPopup(background);
 				};
@@ -272,7 +271,6 @@ namespace DorsaTra.AlexMobile
 
 					backgroundContainer.Children.Add(calendar);
 
-					background.Children.Add(backgroundContainer);
 					popUpLayout.ShowPopup(background);
 				};
 				transactionsToDateEdit.GestureRecognizers.Add(frameTapGestureRecogniser);
