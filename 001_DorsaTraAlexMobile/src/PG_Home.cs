@@ -125,10 +125,9 @@ namespace DorsaTra.AlexMobile
 
 					if(!string.IsNullOrEmpty(customSettingsTrimmed))
 					{
-						// Custom settings are fields joined by "[[!]]"; RemoveEmptyEntries drops
-						// empty fields, so one blank field shifts the count and all custom content
-						// is skipped.
-						string[] elements = customSettingsTrimmed.Split(new string[] { "[[!]]" }, StringSplitOptions.RemoveEmptyEntries);
+						// Custom settings are fields joined by "[[!]]"; empty fields are kept so
+						// each field stays at its position.
+						string[] elements = customSettingsTrimmed.Split(new string[] { "[[!]]" }, StringSplitOptions.None);
 						// Fields are used only when the count matches exactly; otherwise the
 						// bundled image and the placeholder texts stay.
 						if(elements.Length == (UInt32)Constants.ALCCustomDataSiteFields.ALC_total_fields)
