@@ -325,7 +325,7 @@ namespace DorsaTra.AlexMobile
                 notifyPicker.Items.Add(tempData.Name);
 				// This indexer throws if the user dictionary lacks the role key or the contact id
 				// key.
-				if(currentUser["OFD_Community_Role__c"] == "End User" || currentUser["OFD_Community_Role__c"] == "Depot Clerk")
+				if(currentUser != null && (currentUser["OFD_Community_Role__c"] == "End User" || currentUser["OFD_Community_Role__c"] == "Depot Clerk"))
 				{
 					if (tempData.id == currentUser["OFD_ContactId"])
 					{
