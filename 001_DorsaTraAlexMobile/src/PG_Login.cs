@@ -209,13 +209,13 @@ namespace DorsaTra.AlexMobile
 			}
 			else if (urlString.Contains("code"))
 			{
-				// getUrlParameters does not unescape, so code holds the text exactly as it appears
-				// in the URL.
+				// getUrlParameters does not unescape, so code is unescaped here before it is
+				// form-encoded again.
 				var queryValues = getUrlParameters(urlString);
 
 				if (queryValues.ContainsKey("code") && HasExpectedState(queryValues))
 				{
-					var code = queryValues["code"];
+					var code = Uri.UnescapeDataString(queryValues["code"]);
 
 					var accessTokenQuery = new Dictionary<string, string>
 					{
@@ -293,6 +293,11 @@ namespace DorsaTra.AlexMobile
 			if( App.Salesforce.SoapAPI != null )
 			{
 				response = App.Salesforce.SoapAPI.GetUserInfo (data["access_token"], data["instance_url"]);
+			}
+
+			if (response == null)
+			{
+				return;
 			}
 
 			var getUserInfoResultRes = (GetUserInfoResult)response.ResponseObject;
