@@ -196,6 +196,7 @@ namespace DorsaTra.AlexMobile
                     //Check if we selected to Add Contact
                     if (notifyPicker.SelectedIndex == notifyPicker.Items.Count - 1 && this.allowCreateUser)
                     {
+                        notifyPicker.SelectedIndex = -1;
                         notifyPicker.Title = Definitions.Translation("TR-00027");
 
                         Dictionary<string, object> contactParameters = new Dictionary<string, object>();
