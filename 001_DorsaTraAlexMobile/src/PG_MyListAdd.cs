@@ -298,20 +298,19 @@ namespace DorsaTra.AlexMobile
 								foreach (string searchString in _searchParameter.Split (' '))
 								{
 									// All three fields must be non-null here, or IndexOf throws.
-									// Unlike the other two fields, HarmonyItem is compared with
-									// the culture-sensitive, case-sensitive overload.
+									// Like the other two fields, HarmonyItem is compared
+									// ordinally, ignoring case.
 									if (recordIter1.Name.IndexOf (searchString, StringComparison.OrdinalIgnoreCase) != -1
-										|| recordIter1.HarmonyItem.IndexOf (searchString) != -1
+										|| recordIter1.HarmonyItem.IndexOf (searchString, StringComparison.OrdinalIgnoreCase) != -1
 										|| recordIter1.Description.IndexOf (searchString, StringComparison.OrdinalIgnoreCase) != -1)
 										searchStatus = true;
 								}
 
 								if (searchStatus) {
-									// myListPage is dereferenced here without a null check, so
-									// this branch depends on the page having been opened from
-									// PG_MyList.
+									// Items already on the calling list are skipped only when
+									// the page was opened from PG_MyList.
 									if (App.Session.siteListBtnClicked) {
-										if ((myListPage.SiteList_ItemNames != null) && (logAnIssuePage == null) && (myListPage.SiteList_ItemNames.Contains (recordIter1.Name))) {
+										if ((myListPage != null) && (myListPage.SiteList_ItemNames != null) && (logAnIssuePage == null) && (myListPage.SiteList_ItemNames.Contains (recordIter1.Name))) {
 											continue;
 										}
 									} else {
