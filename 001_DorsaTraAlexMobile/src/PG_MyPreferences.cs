@@ -231,7 +231,6 @@ namespace DorsaTra.AlexMobile
                     layoutRow_Profile14.Children.Add(layoutRow_Profile14Right);
                     layoutBase.Children.Add(layoutRow_Profile14);
                     layoutBase.Children.Add(new BoxView { Color = Color.FromRgb(200, 200, 200), HeightRequest = 1 });
-                    layoutBase.Children.Add(layoutRow_Profile14);
 
                     // Work Phone
                     var layoutRow_Profile15 = new StackLayout
@@ -263,7 +262,6 @@ namespace DorsaTra.AlexMobile
                     layoutRow_Profile15.Children.Add(layoutRow_Profile15Right);
                     layoutBase.Children.Add(layoutRow_Profile15);
                     layoutBase.Children.Add(new BoxView { Color = Color.FromRgb(200, 200, 200), HeightRequest = 1 });
-                    layoutBase.Children.Add(layoutRow_Profile15);
 
                     // Account Number
                     var layoutRow_Profile17 = new StackLayout
@@ -651,6 +649,10 @@ namespace DorsaTra.AlexMobile
                 receiveNotificationDateEntry.Unfocused += (sender, e) =>
                 {
                     SetNotificationSettings(receiveNotificationDateEntry.Text);
+                };
+                receiveNotificationDateEntry.TextChanged += (sender, e) =>
+                {
+                    receiveNotificationDays = receiveNotificationDateEntry.Text;
                 };
                 layoutRow_ExpiryDays.Children.Add(new BoxView { WidthRequest = 10 });
                 layoutRow_ExpiryDays.Children.Add(receiveNotificationDateEntry);
@@ -1249,9 +1251,8 @@ namespace DorsaTra.AlexMobile
                 {
 
                     // The saved custom settings are one string of fields joined by "[[!]]". Empty
-                    // pieces are dropped, so an empty field between two separators shifts every
-                    // later index.
-                    string[] split = customSettings.Split(new string[] { "[[!]]" }, StringSplitOptions.RemoveEmptyEntries);
+                    // fields are kept so each field stays at its position.
+                    string[] split = customSettings.Split(new string[] { "[[!]]" }, StringSplitOptions.None);
 
                     // Check if string split contains all information
                     if (split.Length > 5)
@@ -1464,8 +1465,8 @@ namespace DorsaTra.AlexMobile
 			this.oldValue_ReceiveNotification = userReceiveNotification.IsToggled;
 			this.oldValue_ExpiryDays = userExpiryDays.Text;
 
-			// changesToUpdate is not reset here. It changes only on the next call to
-			// CheckForChanges_GuestUser.
+			// changesToUpdate is reset here, since the saved values are now the baseline.
+			this.changesToUpdate = false;
 			btnUpdate.BackgroundColor = Color.Gray;
 
 			// The contact is created in the background after the local save. The local copy is
@@ -1503,11 +1504,12 @@ namespace DorsaTra.AlexMobile
 		/// <param name="state">State.</param>
 		public void SetNotificationSettings(bool state)
 		{
+			receivesAdvancedNotifications = state;
+			string currentDays = receiveNotificationDays;
 			Task.Run(() =>
 			{
-				// The switch state is sent together with the days value captured when the page was
-				// built, not the current text of the entry.
-				App.Session.SaveNotificationSettings(state.ToString(), receiveNotificationDays);
+				// The switch state is sent together with the current days value of the entry.
+				App.Session.SaveNotificationSettings(state.ToString(), currentDays);
 			});
 		}
 
@@ -1530,11 +1532,12 @@ namespace DorsaTra.AlexMobile
 				} 
 			}
 
+			bool currentState = receivesAdvancedNotifications;
 			Task.Run(() =>
 			{
-				// The raw text is sent even when it does not parse, together with the switch value
-				// read when the page was built.
-				App.Session.SaveNotificationSettings(receivesAdvancedNotifications.ToString(), days);
+				// The raw text is sent even when it does not parse, together with the current
+				// switch value.
+				App.Session.SaveNotificationSettings(currentState.ToString(), days);
 			});
 		}
 	}
