@@ -430,6 +430,8 @@ namespace DorsaTra.AlexMobile
             }
 
             itemDictionary.Remove(itemToDelete.id);
+            newOrderLineItems.Remove(itemToDelete.Name);
+            GlobalLineItems.getInstance().savedLineItems.Remove(itemToDelete.Name);
 
             InitializeOrder(null);
         }
@@ -491,7 +493,7 @@ namespace DorsaTra.AlexMobile
                                     // The saved ordered quantity is copied into
                                     // FavouriteTargetQuantity. A line item rebuilt below then
                                     // starts from that quantity instead of the favourite target.
-                                    item.ItemObject.FavouriteTargetQuantity = item.OrderedQuantity.ToString();
+                                    item.ItemObject.FavouriteTargetQuantity = item.OrderedQuantity.ToString(CultureInfo.InvariantCulture);
                                     gasesList.Where(p => p.id == item.ItemObject.id).ToList();
                                     if (!gasesList.Contains(item.ItemObject))
                                     {
@@ -504,7 +506,7 @@ namespace DorsaTra.AlexMobile
                                 }
                                 else
                                 {
-                                    item.ItemObject.FavouriteTargetQuantity = item.OrderedQuantity.ToString();
+                                    item.ItemObject.FavouriteTargetQuantity = item.OrderedQuantity.ToString(CultureInfo.InvariantCulture);
                                     if (!hardgoodsList.Contains(item.ItemObject))
                                     {
                                         /* Validacao adicional se existe o produto com o mesmo id na lista de items */
@@ -1414,13 +1416,14 @@ namespace DorsaTra.AlexMobile
                                     }
                                     else
                                     {
-                                        // Unlike the gas handler, typed values here update only
-                                        // the local line item. The order and the global store
-                                        // change only through the +/- buttons.
+                                        // As in the gas handler, a complete typed value also
+                                        // updates the order and the global store.
                                         newLineItem.OrderedQuantity = double.Parse(inputValue, CultureInfo.InvariantCulture);
                                         if (inputValue.Substring(inputValue.Length - 1, 1) != ".")
                                         {
                                             sentBy.Text = newLineItem.OrderedQuantity.ToString();
+                                            newOrderLineItems[newLineItem.Name].OrderedQuantity = newLineItem.OrderedQuantity;
+                                            GlobalLineItems.getInstance().savedLineItems[newLineItem.Name].OrderedQuantity = newLineItem.OrderedQuantity;
                                         }
                                     }
 
@@ -1720,10 +1723,11 @@ namespace DorsaTra.AlexMobile
 
                         _checkoutTapped = true;
 
-                        // Checkout is refused when no line item exists. _checkoutTapped is already
-                        // true at this point and stays true.
+                        // Checkout is refused when no line item exists, and _checkoutTapped is
+                        // cleared again.
                         if (itemDictionary.Count == 0)
                         {
+                            _checkoutTapped = false;
                             await DisplayAlert(Definitions.Translation("TR-00036"), Definitions.Translation("TR-00091"), Definitions.Translation("TR-00032"));
                             return;
                         }
