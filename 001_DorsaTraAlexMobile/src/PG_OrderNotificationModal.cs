@@ -67,9 +67,8 @@ namespace DorsaTra.AlexMobile
                 // can preselect that site.
                 App.Session.defaultSiteSetFromNotification = parametersDictionary["siteId"] as string;
 
-                // The menu navigation and the PushAsync below both get the same
-                // "notificationOrder" and "siteId" values. If one is changed, the other must
-                // change to match.
+                // The menu navigation passes the "notificationOrder" and "siteId" values to the
+                // order page.
                 App.RootPageInstance.NavigateTo(new MenuItem { Title = "Order", IconSource = "iconUpdate.png", TargetType = typeof(PG_Order) }, 
                                                 new Dictionary<string, object> 
                                                 { 
@@ -82,13 +81,9 @@ namespace DorsaTra.AlexMobile
                                                 true, 
                                                 false);
 
-                // This pushes onto this modal's navigation stack, while the modal itself is left
-                // open.
-                Navigation.PushAsync(new PG_Order(new Dictionary<string, object>
-                {
-                    {"notificationOrder", "true"},
-                    {"siteId", parametersDictionary["siteId"] } 
-                }));
+                // The modal is closed and the flag cleared, as on cancel.
+                App.Session.notificationShown = false;
+                Navigation.PopModalAsync();
               
 
 
