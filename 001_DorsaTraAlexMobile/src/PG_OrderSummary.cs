@@ -109,6 +109,7 @@ namespace DorsaTra.AlexMobile
 		String base64encodedSignature = "";
 
 		View previousContent;
+		ALCButton btnContinue;
 
 		/// <summary>
 		/// The page starts empty. The lists are filled and the layout is built on a background
@@ -1450,6 +1451,7 @@ namespace DorsaTra.AlexMobile
 				};
 
 				ALCButton btnContinueTop = new ALCButton { Text = " " + Definitions.Translation("TR-00126") + " ", HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center, WidthRequest = 280, HeightRequest = 60, BorderRadius = 15 };
+				btnContinue = btnContinueTop;
 				btnContinueTop.Clicked += async (sender, args) =>
 				{
 					// Checks run in order: printed name, then required signature, then
@@ -1626,11 +1628,11 @@ namespace DorsaTra.AlexMobile
 					}
 				}
 
+				bool wasEsrPickup = App.Session.esrPickup;
 				Task.Run(delegate
 				{
-					// Reads esrPickup on another task, while the flags are cleared just below, so
-					// the pickup transaction depends on which runs first.
-					if (App.Session.esrPickup)
+					// Uses the esrPickup value read before the flags are cleared just below.
+					if (wasEsrPickup)
 					{
 						App.Session.CreateNewPickupTransaction(newOrderId, this._orderSummaryData.SiteObject.LocationID);
 					}
@@ -1653,6 +1655,7 @@ namespace DorsaTra.AlexMobile
 					{
 						this.Content = this.previousContent;
 					}
+					this.btnContinue.IsEnabled = true;
 
 					await this.DisplayAlert("Error", "There was a problem Placing the Order.", "OK");
 				});
