@@ -850,6 +850,7 @@ namespace DorsaTra.AlexMobile {
 						}
 					}
 					if (_userType == ALCUserType.ALC_ESR_User && siteObj != null) {
+						_selectedDepartment = null;
 						if (data.DepartmentsWithSitesRecords.ContainsKey (siteObj.id)) {
 							_selectedSiteDepartmentList = data.DepartmentsWithSitesRecords [siteObj.id];
 							SetupDepartmentPicker ();
@@ -971,6 +972,10 @@ namespace DorsaTra.AlexMobile {
 						};
 						if (!String.IsNullOrEmpty(_selectedDepartment)) {
 							parameters.Add ("selectedDepartment", _selectedDepartment);
+						}
+						parameters.Add ("orderDetailData", data);
+						if (_preorderedItems != null) {
+							parameters.Add("predefinedOrderItems", _preorderedItems);
 						}
 						if (inventoryESR) {
 							parameters.Add("inventoryRenderData", data );
