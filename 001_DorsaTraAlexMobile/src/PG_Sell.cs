@@ -859,7 +859,7 @@ namespace DorsaTra.AlexMobile
 					newLineItem.ItemType = ALCOrderLineItemType.Gas;
 					itemDictionary["Return"].Add(item.id, newLineItem);
 					// returnOrderLineItems is keyed by Name, not id. Two ids with the same Name
-					// share the first line in this map, and the quantity popups and Next read it.
+					// share the first line in this map.
 					if (!returnOrderLineItems.ContainsKey(item.Name))
 					{
 						returnOrderLineItems.Add(item.Name, newLineItem);
@@ -1541,14 +1541,14 @@ namespace DorsaTra.AlexMobile
 			};
 
 			Entry inputItemQty = new Entry { Placeholder = Definitions.Translation("TR-00082", "default", null) };
-			// The entry starts at 1 when no line is keyed by this name or its quantity is zero.
-			if (!returnOrderLineItems.ContainsKey(item.Name) || returnOrderLineItems[item.Name].ReturnedQuantity.ToString() == "0")
+			// The entry starts at 1 when this line's quantity is zero.
+			if (newLineItem.ReturnedQuantity.ToString() == "0")
 			{
 				inputItemQty.Text = "1";
 			}
 			else
 			{
-				inputItemQty.Text = returnOrderLineItems[item.Name].ReturnedQuantity.ToString();
+				inputItemQty.Text = newLineItem.ReturnedQuantity.ToString();
 			}
 			inputItemQty.WidthRequest = 70;
 			inputItemQty.HeightRequest = 40;
@@ -1575,10 +1575,8 @@ namespace DorsaTra.AlexMobile
 						entry.Text = newLineItem.ReturnedQuantity.ToString();
 					}
 
-					// Keeps the name-keyed map in step with this line. Next reads quantities from
-					// that map.
-					returnOrderLineItems[newLineItem.Name].ReturnedQuantity = newLineItem.ReturnedQuantity;
-					lblItemQty.Text = returnOrderLineItems[newLineItem.Name].ReturnedQuantity.ToString();
+					// Next reads quantities from this line, which is stored under the item id.
+					lblItemQty.Text = newLineItem.ReturnedQuantity.ToString();
 				}
 				catch (Exception)
 				{
@@ -1596,20 +1594,19 @@ namespace DorsaTra.AlexMobile
 			};
 			btnMinus.Clicked += (sender, args) =>
 			{
-				// The quantity cannot drop to or below the number of scanned barcodes for the id.
+				// The quantity cannot drop below the number of scanned barcodes for the id.
 				// Example: with 3 barcodes, a quantity of 4 can go to 3 but not to 2. An id
 				// missing from the cart has no such limit.
 				bool canDecrement = !returnDictionary.ContainsKey(newLineItem.ItemObject.id)
-					|| returnDictionary[newLineItem.ItemObject.id].Count > newLineItem.ReturnedQuantity;
+					|| newLineItem.ReturnedQuantity > returnDictionary[newLineItem.ItemObject.id].Count;
 				// Depot clerks stop at 0. Other users can go below zero.
 				if (canDecrement && (newLineItem.ReturnedQuantity >= 1 || _userType != ALCUserType.DepotClerk_User))
 				{
 					newLineItem.ReturnedQuantity--;
 				}
 
-				returnOrderLineItems[newLineItem.Name].ReturnedQuantity = newLineItem.ReturnedQuantity;
-				inputItemQty.Text = returnOrderLineItems[newLineItem.Name].ReturnedQuantity.ToString();
-				lblItemQty.Text = returnOrderLineItems[newLineItem.Name].ReturnedQuantity.ToString();
+				inputItemQty.Text = newLineItem.ReturnedQuantity.ToString();
+				lblItemQty.Text = newLineItem.ReturnedQuantity.ToString();
 			};
 			layoutQuantity.Children.Add(new BoxView { WidthRequest = 20 });
 			layoutQuantity.Children.Add(btnMinus);
@@ -1626,9 +1623,8 @@ namespace DorsaTra.AlexMobile
 			btnPlus.Clicked += (sender, args) =>
 			{
 				newLineItem.ReturnedQuantity++;
-				returnOrderLineItems[newLineItem.Name].ReturnedQuantity = newLineItem.ReturnedQuantity;
-				inputItemQty.Text = returnOrderLineItems[newLineItem.Name].ReturnedQuantity.ToString();
-				lblItemQty.Text = returnOrderLineItems[newLineItem.Name].ReturnedQuantity.ToString();
+				inputItemQty.Text = newLineItem.ReturnedQuantity.ToString();
+				lblItemQty.Text = newLineItem.ReturnedQuantity.ToString();
 			};
 			layoutQuantity.Children.Add(btnPlus);
 
@@ -1643,8 +1639,8 @@ namespace DorsaTra.AlexMobile
 			btnOk.Clicked += (sender, args) =>
 			{
 				// A quantity of 0 when OK is pressed removes the whole item from the returns.
-				// Convert.ToInt32 throws if the label holds a fraction.
-				if (Convert.ToInt32(lblItemQty.Text) == 0)
+				// The label is read as a double, so a fractional quantity is accepted.
+				if (Convert.ToDouble(lblItemQty.Text) == 0)
 				{
 					DeleteItem(item, "Return");
 				}
@@ -1657,7 +1653,6 @@ namespace DorsaTra.AlexMobile
 			Definitions.AddHorizontalSeparatorLine(layoutPopup, Color.Black, 1);
 			layoutPopup.Children.Add(layoutQuantity);
 			Definitions.AddHorizontalSeparatorLine(layoutPopup, Color.Black, 1);
-			layoutOverlay.Children.Add(layoutPopup);
 			popUpLayout.ShowPopup(layoutOverlay);
 		}
 
@@ -1698,13 +1693,13 @@ namespace DorsaTra.AlexMobile
 			};
 
 			Entry inputItemQty = new Entry { Placeholder = Definitions.Translation("TR-00082", "default", null) };
-			if (!soldOrderLineItems.ContainsKey(item.Name) || soldOrderLineItems[item.Name].OrderedQuantity.ToString() == "0")
+			if (newLineItem.OrderedQuantity.ToString() == "0")
 			{
 				inputItemQty.Text = "1";
 			}
 			else
 			{
-				inputItemQty.Text = soldOrderLineItems[item.Name].OrderedQuantity.ToString();
+				inputItemQty.Text = newLineItem.OrderedQuantity.ToString();
 			}
 			inputItemQty.WidthRequest = 70;
 			inputItemQty.HeightRequest = 40;
@@ -1729,8 +1724,7 @@ namespace DorsaTra.AlexMobile
 						entry.Text = newLineItem.OrderedQuantity.ToString();
 					}
 
-					soldOrderLineItems[newLineItem.Name].OrderedQuantity = newLineItem.OrderedQuantity;
-					lblItemQty.Text = soldOrderLineItems[newLineItem.Name].OrderedQuantity.ToString();
+					lblItemQty.Text = newLineItem.OrderedQuantity.ToString();
 				}
 				catch (Exception)
 				{
@@ -1751,8 +1745,7 @@ namespace DorsaTra.AlexMobile
 								newLineItem.OrderedQuantity = double.Parse(args.NewTextValue);
 							}
 
-							soldOrderLineItems[newLineItem.Name].OrderedQuantity = newLineItem.OrderedQuantity;
-							lblItemQty.Text = soldOrderLineItems[newLineItem.Name].OrderedQuantity.ToString();
+							lblItemQty.Text = newLineItem.OrderedQuantity.ToString();
 						}
 						catch (Exception)
 						{
@@ -1781,9 +1774,8 @@ namespace DorsaTra.AlexMobile
 					newLineItem.OrderedQuantity--;
 				}
 
-				soldOrderLineItems[newLineItem.Name].OrderedQuantity = newLineItem.OrderedQuantity;
-				inputItemQty.Text = soldOrderLineItems[newLineItem.Name].OrderedQuantity.ToString();
-				lblItemQty.Text = soldOrderLineItems[newLineItem.Name].OrderedQuantity.ToString();
+				inputItemQty.Text = newLineItem.OrderedQuantity.ToString();
+				lblItemQty.Text = newLineItem.OrderedQuantity.ToString();
 			};
 			layoutQuantity.Children.Add(new BoxView { WidthRequest = 20 });
 			layoutQuantity.Children.Add(btnMinus);
@@ -1800,9 +1792,8 @@ namespace DorsaTra.AlexMobile
 			btnPlus.Clicked += (sender, args) =>
 			{
 				newLineItem.OrderedQuantity++;
-				soldOrderLineItems[newLineItem.Name].OrderedQuantity = newLineItem.OrderedQuantity;
-				inputItemQty.Text = soldOrderLineItems[newLineItem.Name].OrderedQuantity.ToString();
-				lblItemQty.Text = soldOrderLineItems[newLineItem.Name].OrderedQuantity.ToString();
+				inputItemQty.Text = newLineItem.OrderedQuantity.ToString();
+				lblItemQty.Text = newLineItem.OrderedQuantity.ToString();
 			};
 			layoutQuantity.Children.Add(btnPlus);
 
@@ -1840,7 +1831,6 @@ namespace DorsaTra.AlexMobile
 			Definitions.AddHorizontalSeparatorLine(layoutPopup, Color.Black, 1);
 			layoutPopup.Children.Add(layoutQuantity);
 			Definitions.AddHorizontalSeparatorLine(layoutPopup, Color.Black, 1);
-			layoutOverlay.Children.Add(layoutPopup);
 			popUpLayout.ShowPopup(layoutOverlay);
 		}
 
@@ -1935,9 +1925,9 @@ namespace DorsaTra.AlexMobile
 				List<ALCItem> items = cartEntry.Value;
 				ALCItem firstItem = items[0];
 				ALCOrderLineItem lineItem = new ALCOrderLineItem();
-				// Quantity comes from the name-keyed map, which holds the value edited in the
+				// Quantity comes from the id-keyed line, which holds the value edited in the
 				// popups.
-				lineItem.ReturnedQuantity = returnOrderLineItems[firstItem.Name].ReturnedQuantity;
+				lineItem.ReturnedQuantity = itemDictionary["Return"][firstItem.id].ReturnedQuantity;
 				lineItem.Name = firstItem.ItemBoth;
 				lineItem.ItemObject = firstItem;
 				lineItem.ItemObjectList = items;
@@ -1960,7 +1950,7 @@ namespace DorsaTra.AlexMobile
 				List<ALCItem> items = cartEntry.Value;
 				ALCItem firstItem = items[0];
 				ALCOrderLineItem lineItem = new ALCOrderLineItem();
-				lineItem.OrderedQuantity = soldOrderLineItems[firstItem.Name].OrderedQuantity;
+				lineItem.OrderedQuantity = itemDictionary["Sold"][firstItem.id].OrderedQuantity;
 				lineItem.Name = firstItem.ItemBoth;
 				lineItem.ItemObject = firstItem;
 				lineItem.ItemObjectList = items;
