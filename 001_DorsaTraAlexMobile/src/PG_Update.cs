@@ -166,12 +166,11 @@ namespace DorsaTra.AlexMobile
                     isMultiSite = true;
                 }
 
-                // Once two locations differ, the title becomes a mixed-location marker and the
-                // loop stops. Records after that point are not checked for a different site.
+                // Once two locations differ, the title becomes a mixed-location marker. The
+                // loop goes on so later records are still checked for a different site.
                 if (bcLocation != record.Location)
 				{
 					bcLocation = "- " + Definitions.Translation("TR-00146") + " -";
-					break;
 				}
 			}
 
@@ -537,6 +536,7 @@ namespace DorsaTra.AlexMobile
 
 						if (notifyPicker.SelectedIndex == -1)
 						{
+							selectedContactId = null;
 							return;
 						}
 
