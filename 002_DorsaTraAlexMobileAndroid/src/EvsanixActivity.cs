@@ -402,6 +402,7 @@ namespace DorsaTra.AlexMobile.Android
                 (see, ess) =>
                 {
                     DidManualSearch(userInput.Text);
+                    ToggleScannerOnOff();
                     HideKeyboard(userInput);
                 });
 
@@ -411,8 +412,7 @@ namespace DorsaTra.AlexMobile.Android
                 HideKeyboard(userInput);
             });
 
-            // Scanning pauses while the dialog is open; Ok does not toggle it back, only Cancel
-            // does.
+            // Scanning pauses while the dialog is open; both Ok and Cancel toggle it back.
             ToggleScannerOnOff();
 
             alert.Show();

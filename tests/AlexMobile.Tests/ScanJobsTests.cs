@@ -248,7 +248,13 @@ namespace AlexMobile.Tests
                 program.WaitFor("MenuPage) ===");
                 program.Send("tap Multi-scan");
                 program.WaitFor("=== EvsanixActivity ===");
-                program.Send("scan A12345C A12346K");
+                // A code typed through Manual, then the scanner goes on scanning.
+                program.Send("tap Manual");
+                program.WaitFor("[Ok]");
+                program.Send("type 1 A12345C");
+                program.Send("tap Ok");
+                program.WaitFor("Done (1)");
+                program.Send("scan A12346K");
                 program.WaitFor("Done (2)");
                 program.Send("tap Done");
                 string update = program.WaitFor("(PG_Update) ===", "Confirm Update");
