@@ -119,6 +119,10 @@ namespace DorsaTra.AlexMobile.Android
                     notificationParam[1] = siteId.Replace("://view", "");
                     LoadApplication(new App(notificationParam));
                 }
+                else
+                {
+                    LoadApplication(new App(null));
+                }
 
             }
                 else
@@ -225,7 +229,7 @@ namespace DorsaTra.AlexMobile.Android
             intent.PutExtra("parameters", param);
             PendingIntent pendingIntent =
                 PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.OneShot);
-            DateTime deliveryDate = Convert.ToDateTime(param[2]);
+            DateTime deliveryDate = Convert.ToDateTime(param[2], CultureInfo.InvariantCulture);
             // build notification
             Notification.Builder builder = new Notification.Builder(this)
                 .SetSmallIcon(Resource.Drawable.ic_app_logo)

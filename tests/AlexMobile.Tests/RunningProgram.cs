@@ -40,7 +40,7 @@ namespace AlexMobile.Tests
             Directory.Delete(files, true);
         }
 
-        /// <summary>environment: more settings of the program, as NAME=VALUE (e.g. ALEX_DEVICE_LANGUAGE=fr).</summary>
+        /// <summary>environment: more settings of the program, as NAME=VALUE (e.g. ALEX_DEVICE_LANGUAGE=fr), or options of the host, as --option=VALUE (e.g. --data=URI).</summary>
         public RunningProgram(string orgUrl, string filesDir, params string[] environment)
         {
             // The host is built beside this project's build (ProjectReference), in the same configuration.
@@ -61,7 +61,11 @@ namespace AlexMobile.Tests
             start.ArgumentList.Add(filesDir);
             start.Environment["ALEX_ORG_URL"] = orgUrl;
             foreach (string setting in environment)
-                start.Environment[setting.Substring(0, setting.IndexOf('='))] = setting.Substring(setting.IndexOf('=') + 1);
+                if (setting.StartsWith("--"))
+                    foreach (string part in setting.Split('=', 2))
+                        start.ArgumentList.Add(part);
+                else
+                    start.Environment[setting.Substring(0, setting.IndexOf('='))] = setting.Substring(setting.IndexOf('=') + 1);
             process = Process.Start(start);
             process.OutputDataReceived += (s, e) => { lock (output) output.Append(e.Data).Append('\n'); };
             process.ErrorDataReceived += (s, e) => { };

@@ -34,5 +34,13 @@ namespace AlexMobile.Tests
             }
             Directory.Delete(files, true);
         }
+
+        [Fact]
+        public void ALinkWithoutTheCartFlagStartsAtHome()
+        {
+            RunningProgram.Run((org, program) =>
+                Assert.Contains("Order cylinders, track them and see their history.", program.WaitFor("Order cylinders, track them and see their history.")),
+                null, "--data=alexmobile://open?siteId=a01000000000001AAA");
+        }
     }
 }
