@@ -41,8 +41,8 @@ namespace DorsaTra.AlexMobile.Android
 
             var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.UpdateCurrent);
             Console.WriteLine("[AP] [GcmListenerService] GCM Message = " + message);
-            // Parsed with the device's current culture, so the date format sent must match it.
-            DateTime deliverDate = Convert.ToDateTime(data[2]);
+            // Parsed with the invariant culture, which reads the month first, whatever the device's culture.
+            DateTime deliverDate = Convert.ToDateTime(data[2], CultureInfo.InvariantCulture);
 
             string languageId = data[3];
             // Only the first two letters are compared, so "en-US" counts as English.
