@@ -535,7 +535,8 @@ namespace Dalvotra.SalesforceConnect
 		{
 			var 			queryResult = new QueryResult();
 			var			ret = new Dictionary<string, SalesforceRecord>();
-            while (reader.Read())
+			reader.Read();
+            while (!reader.EOF)
 			{
 				if (reader.NodeType == XmlNodeType.Element)
 				{
@@ -544,14 +545,14 @@ namespace Dalvotra.SalesforceConnect
 					{
 						case "done":
 							queryResult.done = reader.ReadElementContentAsBoolean();
-							break;
+							continue;
 						case "size":
 							queryResult.size = reader.ReadElementContentAsInt();
-							break;
+							continue;
 						case "queryLocator":
 							queryLocator = reader.ReadElementContentAsString();
 							queryResult.queryLocator = queryLocator;
-							break;
+							continue;
 						case "records":
 							using (var _reader = reader.ReadSubtree())
 							{
@@ -566,6 +567,7 @@ namespace Dalvotra.SalesforceConnect
 							break;
 					}
 				}
+				reader.Read();
 			}
 			if (ret.Count > 0)
 			{
@@ -1024,7 +1026,7 @@ namespace Dalvotra.SalesforceConnect
 		}
 
 		/// <summary>
-		/// Unlike ParseRecord, unknown child elements are not consumed here.
+		/// Unlike ParseRecord, unknown child elements are skipped here, not stored.
 		/// </summary>
 		static			SalesforceRecord	ParseInventorySite(XmlReader reader, string endElementName = "records")
 		{
@@ -1075,9 +1077,9 @@ namespace Dalvotra.SalesforceConnect
 							continue;
                         default:
 							SalesForceConnectUtilities.SFCDebug("[ParseInventorySite] Site ignoring default");
-                            // Break leaves the reader on the unknown start element, so the loop
-                            // tests it again without advancing. Any unexpected child element keeps
-                            // the loop spinning on the same node.
+                            // The unknown start element is skipped with its content, so the loop
+                            // moves on to the next node.
+                            reader.Skip();
                             break;
 					}
 				}
@@ -1134,6 +1136,7 @@ namespace Dalvotra.SalesforceConnect
 							continue;
                         default:
 							SalesForceConnectUtilities.SFCDebug("[ParseInventorySite] Department ignoring default = " + reader.LocalName);
+							reader.Skip();
                             break;
 					}
 				}
@@ -1215,6 +1218,7 @@ namespace Dalvotra.SalesforceConnect
 							continue;
                         default:
 							SalesForceConnectUtilities.SFCDebug("[ParseInventorySite] Item ignoring default");
+							reader.Skip();
                             break;
 					}
 				}
