@@ -130,8 +130,8 @@ namespace Dalvotra.SalesforceConnect
         }
         /// <summary>
         /// Signs in with the OAuth password grant, stores the tokens on a new CurrentUser, then
-        /// tries to attach user info. It returns true on every path, so success of the user-info
-        /// step can't be read from the result.
+        /// tries to attach user info. It returns false when sign-in fails; once tokens are stored it
+        /// returns true, so success of the user-info step can't be read from the result.
         /// </summary>
         public bool LoginGuestUser()
         {
@@ -140,20 +140,26 @@ namespace Dalvotra.SalesforceConnect
             string url = Options.AuthenticatedGuestUser.EnvironmentType == SalesforceEnvironment.Production ? TOKEN_URL_PRODUCTION : TOKEN_URL_SANDBOX;
 
             // The security token is appended straight onto the password, because the password
-            // grant expects both in one field. Values are joined without URL encoding. A username
+            // grant expects both in one field. Each value is URL-encoded. A username
             // "a" with password "p" and token "t" sends "&username=a&password=pt".
-            string body = "grant_type=password&client_id=" + Options.ClientId + "&client_secret=" + Options.ClientSecret + "&username=" + Options.AuthenticatedGuestUser.Username + "&password=" + Options.AuthenticatedGuestUser.Password + Options.AuthenticatedGuestUser.Token;
+            string body = "grant_type=password&client_id=" + FormEncode(Options.ClientId) + "&client_secret=" + FormEncode(Options.ClientSecret) + "&username=" + FormEncode(Options.AuthenticatedGuestUser.Username) + "&password=" + FormEncode(Options.AuthenticatedGuestUser.Password + Options.AuthenticatedGuestUser.Token);
 
             SoapPod loginResult = SoapPod.Login(url, body);
             if (loginResult.HasError)
             {
                 SalesForceConnectUtilities.SFCDebug(loginResult.DisplayErrorInDetails);
+                return false;
             }
 
             SalesForceConnectUtilities.SFCDebug("loginResult.ResponseString length = " + (loginResult.ResponseString == null ? 0 : loginResult.ResponseString.Length));
             // This needs a parser set through SetJsonParser. Without one, JsonParse returns null
             // and lr has no value for the lines below.
             LoginObject lr = this.JsonParse(loginResult.ResponseString) as LoginObject;
+            if (lr == null || lr.error != null)
+            {
+                SalesForceConnectUtilities.SFCDebug("[SoapController] [LoginGuestUser] login response invalid.");
+                return false;
+            }
             SalesForceConnectUtilities.SFCDebug("LoginObject = " + lr.ToString());
 
             Dictionary<string, string> dict = new Dictionary<string, string>();
@@ -208,6 +214,11 @@ namespace Dalvotra.SalesforceConnect
             }
             return true;
         }
+        private static string FormEncode(string value)
+        {
+            return Uri.EscapeDataString(value ?? "");
+        }
+
         /// <summary>
         /// Returns false when there is no user or a parameter is missing. It returns true when no
         /// session exists yet, meaning a login is still needed, and also when the session answers.
@@ -339,7 +350,7 @@ namespace Dalvotra.SalesforceConnect
      
             // Client id and secret come from the stored user, not from Options. The refresh
             // therefore uses the credentials saved at sign-in.
-            string body = "grant_type=refresh_token&client_id=" + Authenticator.CurrentUser.ClientId + "&client_secret=" + Authenticator.CurrentUser.ClientSecret + "&refresh_token=" + Authenticator.CurrentUser.RefreshToken;
+            string body = "grant_type=refresh_token&client_id=" + FormEncode(Authenticator.CurrentUser.ClientId) + "&client_secret=" + FormEncode(Authenticator.CurrentUser.ClientSecret) + "&refresh_token=" + FormEncode(Authenticator.CurrentUser.RefreshToken);
 
             SoapPod loginResult = SoapPod.RefreshAuthToken(url, body);
 
@@ -357,6 +368,11 @@ namespace Dalvotra.SalesforceConnect
 
             SalesForceConnectUtilities.SFCDebug("[Refreshing session] LoginObject parsed.");
             SalesForceConnectUtilities.SFCDebug("[Refreshing session] lr = " + lr);
+
+            if (lr == null)
+            {
+                return false;
+            }
 
             // invalid_grant means the server refused the refresh token. The stored session is left
             // as it was, and the caller gets false.
@@ -549,7 +565,7 @@ namespace Dalvotra.SalesforceConnect
         {
             ValidateConnection();
 
-            string xmlRequest = _envelopeStart + ((!string.IsNullOrEmpty(sessionId)) ? "<se:Header xmlns:sfns=\"urn:partner.soap.sforce.com\"><sfns:SessionHeader><sessionId>" + sessionId + "</sessionId></sfns:SessionHeader></se:Header>" : _sessionHeader) + _bodyStart + "<query xmlns=\"urn:partner.soap.sforce.com\" xmlns:ns1=\"sobject.partner.soap.sforce.com\"><queryString>" + query + "</queryString></query>" + _bodyEnd + _envelopeEnd;
+            string xmlRequest = _envelopeStart + ((!string.IsNullOrEmpty(sessionId)) ? "<se:Header xmlns:sfns=\"urn:partner.soap.sforce.com\"><sfns:SessionHeader><sessionId>" + sessionId + "</sessionId></sfns:SessionHeader></se:Header>" : _sessionHeader) + _bodyStart + "<query xmlns=\"urn:partner.soap.sforce.com\" xmlns:ns1=\"sobject.partner.soap.sforce.com\"><queryString>" + System.Security.SecurityElement.Escape(query) + "</queryString></query>" + _bodyEnd + _envelopeEnd;
 
             SalesForceConnectUtilities.SFCDebug("Query xml = " + xmlRequest);
 
