@@ -147,8 +147,8 @@ namespace Dalvotra.SalesforceConnect
         }
 
         /// <summary>
-        /// Blocks the calling thread on .Result; the cancel token is accepted but never checked
-        /// inside the loop.
+        /// Blocks the calling thread on .Result; the cancel token is checked on each attempt and
+        /// passed to the request.
         /// </summary>
         private static SoapPod Process(string url, string payload, bool useCompression, CancellationToken cancelToken, bool isLogin, bool isAuthTokenRequest = false)
         {
@@ -215,6 +215,7 @@ namespace Dalvotra.SalesforceConnect
 
                 try
                 {
+                    CheckForAbort(cancelToken);
                     client.Timeout = TimeSpan.FromMilliseconds(GET_RESPONSE_TIMEOUT);
                     var content = new ByteArrayContent(sendContent);
 
@@ -234,7 +235,7 @@ namespace Dalvotra.SalesforceConnect
 
                     SalesForceConnectUtilities.SFCDebug("[SoapPod] url = [" + url + "]");
 
-                    var thing = client.PostAsync(url, content).Result;
+                    var thing = client.PostAsync(url, content, cancelToken).Result;
                     var responseString = thing.Content.ReadAsStringAsync().Result;
                     
                     // Login and token replies are kept out of the log because they carry
@@ -307,9 +308,9 @@ namespace Dalvotra.SalesforceConnect
                     }
 
                     SalesForceConnectUtilities.SFCDebug("[SoapPod] Setting Status code.");
-                    // The status is recorded but never checked, so a non-2xx reply with no fault
-                    // text is still treated as a success.
+                    // A non-2xx reply with no other error type is reported as an error.
                     soapResponse.StatusCode = thing.StatusCode;
+                    if (!thing.IsSuccessStatusCode && soapResponse.ErrorType == SoapPodErrorType.None) { soapResponse.ErrorType = SoapPodErrorType.Other; }
                     return soapResponse;
                 }
                 catch (Exception ex)
@@ -318,7 +319,7 @@ namespace Dalvotra.SalesforceConnect
                     SoapPod soapResponse = new SoapPod(ex);
 
                     // Retry?
-                    if (tries++ < RETRIES) { continue; }
+                    if (!cancelToken.IsCancellationRequested && tries++ < RETRIES) { continue; }
 
                     return soapResponse;
                 }
