@@ -909,12 +909,13 @@ namespace DraveLix.Android {
 			}
 			// Setting the handler reuses the live implementor if there is one, and otherwise
 			// creates and stores a new one. Assigning null keeps the implementor but clears its
-			// handler. This setter does not call SetTextRecognitionListener.
+			// handler. A newly created implementor is passed to SetTextRecognitionListener.
 			set {
 				ITextRecognitionListenerImplementor impl = ImplTextRecognition;
 				if (impl == null) {
 					impl = new ITextRecognitionListenerImplementor ();
 					ImplTextRecognition = impl;
+					SetTextRecognitionListener (impl);
 				}
 				impl.Handler = value;
 			}
