@@ -126,17 +126,17 @@ namespace DorsaTra.AlexMobile
 
         public void RetrieveItemsByClause(object sourcePage, string whereClause, int maxLimit = 0, string itemId = null)
         {
-            List<ALCItem> libros = SFGetItems(whereClause, maxLimit, itemId);
+            List<ALCItem> items = SFGetItems(whereClause, maxLimit, itemId);
 
             if (sourcePage != null)
             {
                 if (sourcePage.GetType() == typeof(PG_MyListAdd))
                 {
-                    (sourcePage as PG_MyListAdd).DisplayMyListAdd(libros);
+                    (sourcePage as PG_MyListAdd).DisplayMyListAdd(items);
                 }
                 if (sourcePage.GetType() == typeof(PG_BarcodeDetail))
                 {
-                    (sourcePage as PG_BarcodeDetail).GoToOrderScreen(null, libros);
+                    (sourcePage as PG_BarcodeDetail).GoToOrderScreen(null, items);
                 }
             }
         }

@@ -399,14 +399,14 @@ namespace DorsaTra.AlexMobile.Android
             alert.SetView(userInput);
 
             alert.SetPositiveButton("Ok", 
-                (see, ess) =>
+                (sender, args) =>
                 {
                     DidManualSearch(userInput.Text);
                     ToggleScannerOnOff();
                     HideKeyboard(userInput);
                 });
 
-            alert.SetNegativeButton("Cancel", (afk, kfa) =>
+            alert.SetNegativeButton("Cancel", (sender, args) =>
             {
                 ToggleScannerOnOff();
                 HideKeyboard(userInput);

@@ -235,8 +235,8 @@ namespace Dalvotra.SalesforceConnect
 
                     SalesForceConnectUtilities.SFCDebug("[SoapPod] url = [" + url + "]");
 
-                    var thing = client.PostAsync(url, content, cancelToken).Result;
-                    var responseString = thing.Content.ReadAsStringAsync().Result;
+                    var httpResponse = client.PostAsync(url, content, cancelToken).Result;
+                    var responseString = httpResponse.Content.ReadAsStringAsync().Result;
                     
                     // Login and token replies are kept out of the log because they carry
                     // credentials and tokens.
@@ -309,8 +309,8 @@ namespace Dalvotra.SalesforceConnect
 
                     SalesForceConnectUtilities.SFCDebug("[SoapPod] Setting Status code.");
                     // A non-2xx reply with no other error type is reported as an error.
-                    soapResponse.StatusCode = thing.StatusCode;
-                    if (!thing.IsSuccessStatusCode && soapResponse.ErrorType == SoapPodErrorType.None) { soapResponse.ErrorType = SoapPodErrorType.Other; }
+                    soapResponse.StatusCode = httpResponse.StatusCode;
+                    if (!httpResponse.IsSuccessStatusCode && soapResponse.ErrorType == SoapPodErrorType.None) { soapResponse.ErrorType = SoapPodErrorType.Other; }
                     return soapResponse;
                 }
                 catch (Exception ex)
