@@ -6,7 +6,7 @@ using Xunit;
 
 namespace AlexMobile.Tests
 {
-    // The account jobs (issue 7) from the program's start: sign-in, sign-up, log out, Home, My Preferences, Call,
+    // The account jobs from the program's start: sign-in, sign-up, log out, Home, My Preferences, Call,
     // Store Locator, the version prompt, the language and usage tracking.
     public class AccountJobsTests
     {

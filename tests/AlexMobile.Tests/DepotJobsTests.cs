@@ -7,7 +7,7 @@ using Xunit;
 
 namespace AlexMobile.Tests
 {
-    // The depot jobs (issue 10) from the program's start: the depot clerk's sale and returns (and offline mode), the ESR
+    // The depot jobs from the program's start: the depot clerk's sale and returns (and offline mode), the ESR
     // pick-up, POD and the depot sales report. Luc (depot clerk, offline mode) sees French texts.
     public class DepotJobsTests
     {

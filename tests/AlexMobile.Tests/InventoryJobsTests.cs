@@ -7,7 +7,7 @@ using Xunit;
 
 namespace AlexMobile.Tests
 {
-    // The inventory jobs (issue 11) from the program's start: browse the inventory, self-audit with a signature,
+    // The inventory jobs from the program's start: browse the inventory, self-audit with a signature,
     // log a request, and the checks these pages make.
     public class InventoryJobsTests
     {

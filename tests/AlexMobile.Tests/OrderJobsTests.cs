@@ -6,7 +6,7 @@ using Xunit;
 
 namespace AlexMobile.Tests
 {
-    // The order jobs (issue 9) from the program's start: the End user's order, the ESR's order for a customer, the cart
+    // The order jobs from the program's start: the End user's order, the ESR's order for a customer, the cart
     // opened by a push message or a link, order history and clone, the depot's replenishment and My List.
     public class OrderJobsTests
     {
@@ -205,7 +205,7 @@ namespace AlexMobile.Tests
                 var order = org.Org.Table("Order__c").Single(o => o["Site__c"] == "a01000000000003AAA" && org.Org.Get(o, "Print_Name__c") == "Luc Gagnon");
                 Assert.Equal("5", org.Org.Table("Order_Line_Item__c").Single(l => l["Order__c"] == order["Id"])["Ordered_Quantity__c"]);
 
-                // J24's hard-goods order: a line of hard goods for the clerk's own site, by AL Truck and on account.
+                // The hard-goods order: a line of hard goods for the clerk's own site, by AL Truck and on account.
                 Do(program, new[] { "tap OK", "menu", "tap Inventaire dépôt" }, "[ Commander des produits ]");
                 Do(program, new[] { "tap Commander des produits" }, "Aucun item produit sélectionné");
                 Do(program, new[] { "tap 16" }, "entry: \"\" (Item)");

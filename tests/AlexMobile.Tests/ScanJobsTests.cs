@@ -8,7 +8,7 @@ using Xunit;
 
 namespace AlexMobile.Tests
 {
-    // The scan jobs (issue 8) from the program's start: a code of the host's `scan` goes through the scanner device
+    // The scan jobs from the program's start: a code of the host's `scan` goes through the scanner device
     // stand-in, EvsanixActivity, BarcodeEvsanix and MainApp to the org's ScanBarcode and App.ScanComplete.
     public class ScanJobsTests
     {
@@ -41,7 +41,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J5_ScanShowsTheCylinderDetailByTheUsersAccess()
+        public void ScanShowsTheCylinderDetailByTheUsersAccess()
         {
             Run(null, null, (org, program) =>
             {
@@ -64,7 +64,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J5_UnknownAndBadCheckDigitCodesFindNothingAndTheInstructionsComeFirstWhenSet()
+        public void UnknownAndBadCheckDigitCodesFindNothingAndTheInstructionsComeFirstWhenSet()
         {
             Run(null, null, (org, program) =>
             {
@@ -90,7 +90,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J6_DocumentsOpenAsPdfOrInTheViewerThatSendsThem()
+        public void DocumentsOpenAsPdfOrInTheViewerThatSendsThem()
         {
             Run(null, null, (org, program) =>
             {
@@ -108,7 +108,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J7_StatusTapWritesTheHistory()
+        public void StatusTapWritesTheHistory()
         {
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
@@ -122,7 +122,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J7_J8_AGuestWithoutEmailAndLastNameIsSentToMyPreferences()
+        public void AGuestWithoutEmailAndLastNameIsSentToMyPreferences()
         {
             Run(null, null, (org, program) =>
             {
@@ -136,7 +136,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J8_ExpiryNoticeSwitchSubscribesTheContact()
+        public void ExpiryNoticeSwitchSubscribesTheContact()
         {
             Run("tom.baker@northwind.example", "EndUser2", (org, program) =>
             {
@@ -150,7 +150,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J9_FavouriteStarAddsTheItemToTheUsersFavourites()
+        public void FavouriteStarAddsTheItemToTheUsersFavourites()
         {
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
@@ -163,7 +163,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J10_FlagDamagedNotifiesAndReorderOpensTheOrder()
+        public void FlagDamagedNotifiesAndReorderOpensTheOrder()
         {
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
@@ -182,7 +182,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J11_HistoryListsWhoMovedItWhereAndWhom()
+        public void HistoryListsWhoMovedItWhereAndWhom()
         {
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
@@ -195,7 +195,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J12_MoveFromTheDetailAsksForADestinationAndAContact()
+        public void MoveFromTheDetailAsksForADestinationAndAContact()
         {
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
@@ -216,7 +216,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J12_MoveWithoutSiteAccessThroughPGMoveChecksItsChoices()
+        public void MoveWithoutSiteAccessThroughPGMoveChecksItsChoices()
         {
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
@@ -240,7 +240,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J13_MultiScanMovesSeveralCylindersWithCommentAndNotice()
+        public void MultiScanMovesSeveralCylindersWithCommentAndNotice()
         {
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
@@ -269,7 +269,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J13_MultiScanRefusesCylindersFromSeveralSites()
+        public void MultiScanRefusesCylindersFromSeveralSites()
         {
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
@@ -298,7 +298,7 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public void J14_J15_CreateAContactFromTheUpdatePickerAndADepartmentNeedsNameAndSite()
+        public void CreateAContactFromTheUpdatePickerAndADepartmentNeedsNameAndSite()
         {
             Run("jane.miller@northwind.example", "EndUser1", (org, program) =>
             {
