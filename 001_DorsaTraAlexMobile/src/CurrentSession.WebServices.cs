@@ -583,13 +583,13 @@ namespace DorsaTra.AlexMobile
 		public void SaveNotificationSettings(string state, string days)
 		{
 			Salesforce.SoapAPI.CallCustomWebService("UpdateNotificationSettings", 
-				new Dictionary<string, string>() { { "receiveNotification", ((object)state).ToString()}, { "expiryDays", ((object)days).ToString()} });
+				new Dictionary<string, string>() { { "receiveNotification", state.ToString()}, { "expiryDays", days.ToString()} });
 		}
 
 		public void UpdateContactFields(string state, string field)
 		{
 			Salesforce.SoapAPI.CallCustomWebService("UpdateContactFields", 
-				new Dictionary<string, string>() { { "state", ((object)state).ToString()}, { "field", ((object)field).ToString()} });
+				new Dictionary<string, string>() { { "state", state.ToString()}, { "field", field.ToString()} });
 		}
 
 		public void CreateGuestUserContact(GuestUserData gud)
@@ -597,10 +597,10 @@ namespace DorsaTra.AlexMobile
 			Salesforce.SoapAPI.CallCustomWebService("CreateGuestUserContact",
 				new Dictionary<string, string>() 
 				{ 
-					{ "firstName", ((object)gud.FirstName).ToString()},
-					{ "lastName", ((object)gud.LastName).ToString()},
-					{ "email", ((object)gud.Email).ToString()},
-					{ "phone", ((object)gud.Phone).ToString()},
+					{ "firstName", gud.FirstName.ToString()},
+					{ "lastName", gud.LastName.ToString()},
+					{ "email", gud.Email.ToString()},
+					{ "phone", gud.Phone.ToString()},
 					{ "receiveNotification", gud.ReceiveAdvancedNotification.ToString()},
 					{ "expiryDays", gud.AdvancedNotificationDays.ToString()}
 				});
@@ -628,7 +628,7 @@ namespace DorsaTra.AlexMobile
 			// The guest email is sent only for guest users. For everyone else it stays empty.
 			if (GetUserType () == ALCUserType.Guest_User) 
 			{
-				guestUserEmail = ((object)gud.Email).ToString();
+				guestUserEmail = gud.Email.ToString();
 			}
 
 			SoapPod soapPod = Salesforce.SoapAPI.CallCustomWebService("CreateAdvancedNotificationBH",

@@ -312,9 +312,9 @@ namespace DorsaTra.AlexMobile
 
 			// The user is serialised through object.ToString and stored both before and after
 			// CollectOtherUserFields.
-			App.Session.SaveUser(((object)CurrentUser).ToString());
+			App.Session.SaveUser(CurrentUser.ToString());
 			App.Session.CollectOtherUserFields();
-			App.Session.SaveUser(((object)CurrentUser).ToString());
+			App.Session.SaveUser(CurrentUser.ToString());
 
 			SalesForceConnectUtilities.SFCDebug("SFDC CurrentUser saved");
 
