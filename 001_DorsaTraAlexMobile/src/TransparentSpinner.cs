@@ -1,12 +1,4 @@
-using System;
-using System.Collections.Generic;
-
-
 using Xamarin.Forms;
-
-using System.Net.Http;
-
-using Newtonsoft.Json;
 
 namespace DorsaTra.AlexMobile
 {

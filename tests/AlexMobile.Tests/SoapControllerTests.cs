@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
+using System.Threading.Tasks;
 using Dalvotra.SalesforceConnect;
 using SalesforceOrg;
 using Xunit;
@@ -68,14 +69,14 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task InventoryReplySkipsFieldsItDoesNotKnowAtEachLevel()
+        public async Task InventoryReplySkipsFieldsItDoesNotKnowAtEachLevel()
         {
-            var parse = System.Threading.Tasks.Task.Run(() => (QueryResult)ParseXmlToClass.Parse(Reply(
+            var parse = Task.Run(() => (QueryResult)ParseXmlToClass.Parse(Reply(
                 "<RetrieveInventoryResponse><result xsi:type=\"InventorySite\"><Id>s1</Id><Name>Laval shop</Name><Count>1</Count><Region>QC</Region>" +
                 "<Departments><Id>d1</Id><Name>Welding</Name><Count>1</Count><Floor>2</Floor>" +
                 "<Items><Id>i1</Id><Name>OX300</Name><Count>1</Count><UPC>0123</UPC><EndBalance>0</EndBalance></Items></Departments></result></RetrieveInventoryResponse>")));
 
-            Assert.True(await System.Threading.Tasks.Task.WhenAny(parse, System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(10))) == parse, "the parse does not end");
+            Assert.True(await Task.WhenAny(parse, Task.Delay(TimeSpan.FromSeconds(10))) == parse, "the parse does not end");
             var site = (await parse).records.Single();
             Assert.Equal("Laval shop", site["Name"]);
             var department = ((SalesforceRecord[])site["Departments"]).Single();
