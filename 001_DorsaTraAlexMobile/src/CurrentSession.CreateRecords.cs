@@ -138,10 +138,10 @@ namespace DorsaTra.AlexMobile
 					}
 					createListContent.Add(favRecord);
 				}
-				QueryResult recordsCreatedResult = CreateSfdcRecords(createListContent).ResponseObject as QueryResult;
+				QueryResult recordsCreatedResult = CreateSfdcRecords(createListContent)?.ResponseObject as QueryResult;
 				// Only the first record carrying "success" is reported, along with its new record
 				// id.
-				if (recordsCreatedResult.size > 0)
+				if (recordsCreatedResult != null && recordsCreatedResult.size > 0)
 				{
 					foreach (SalesforceRecord record in recordsCreatedResult.records)
 					{
@@ -170,8 +170,8 @@ namespace DorsaTra.AlexMobile
 				}
 				List<string> recordsToBeDeleted = new List<string>();
 				recordsToBeDeleted.Add(favRecordId);
-				QueryResult recordsCreatedResult = DeleteSfdcRecords(recordsToBeDeleted).ResponseObject as QueryResult;
-				if (recordsCreatedResult.size > 0)
+				QueryResult recordsCreatedResult = DeleteSfdcRecords(recordsToBeDeleted)?.ResponseObject as QueryResult;
+				if (recordsCreatedResult != null && recordsCreatedResult.size > 0)
 				{
 					foreach (SalesforceRecord record in recordsCreatedResult.records)
 					{
@@ -381,8 +381,8 @@ namespace DorsaTra.AlexMobile
 
 		public void CreateSfdcContactRecord(PG_CreateContact pg, Dictionary<string, string> createRecord)
 		{
-			var resultRecords = CreateSfdcRecords(new List<Dictionary<string, string>> { createRecord }).ResponseObject as QueryResult;
-			if (resultRecords.size > 0)
+			var resultRecords = CreateSfdcRecords(new List<Dictionary<string, string>> { createRecord })?.ResponseObject as QueryResult;
+			if (resultRecords != null && resultRecords.size > 0)
 			{
 				foreach (SalesforceRecord record in resultRecords.records)
 				{
@@ -602,7 +602,7 @@ namespace DorsaTra.AlexMobile
 				orderLineItem.Add("Returned_Quantity__c", temp.ReturnedQuantity.ToString().Replace(",", "."));
 				if (!string.IsNullOrEmpty(temp.ShippedQuantity))
 				{
-					orderLineItem.Add("Shipped_Quantity__c", temp.ShippedQuantity);
+					orderLineItem["Shipped_Quantity__c"] = temp.ShippedQuantity;
 				}
 				if (!string.IsNullOrEmpty(temp.UnitPrice))
 				{

@@ -263,7 +263,7 @@ namespace DorsaTra.AlexMobile
 
                     // With a site selected, only the matching site is returned. A selected id that
                     // is absent from the response gives an empty list.
-                    if (inventoryRenderData.siteId != "null")
+                    if (!String.IsNullOrEmpty(inventoryRenderData.siteId) && inventoryRenderData.siteId != "null")
                     {
                         if(inventorySite.Id == inventoryRenderData.siteId)
                         {
@@ -395,11 +395,9 @@ namespace DorsaTra.AlexMobile
                                                         singleBarcode.Full = false;
                                                     }
                                                 }
-                                                // Unlike the first pass, Item_r is cast without a
-                                                // null check once the key exists. The item name is
-                                                // taken from Item_both__c, and the last barcode
-                                                // wins.
-                                                if (barcodesItem.fieldDictionary.ContainsKey("Item_r"))
+                                                // The item name is taken from Item_both__c, and
+                                                // the last barcode wins.
+                                                if (barcodesItem.fieldDictionary.ContainsKey("Item_r") && barcodesItem["Item_r"] is SalesforceRecord)
                                                 {
                                                     SalesforceRecord item1 = barcodesItem["Item_r"] as SalesforceRecord;
                                                     inventoryItemsItem.Name = ((item1.fieldDictionary.ContainsKey("Item_both__c")) ? item1["Item_both__c"] : "") as string;

@@ -264,8 +264,8 @@ namespace DorsaTra.AlexMobile
 			}
 
 			QueryResult qr = soapPod.ResponseObject as QueryResult;
-			DebugToConsole("SoapPod qr.size [" + qr.size + "]");
-			if (qr.size > 0)
+			DebugToConsole("SoapPod qr.size [" + qr?.size + "]");
+			if (qr != null && qr.size > 0)
 			{   
 				SalesforceRecord sr = qr.records[0];
 				Dictionary<string, object> fieldDictionary = (Dictionary<string, object>)sr.fieldDictionary;
@@ -318,8 +318,8 @@ namespace DorsaTra.AlexMobile
 			}
 
 			QueryResult qr = soapPod.ResponseObject as QueryResult;
-			DebugToConsole("SoapPod qr.size [" + qr.size + "] = ");
-			if (qr.size > 0)
+			DebugToConsole("SoapPod qr.size [" + qr?.size + "] = ");
+			if (qr != null && qr.size > 0)
 			{   
 				pg.ShowResult(true);
 			}
@@ -348,8 +348,8 @@ namespace DorsaTra.AlexMobile
 			}
 
 			QueryResult qr = soapPod.ResponseObject as QueryResult;
-			DebugToConsole("SoapPod qr.size [" + qr.size + "]");
-			if (qr.size > 0)
+			DebugToConsole("SoapPod qr.size [" + qr?.size + "]");
+			if (qr != null && qr.size > 0)
 			{   
 				pg.ShowUpdateResult(true);
 			}
@@ -646,6 +646,7 @@ namespace DorsaTra.AlexMobile
 			{
 				DebugToConsole("SoapPod queryResult.DisplayErrorInDetails = " + soapPod.DisplayErrorInDetails);
 				page.DisplayAdvancedNotificationResult(false);
+				return;
 			}
 
 			QueryResult qr = soapPod.ResponseObject as QueryResult;
@@ -711,10 +712,10 @@ namespace DorsaTra.AlexMobile
 					// The session key from the first reply must go on every request after the
 					// session is created.
 					request.Headers.Add("X-LIVEAGENT-SESSION-KEY", chatKey);
-					request.Content = new StringContent("{\n\"organizationId\": YOUR_ORGANIZATION_ID,\n " +
-						"\n\"deploymentId\": YOUR_DEPLOYMENT_ID,\n " +
-						"\n\"buttonId\": YOUR_BUTTON_ID,\n " +
-						"\n\"sessionId\": "+chatSessionId+",\n " +
+					request.Content = new StringContent("{\n\"organizationId\": "+JsonConvert.ToString(chatOrgId)+",\n " +
+						"\n\"deploymentId\": "+JsonConvert.ToString(chatDeploymentId)+",\n " +
+						"\n\"buttonId\": "+JsonConvert.ToString(chatButtonId)+",\n " +
+						"\n\"sessionId\": "+JsonConvert.ToString(chatSessionId)+",\n " +
 						"\n\"userAgent\": \"\",\n " +
 						"\n\"language\": \"en-US\",\n " +
 						"\n\"screenResolution\": \"1900x1080\",\n " +

@@ -1786,7 +1786,10 @@ namespace DorsaTra.AlexMobile
 				}
 				else
 				{
-					DisplayAlert(Definitions.Translation("TR-00036"), Definitions.Translation("TR-00155"), Definitions.Translation("TR-00032"));
+					Device.BeginInvokeOnMainThread(() =>
+					{
+						DisplayAlert(Definitions.Translation("TR-00036"), Definitions.Translation("TR-00155"), Definitions.Translation("TR-00032"));
+					});
 				}
 			}
 			else if (action == CylinderFlagAction.AlmostEmptyAndReorder)
@@ -2237,10 +2240,10 @@ namespace DorsaTra.AlexMobile
 		{
 			Device.BeginInvokeOnMainThread(() =>
 			{
-				displayingExpiryResult = true;
 				_transparentSpinner.Navigation.PopPopupAsync();
 				if (!result)
 				{
+					displayingExpiryResult = true;
 					DisplayAlert(Definitions.Translation("TR-00036"), Definitions.Translation("TR-00023"), Definitions.Translation("TR-00032"));
 					receiveExpiryNotice.IsToggled = !receiveExpiryNotice.IsToggled;
 				}

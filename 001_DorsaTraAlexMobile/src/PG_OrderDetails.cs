@@ -245,11 +245,6 @@ namespace DorsaTra.AlexMobile
 
 					//Set site name and Search site
 					sitePicker.IsVisible = false;
-					sitePicker.SelectedIndexChanged += (object sender, EventArgs e) => {
-
-						RefreshPaymentPicker(orderDetailsData);
-
-					};
 
 					siteEntry = new Entry ();
 					layoutRow1.Children.Add (siteEntry);
@@ -842,9 +837,9 @@ namespace DorsaTra.AlexMobile
 					Title = Definitions.Translation ("TR-00229"),
 					VerticalOptions = LayoutOptions.CenterAndExpand
 				};
-				// Second handler on the same picker: after the payment refresh it copies the
-				// chosen site into the order, the global order and PG_Order, then selects or adds
-				// the site's warehouse in the pickup list.
+				// It copies the chosen site into the order, the global order and PG_Order, selects
+				// or adds the site's warehouse in the pickup list, then refreshes the payment list
+				// for that site.
 				sitePicker.SelectedIndexChanged += ( sender, args) => {
 					if (sitePicker.SelectedIndex != -1) {
 						String siteName = sitePicker.Items[sitePicker.SelectedIndex];
@@ -878,6 +873,7 @@ namespace DorsaTra.AlexMobile
 							}
 						}
 						DependencyService.Get<IApp> ().SetSettings ("OrderSelectedSite", orderSummaryData.SiteObject.id);
+						RefreshPaymentPicker (orderDetailsData);
 					}
 				};
 				locationPicker.SelectedIndexChanged += ( sender, args) => {
@@ -1422,12 +1418,11 @@ namespace DorsaTra.AlexMobile
 		}
 
 		/// <summary>
-		/// Rebuilds the payment list for the current site; it appends to paymentPicker.Items
-		/// without clearing, so each call after a site change adds the methods again after the
-		/// existing entries.
+		/// Rebuilds the payment list for the current site.
 		/// </summary>
 		public void RefreshPaymentPicker(ALCOrderDetailData orderDetailsData){
 			String default_payment = DependencyService.Get<IApp>().GetSettings("Default_PaymentMethod");
+			paymentPicker.Items.Clear ();
 
 			string defaultPaymentStr = null;
 			string defaultPaymentStrLabel = null;

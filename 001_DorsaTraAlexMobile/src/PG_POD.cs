@@ -229,7 +229,8 @@ namespace DorsaTra.AlexMobile
                 }
                 catch (Exception)
                 {
-
+                    await this.DisplayAlert(Definitions.Translation("TR-00036"), Definitions.Translation("TR-00023"), Definitions.Translation("TR-00032"));
+                    IsBusyLoading(false, false, this.layout, null);
                 }
             };
             layout.Children.Add(tempSubmitButton);

@@ -402,7 +402,7 @@ namespace DorsaTra.AlexMobile
 								newDepartment.AuditScannedCount = 1;
 								newDepartment.AuditShow = true;
 								newDepartment.Count = 0;
-								newDepartment.Id = "NA_" + barcode.SiteObject.id;
+								newDepartment.Id = "NA_" + (barcode.SiteObject?.id ?? masterMap[locatedSiteIndex2].Id);
 								newDepartment.Name = "Not Allocated";
 								newDepartment.Items = new List<ALC_InventoryItems>{newItem};
 								masterMap[locatedSiteIndex2].Departments.Add(newDepartment);                 

@@ -93,6 +93,9 @@ namespace AlexMobile.Tests
                 Do(program, new[] { "answer Ok", "type 7 PO-55" }, "PO-5521  (tap)");
                 Do(program, new[] { "type 7 PO-9999", "tap Continue" }, "No Payment Method selected.");
                 Do(program, new[] { "answer OK", "pick 15 On account", "tap Continue" }, "No Shipment Method selected.");
+                // Another site clears the PO and lists each payment method once.
+                Do(program, new[] { "answer OK", "tap 5" }, "row: Northwind Welding - Laval shop");
+                Do(program, new[] { "row 2", "tap OK", "pick 13 none" }, "the picker has: On account, Credit card, Cash on delivery\n");
             });
         }
 

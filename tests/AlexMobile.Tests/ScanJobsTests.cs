@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using SalesforceOrg;
 using Xunit;
 
@@ -146,7 +147,22 @@ namespace AlexMobile.Tests
                 program.WaitFor("switch: on");
                 string again = Scan(program, "A12345C", "History  (tap)");
                 Assert.Contains("switch: on", again);
+                // Switching it off and on again on one page, each once the one before is saved, sends both.
+                program.Send("toggle " + Num(again, "Receive expiry notice", 1));
+                program.WaitFor("switch: off");
+                Assert.True(SpinWait.SpinUntil(() => Notices(org).Count == 2, 10000));
+                program.Send("toggle " + Num(again, "Receive expiry notice", 1));
+                program.WaitFor("switch: on");
+                Assert.True(SpinWait.SpinUntil(() => Notices(org).SequenceEqual(new[] { "true", "false", "true" }), 10000));
             });
+        }
+
+        /// <summary>Tom's expiry-notice states for A12345C, oldest first.</summary>
+        static List<string> Notices(OrgServer org)
+        {
+            lock (org.Org)
+                return org.Org.Table("Barcode_History__c").Where(h => h["Barcode__c"] == "a04000000000011AAA" && h.GetValueOrDefault("Contact__c") == "003000000000004AAA")
+                    .Select(h => h.GetValueOrDefault("Advanced_Expiry_Notice__c")).ToList();
         }
 
         [Fact]
