@@ -459,7 +459,7 @@ namespace DorsaTra.AlexMobile
 								{"orderStatus", deliveredOrder ? "true" : "null"},
 								{"printName",data.PrintName}
 							});
-				if (orderData.Success == false || orderData.HasError)
+				if (orderData == null || orderData.Success == false || orderData.HasError)
 				{
 					if (orderSummaryPage != null)
 					{

@@ -803,13 +803,13 @@ namespace DorsaTra.AlexMobile
 					orderSummaryData.ShipmentMethodLabel = defaultShipmentStrLabel;
 				}
 
-				// Pickup mode forces customer pickup in either language; the label itself is
-				// stored as the method, not the key.
+				// Pickup mode forces customer pickup in either language; the method stored is
+				// the key of that label's record.
 				if (App.Session.esrPickup) {
 					foreach( string spItem in shipmentPicker.Items){
 						if (spItem == "Customer Pickup" || spItem == "Enlèvement par client" ) {
 							shipmentPicker.SelectedIndex = shipmentPicker.Items.IndexOf (spItem);
-							orderSummaryData.ShipmentMethod = spItem;
+							orderSummaryData.ShipmentMethod = orderDetailsData.ShipmentMethods.First (s => s.Value == spItem).Key;
 							orderSummaryData.ShipmentMethodLabel = spItem;
 						}
 					}
@@ -1347,14 +1347,14 @@ namespace DorsaTra.AlexMobile
 
 					}else{
 
-						// Both branches store the typed PO; only the visible switch passes the
-						// one-time/recurring choice on, otherwise an empty marker is sent.
-						if (this.POswitch.IsVisible){
+						// Both branches store the typed PO; only the shown one-time/recurring option
+						// passes its choice on, otherwise an empty marker is sent.
+						if (this.layoutChooseTheOption.IsVisible){
 							if ((POnameSave == "Recurring") || (POnameSave == "One time") || POnameSave == "") {
 								this.orderSummaryData.PO_Number = this.POInput.Text;
 								PG_OrderSummary.POToInsert = POnameSave;
 							}
-						} else if (!this.POswitch.IsVisible) {
+						} else if (!this.layoutChooseTheOption.IsVisible) {
 							if ((POnameSave == "Recurring") || (POnameSave == "One time") || POnameSave == "") {
 								this.orderSummaryData.PO_Number = this.POInput.Text;
 								PG_OrderSummary.POToInsert = "";

@@ -177,6 +177,38 @@ namespace AlexMobile.Tests
         }
 
         [Fact]
+        public void AFrenchEsrPickUpRecordsTheCustomerPickupMethodNotItsLabel()
+        {
+            RunningProgram.Run((org, program) =>
+            {
+                lock (org.Org)
+                    org.Org.Table("User").Single(u => u["Username"] == Esr)["LanguageLocaleKey"] = "fr";
+                program.WaitFor("Order cylinders, track them and see their history.");
+                program.SignIn(Esr, "Esr1", "Connecté comme");
+                program.Send("tap Pick-up/Livraison");
+                program.WaitFor("Vendre (PG_Sell)");
+                Scan(program, 8, "Terminé", "ALX0000103");
+                program.Send("tap Passer la commande");
+                program.WaitFor("Northwind Welding - Laval shop", "Suite");
+                program.Send("tap Suite");
+                Assert.Contains("picker (Méthode d'expédition): Enlèvement par client", program.WaitFor("Détail de la commande (PG_OrderDetails)", "Continuer"));
+                program.Send("type 5 LAV");
+                program.Send("pick 13 Comptant");
+                program.Send("tap Continuer");
+                program.WaitFor("Valider la commande");
+                program.Send("type 26 Tom Baker");
+                program.Send("tap 28");
+                program.WaitFor("SignatureCapture");
+                program.Send("sign");
+                program.WaitFor("Valider la commande");
+                program.Send("tap Valider la commande");
+                program.WaitFor("Merci pour votre commande");
+                lock (org.Org)
+                    Assert.Equal("Customer Pickup", org.Org.Table("Order__c").Single(o => o["Name"] == "ORD-000104")["Shipment_Method__c"]);
+            });
+        }
+
+        [Fact]
         public void PodAttachesAPhotoToTheOrderFoundAndNeedsAnOrder()
         {
             string photo = Path.Combine(Path.GetTempPath(), "alex-pod-" + Guid.NewGuid().ToString("N") + ".jpg");
